@@ -1,0 +1,223 @@
+using System;
+
+using Android.App;
+using Android.Widget;
+using Android.OS;
+using Android.Views;
+using Android.Support.V7.App;
+
+using com.mibevo.skbh.Utilities;
+using com.mibevo.skbh.Classes;
+using Android.Support.V7.Widget;
+using com.mibevo.skbh.Services;
+using System.Collections.Generic;
+using com.mibevo.skbh.Adapters;
+using Android.Content;
+using YouTubeApi;
+
+namespace com.mibevo.skbh
+{
+    [Activity(Label = "Recently Added Stories",
+        Icon = "@drawable/icon2",
+        Theme = "@style/MyTheme",
+        LaunchMode = Android.Content.PM.LaunchMode.SingleTop,
+        ParentActivity = typeof(AlbumListActivity),
+        ScreenOrientation = Android.Content.PM.ScreenOrientation.Portrait)]
+    [MetaData("android.support.PARENT_ACTIVITY", Value = "com.mibevo.skbh.AlbumListActivity")]
+
+    public class LatestUpdateActivity : AppCompatActivity
+    {
+        IList<Story> lstStory;
+        ListView lsvStory;
+        AudioStoryAdapter objStoryAdapter;
+
+        bool isBound = false;
+        MediaPlayerServiceBinder binder;
+        MediaPlayerServiceConnection mediaPlayerServiceConnection;
+        Intent mediaPlayerServiceIntent;
+        /// <summary>
+        /// These events relay the service's events to this activity's handlers, which forward them
+        /// to the adapter.
+        /// </summary>
+        public event Services.StatusChangedEventHandler StatusChanged;
+        public event Services.CoverReloadedEventHandler CoverReloaded;
+        public event Services.PlayingEventHandler Playing;
+        public event Services.BufferingEventHandler Buffering;
+        public event Services.StoryCompleted OnStoryCompletion;
+
+
+        protected override void OnCreate(Bundle savedInstanceState)
+        {
+            base.OnCreate(savedInstanceState);
+
+            this.SetContentView(Resource.Layout.Music);
+
+            var intent = Intent;
+            var toolbar = FindViewById<Android.Support.V7.Widget.Toolbar>(Resource.Id.toolbar_actionbar);
+            SetSupportActionBar(toolbar);
+            // Binds once per instance. The null check stops a second connection from being
+            // created.
+            if (mediaPlayerServiceConnection == null)
+                InitilizeMedia();
+
+            lsvStory = FindViewById<ListView>(Resource.Id.songlist);
+            lsvStory.SetSelector(Resource.Drawable.D_ListSemi_shape);
+            //Getting the recently added stories
+
+            Album objAlbumMini = new Album();
+            objAlbumMini.AlbumContext = this;
+            // The story list is loaded after the bind has been requested. The adapter is built
+            // before any connection callback can reach it.
+            lstStory = objAlbumMini.StoryList(ItemListType.UpdateList,string.Empty);
+
+            objStoryAdapter = new LatestUpdateAdapter(this, lstStory, ItemListType.UpdateList);
+            objStoryAdapter.StoryList = lsvStory;
+            lsvStory.ChoiceMode = ChoiceMode.Single;
+            lsvStory.Adapter = objStoryAdapter;
+            lsvStory.ItemClick += LsvStory_ItemClick;
+
+            // Handlers are attached here, but events only flow once OnServiceConnected subscribes
+            // to the service.
+            Playing += StoryAdapter_Playing;
+            Buffering += StoryAdapter_Buffering;
+            OnStoryCompletion += StoryAdapter_OnStoryCompletion;
+            StatusChanged += PlayerActivity_StatusChanged;
+        }
+
+        private void StoryAdapter_Buffering(object sender, EventArgs e)
+        {
+            objStoryAdapter.Buffering();
+        }
+        private void StoryAdapter_Playing(object sender, EventArgs e)
+        {
+            objStoryAdapter.Playing();
+        }
+        private void StoryAdapter_OnStoryCompletion()
+        {
+            objStoryAdapter.OnStoryCompletion();
+        }
+        private void PlayerActivity_StatusChanged(object sender, EventArgs e)
+        {
+
+            objStoryAdapter.StatusChanged();
+        }
+
+        /// <summary>
+        /// Connects the service to this screen. It gives the binder to both the activity and its
+        /// adapter, and tags the service with NewAddition as its source.
+        /// </summary>
+        private class MediaPlayerServiceConnection : Java.Lang.Object, IServiceConnection
+        {
+            LatestUpdateActivity instance;
+            public MediaPlayerServiceConnection(LatestUpdateActivity mediaPlayer)
+            {
+                instance = mediaPlayer;
+            }
+
+            public void OnServiceConnected(ComponentName name, IBinder service)
+            {
+                // A binder of another type is ignored, leaving isBound false and the adapter
+                // without a binder.
+                var mediaPlayerServiceBinder = service as MediaPlayerServiceBinder;
+                if (mediaPlayerServiceBinder != null)
+                {
+                    instance.binder = mediaPlayerServiceBinder;
+                    // This relies on objStoryAdapter already existing, which holds because the
+                    // connection is delivered after OnCreate has returned.
+                    instance.objStoryAdapter.binder = mediaPlayerServiceBinder;
+                    instance.isBound = true;
+                    // Marks the service so that it knows playback was started from the recently
+                    // added screen.
+                    mediaPlayerServiceBinder.GetMediaPlayerService().SourceActivity = SourceActivityType.NewAddition;
+                    // Each connection adds a new set of delegates to the service. These capture
+                    // this activity and are not removed here.
+                    mediaPlayerServiceBinder.GetMediaPlayerService().CoverReloaded += delegate (object sender, EventArgs e)
+                    {
+                        if (instance.CoverReloaded != null)
+                            instance.CoverReloaded(sender, e);
+                    };
+                    mediaPlayerServiceBinder.GetMediaPlayerService().StatusChanged += delegate (object sender, EventArgs e)
+                    {
+                        if (instance.StatusChanged != null)
+                            instance.StatusChanged(sender, e);
+                    };
+                    mediaPlayerServiceBinder.GetMediaPlayerService().Playing += delegate (object sender, EventArgs e)
+                    {
+                        if (instance.Playing != null)
+                            instance.Playing(sender, e);
+                    };
+                    mediaPlayerServiceBinder.GetMediaPlayerService().Buffering += delegate (object sender, EventArgs e)
+                    {
+                        if (instance.Buffering != null)
+                            instance.Buffering(sender, e);
+                    };
+                    mediaPlayerServiceBinder.GetMediaPlayerService().OnStoryCompletion += delegate ()
+                    {
+                        if (instance.OnStoryCompletion != null)
+                            instance.OnStoryCompletion();
+                    };
+                }
+            }
+
+            /// <summary>
+            /// Called only when the service is lost unexpectedly. The stored binder is kept.
+            /// </summary>
+            public void OnServiceDisconnected(ComponentName name)
+            {
+                instance.isBound = false;
+            }
+        }
+
+        private void LsvStory_ItemClick(object sender, AdapterView.ItemClickEventArgs e)
+        {
+            // The position indexes lstStory directly, so the list and the adapter rows must stay
+            // in the same order.
+            int id = lstStory[e.Position].StoryID;
+            //Next Activity to Story Activity
+            Intent intent = new Intent(this, typeof(StoryActivity));
+            intent.PutExtra("StoryID", id);
+            StartActivity(intent);
+        }
+        public override void OnBackPressed()
+        {
+            // The adapter is notified before the base class finishes the activity.
+            objStoryAdapter.OnBackPressed();
+            base.OnBackPressed();
+        }
+        protected override void OnDestroy()
+        {
+            // This also runs on destroy, so after a back press the adapter receives the call
+            // twice.
+            objStoryAdapter.OnBackPressed();
+            base.OnDestroy();
+        }
+        public override bool OnCreateOptionsMenu(IMenu menu)
+        {
+            //Create option menu from MyMenu.xml
+            MenuInflater.Inflate(Resource.Menu.MyMenu, menu);
+            //Check apptype for adding Full Screen Menu
+            if (AppInfo.AppType == Classes.AppType.Video)
+            {
+                // MenuOption dispatches on the title text, so these strings must match it exactly.
+                menu.Add("Full Screen Video").SetIcon(Resource.Drawable.full_screen).SetShowAsAction(Android.Views.ShowAsAction.Always);
+                menu.Add("Over The Screen Video").SetIcon(Resource.Drawable.over_the_screen).SetShowAsAction(Android.Views.ShowAsAction.Always);
+            }
+            return base.OnCreateOptionsMenu(menu);
+        }
+        public override bool OnOptionsItemSelected(IMenuItem item)
+        {
+            //Calling Common methos to handle click menu option
+            StaticProperties.MenuOption(item.TitleFormatted.ToString(), this);
+            return base.OnOptionsItemSelected(item);
+        }
+
+        private void InitilizeMedia()
+        {
+            // The bind is made on the activity, so the binding lasts only as long as the activity.
+            mediaPlayerServiceIntent = new Intent(ApplicationContext, typeof(MediaPlayerService));
+            mediaPlayerServiceConnection = new MediaPlayerServiceConnection(this);
+            // AutoCreate starts the service if needed and keeps it alive while bound.
+            BindService(mediaPlayerServiceIntent, mediaPlayerServiceConnection, Bind.AutoCreate);
+        }
+    }
+}
