@@ -4,14 +4,12 @@ using Android.App;
 using Android.Widget;
 using Android.OS;
 
-using com.mibevo.skbh.Utilities;
 using com.mibevo.skbh.Classes;
 using Android.Net;
 using Android.Content;
 using Android.Graphics;
 using Android.Util;
 using Koush;
-using YouTubeApi;
 
 namespace com.mibevo.skbh
 {

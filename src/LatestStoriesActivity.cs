@@ -7,14 +7,12 @@ using Android.Views;
 using Android.Support.V7.App;
 using Android.Support.V7.Widget;
 
-using com.mibevo.skbh.Utilities;
 using com.mibevo.skbh.Classes;
 using com.mibevo.skbh.Services;
 using Android.Content;
 using System.Collections.Generic;
 using com.mibevo.skbh.Adapters;
 using Android.Util;
-using YouTubeApi;
 
 namespace com.mibevo.skbh
 {

@@ -6,14 +6,12 @@ using Android.OS;
 using Android.Views;
 using Android.Support.V7.App;
 
-using com.mibevo.skbh.Utilities;
 using com.mibevo.skbh.Classes;
 using Android.Support.V7.Widget;
 using com.mibevo.skbh.Services;
 using System.Collections.Generic;
 using com.mibevo.skbh.Adapters;
 using Android.Content;
-using YouTubeApi;
 
 namespace com.mibevo.skbh
 {

@@ -3,7 +3,6 @@ using Android.App;
 using Android.Content;
 using Android.Content.PM;
 using Android.OS;
-using Android.Runtime;
 using Android.Views;
 using Android.Widget;
 using com.mibevo.skbh.Classes;
@@ -44,6 +43,7 @@ namespace com.mibevo.skbh
         private void BtnCancelPlayListEdit_Click(object sender, EventArgs e)
         {
             Intent newWindow = new Intent(this, typeof(PlayListCollectionActivity));
+            StartActivity(newWindow);
         }
 
         private void BtnSave_Click(object sender, EventArgs e)

@@ -7,7 +7,6 @@ using Android.Media;
 using Android.Views;
 using Android.Widget;
 using Android.Net;
-using Android.Media.Session;
 using System.Net;
 using com.mibevo.skbh.Classes;
 using System.Timers;
@@ -17,7 +16,6 @@ using Android.Support.V4.Media.Session;
 using Android.Support.V4.Media;
 using com.mibevo.skbh.Adapters;
 using Android.Animation;
-using static Android.Manifest;
 
 namespace com.mibevo.skbh
 {

@@ -5,12 +5,10 @@ using System.Text;
 using Android.App;
 using Android.Content;
 using Android.OS;
-using Android.Runtime;
 using Android.Views;
 using Android.Widget;
 using Android.Util;
 using Android.Graphics.Drawables;
-using Android.Provider;
 using com.mibevo.skbh.Classes;
 using com.mibevo.skbh.Adapters;
 
@@ -19,7 +17,6 @@ using Android.Support.V7.App;
 using Android.Support.Design.Widget;
 using Android.Media;
 using System.Threading;
-using Android.Gms.Ads;
 
 namespace com.mibevo.skbh
 {
@@ -56,9 +53,7 @@ namespace com.mibevo.skbh
             SetContentView(Resource.Layout.text_items);
 
             StaticProperties.SelectedAlbum = Intent.Extras.GetInt("AlbumID");
-            // _ListType is still its default here because it is only read from the extras further
-            // down, so this test sees the default value rather than the list type passed in.
-            if (_ListType == ItemListType.All)
+            if ((ItemListType)Intent.Extras.GetInt("ItemListType") == ItemListType.All)
             {
                 _SortType = ListSorting.TitleAsc;
             }
@@ -133,14 +128,12 @@ namespace com.mibevo.skbh
             objAlbum.SetAlbumDetails();
             string strSearchTag = objAlbum.SearchTag;
 
-            // The reload replaces lstTextItem with a new list, but the adapter was built over the
-            // old one and is only told to refresh.
             lstTextItem = objAlbum.TextItemList(ItemListType.Album, _SortType, strSearchTag);
             // The event can come from a worker thread, and adapter changes must run on the UI
             // thread.
             RunOnUiThread(() =>
             {
-                objItemAdapter.NotifyDataSetChanged();
+                lsvItem.Adapter = objItemAdapter = new TextItemAdapter(this, lstTextItem, base.Title);
             });
         }
 
@@ -302,8 +295,7 @@ namespace com.mibevo.skbh
             {
                 switch (e.MenuItem.ItemId)
                 {
-                    // Ids 300–303 and 1000 are fixed drawer entries; 303 reloads through the
-                    // update event instead of a direct reload.
+                    // Ids 300–303 and 1000 are fixed drawer entries (MenuOptions).
                     case 300:
                         ItemList(ItemListType.Album);
                         break;
@@ -314,7 +306,7 @@ namespace com.mibevo.skbh
                         ItemList(ItemListType.Recent);
                         break;
                     case 303:
-                        objDB.RaiseItemUpdated();
+                        ItemList(ItemListType.MostViewed);
                         break;
                     case 1000:
                         ItemList(ItemListType.All);

@@ -4,12 +4,10 @@ using System.Linq;
 using Android.App;
 using Android.Content;
 using Android.OS;
-using Android.Runtime;
 using Android.Views;
 using Android.Widget;
 using com.mibevo.skbh.Adapters;
 using Android.Util;
-using Android.Gms.Ads;
 using Android.Graphics.Drawables;
 using com.mibevo.skbh.Classes;
 

@@ -5,7 +5,6 @@ namespace com.mibevo.skbh.Adapters
     using Android.App;
     using Android.Content;
     using Android.Graphics;
-    using Android.Text;
     using Android.Views;
     using Android.Widget;
 

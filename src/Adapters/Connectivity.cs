@@ -7,7 +7,6 @@ namespace com.mibevo.skbh.Adapters
     using Android.Content;
     using Android.Net;
     using Android.OS;
-    using Android.Runtime;
     using Android.Views;
     using Android.Widget;
 

@@ -70,9 +70,8 @@ namespace com.mibevo.skbh.Adapters
             imgvClose.SetTag(Resource.String.AppItemPosition, position);            
             imgvClose.SetTag(Resource.String.AppListView, convertView);
 
-            // The app icon gets no position tag, so ImgApp_Click throws on the cast and its catch
-            // swallows the tap.
             txtName.SetTag(Resource.String.AppItemPosition, position);
+            imgvApp.SetTag(Resource.String.AppItemPosition, position);
 
             string strAppImage = item.AppThumbnailURL;
             UrlImageViewHelper.SetUrlDrawable(imgvApp, strAppImage);

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using Android.App;
 using Android.Content;
 using Android.OS;
-using Android.Runtime;
 using Android.Views;
 using Android.Widget;
 
@@ -47,7 +46,7 @@ namespace com.mibevo.skbh.Adapters
         {
             View view = convertView;
             if (view == null)
-                view = LayoutInflater.From(objContext).Inflate(Resource.Layout.playlistRow, null);
+                view = LayoutInflater.From(objContext).Inflate(Resource.Layout.playlistItemRow, null);
 
             TextView txtPlayItemName = view.FindViewById<TextView>(Resource.Id.pliName);
             txtPlayItemName.Text = lstPlayList[position].StoryName;

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using Android.Content;
 using Android.Graphics;
 using Android.OS;
-using Android.Runtime;
 using Android.Views;
 using Android.Widget;
 
@@ -76,9 +75,7 @@ namespace com.mibevo.skbh.Adapters
             txtName = view.FindViewById<TextView>(Resource.Id.txtName_TextAlbumRow);
             StaticProperties.SetFont(txtName);
 
-            // In Hingli mode the Hindi name is shown here, the opposite of TextItemAdapter, which
-            // shows ItemName in that mode.
-            if (AppInfo.TextLanguage == TextLanguage.Hingli)
+            if (AppInfo.TextLanguage == TextLanguage.Hindi)
             {
                 txtName.Text = lstAlbum[position].AlbumNameHindi;
             }

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using Android.Content;
 using Android.Graphics;
 using Android.OS;
-using Android.Runtime;
 using Android.Views;
 using Android.Widget;
 
@@ -78,8 +77,7 @@ namespace com.mibevo.skbh.Adapters
 
             txtName.SetTag(Resource.String.ItemIDTagKey, lstItem[position].ItemID);
             txtName.SetTag(Resource.String.position, position);
-            // Handlers accumulate on recycled rows, so one tap may start the activity several
-            // times.
+            txtName.Click -= TxtName_Click;
             txtName.Click += TxtName_Click;
 
             return StoryView;

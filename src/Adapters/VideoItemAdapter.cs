@@ -6,11 +6,8 @@ namespace com.mibevo.skbh.Adapters
     using Android.App;
     using Android.Content;
     using Android.Graphics;
-    using Android.Text;
     using Android.Views;
-    using Android.Views.InputMethods;
     using Android.Widget;
-    using Android.Gms.Ads;
     using com.mibevo.skbh.Classes;
     using Koush;
 

@@ -6,6 +6,8 @@ namespace com.mibevo.skbh.Classes
     public enum AlbumType
     {
         AlbumID = 0,
-        SearchTag =1
+        SearchTag =1,
+        Category = AlbumID,
+        Default = AlbumID
     }
 }

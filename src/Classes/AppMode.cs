@@ -8,6 +8,9 @@ namespace com.mibevo.skbh.Classes
         Online = 1,
         Offline = 0,
         Both = 2,
-        None = 3
+        None = 3,
+        AudioAndText = Both,
+        Audio = Offline,
+        Video = Online
     }
 }

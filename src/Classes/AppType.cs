@@ -11,6 +11,10 @@ namespace com.mibevo.skbh.Classes
         Video = 3,
         Mix = 4,
         AudioStories = 5,
-        Slider = 6
+        Slider = 6,
+        Text = FixedContentText,
+        NeemLecture = FixedContentText,
+        DynamicContent = FixedContentText,
+        DynamicContentImage = FixedContentText
     }
 }

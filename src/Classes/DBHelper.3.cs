@@ -1,8 +1,6 @@
 using Android.Content;
-using SQLite;
 using Android.Database.Sqlite;
 using Android.Widget;
-using com.mibevo.shared;
 using com.mibevo.skbh;
 using com.mibevo.skbh;
 namespace com.mibevo.skbh.Classes

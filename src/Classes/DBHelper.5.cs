@@ -178,7 +178,7 @@ namespace com.mibevo.skbh.Classes
                 SortOrder = "AlbumID Asc";
             else if (StaticProperties.AlbumSortType == ListSorting.TitleAsc)
                 SortOrder = "AlbumName Asc";
-            else if (StaticProperties.AlbumSortType == ListSorting.ItemOrderIDDesc)
+            else if (StaticProperties.AlbumSortType == ListSorting.TitleDesc)
                 SortOrder = "AlbumName Desc";
             else SortOrder = "AlbumID Asc";
 
@@ -545,7 +545,7 @@ namespace com.mibevo.skbh.Classes
                 SortOrder = "AppItemOrderID Asc";
             else if (StaticProperties.AlbumSortType == ListSorting.TitleAsc)
                 SortOrder = "ItemTitle Asc";
-            else if (StaticProperties.AlbumSortType == ListSorting.ItemOrderIDDesc)
+            else if (StaticProperties.AlbumSortType == ListSorting.TitleDesc)
                 SortOrder = "ItemTitle Desc";
             else SortOrder = "AppItemOrderID Desc";
 
@@ -649,7 +649,7 @@ namespace com.mibevo.skbh.Classes
                 SortOrder = "StoryID Asc";
             else if (StaticProperties.AlbumSortType == ListSorting.TitleAsc)
                 SortOrder = "StoryName Asc";
-            else if (StaticProperties.AlbumSortType == ListSorting.ItemOrderIDDesc)
+            else if (StaticProperties.AlbumSortType == ListSorting.TitleDesc)
                 SortOrder = "StoryName Desc";
             else SortOrder = "StoryID Desc";
 

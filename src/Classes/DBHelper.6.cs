@@ -7,11 +7,8 @@ using Android.Database;
 using Android.Database.Sqlite;
 using System.Json;
 using Android.Views;
-using Android.Text;
-using Android.Runtime;
 using Android.Widget;
 using Android.Media;
-using Android.Net.Wifi;
 
 namespace com.mibevo.skbh.Classes
 {
@@ -37,7 +34,7 @@ namespace com.mibevo.skbh.Classes
                 OrderBy = "ItemID Asc";
             else if (StaticProperties.AlbumSortType == ListSorting.TitleAsc)
                 OrderBy = "ItemName Asc";
-            else if (StaticProperties.AlbumSortType == ListSorting.ItemOrderIDDesc)
+            else if (StaticProperties.AlbumSortType == ListSorting.TitleDesc)
                 OrderBy = "ItemName Desc";
             else
                 OrderBy = "ItemID Desc";
@@ -300,7 +297,7 @@ namespace com.mibevo.skbh.Classes
                 OrderBy = "StoryID Asc";
             else if (StaticProperties.AlbumSortType == ListSorting.TitleAsc)
                 OrderBy = "StoryName Asc";
-            else if (StaticProperties.AlbumSortType == ListSorting.ItemOrderIDDesc)
+            else if (StaticProperties.AlbumSortType == ListSorting.TitleDesc)
                 OrderBy = "StoryName Desc";
             else
                 OrderBy = "StoryID Desc";
@@ -364,6 +361,12 @@ namespace com.mibevo.skbh.Classes
                 }
             }
 
+            // The newest stories of the current mode
+            else if (ListType == ItemListType.LatestStories)
+            {
+                c = db.RawQuery(selectStatement + " where s.Mode=? or s.Mode=? order by S.StoryID desc limit 20", new string[] { StaticProperties.Mode.GetHashCode().ToString(), AppMode.AudioAndText.GetHashCode().ToString() });
+            }
+
             List<Story> Story = new List<Story>();
             while (c.MoveToNext())
             {
@@ -387,7 +390,7 @@ namespace com.mibevo.skbh.Classes
                 OrderBy = "StoryID Asc";
             else if (StaticProperties.AlbumSortType == ListSorting.TitleAsc)
                 OrderBy = "StoryName Asc";
-            else if (StaticProperties.AlbumSortType == ListSorting.ItemOrderIDDesc)
+            else if (StaticProperties.AlbumSortType == ListSorting.TitleDesc)
                 OrderBy = "StoryName Desc";
             else
                 OrderBy = "StoryID Desc";

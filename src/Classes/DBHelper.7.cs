@@ -7,7 +7,6 @@ using Android.Content.Res;
 using Android.Database;
 using Android.Database.Sqlite;
 using Android.OS;
-using Android.Runtime;
 using Android.Views;
 using Android.Widget;
 using Android.Util;

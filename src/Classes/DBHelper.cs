@@ -3,7 +3,6 @@ using System;
 using Android.App;
 using Android.Content;
 using Android.OS;
-using Android.Runtime;
 using Android.Util;
 using Android.Views;
 using Android.Widget;
@@ -283,6 +282,18 @@ namespace com.mibevo.skbh.Classes
                         "Id INTEGER PRIMARY KEY AUTOINCREMENT,\r\n" +
                         "PreferenceType Text," +
                         "PreferenceValue Text)";
+            db.ExecSQL(_Command);
+
+            //Tables for Playlists and their stories
+            _Command = "CREATE TABLE IF NOT EXISTS PlayList(\r\n" +
+                        "PlayListID INTEGER,\r\n" +
+                        "PlayListName varchar(50))";
+            db.ExecSQL(_Command);
+
+            _Command = "CREATE TABLE IF NOT EXISTS PlayListItem(\r\n" +
+                        "PlayListItemID INTEGER,\r\n" +
+                        "PlayListID INTEGER,\r\n" +
+                        "StoryID INTEGER)";
             db.ExecSQL(_Command);
         }
        

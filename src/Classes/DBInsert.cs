@@ -2,10 +2,8 @@ using Android.App;
 using Android.Content;
 using Android.Database.Sqlite;
 using Android.OS;
-using Android.Runtime;
 using Android.Views;
 using Android.Widget;
-using Java.Interop;
 
 namespace com.mibevo.skbh.Classes
 {

@@ -13,7 +13,9 @@ namespace com.mibevo.skbh.Classes
         AlbumTag=5,
         Search = 6,
         UpdateList=7,
-        LatestStories =8
+        LatestStories =8,
+        ThreeDImages = Album,
+        AllStories = All
 
     }
 }

@@ -70,13 +70,13 @@ namespace com.mibevo.skbh.Classes
         }
 
         /// <summary>
-        /// Inserts into the Item table; SetLastPosition below writes to the LastPosition table
+        /// Inserts into the Items table; SetLastPosition below writes to the LastPosition table
         /// instead.
         /// </summary>
         public bool AddItem(ContentValues Vals)
         {
             DBHelper objDBHelper = new DBHelper(ItemContext);
-            return (objDBHelper.Insert("Item", Vals));
+            return (objDBHelper.Insert("Items", Vals));
         }
 
         /// <summary>

@@ -6,7 +6,8 @@ namespace com.mibevo.skbh.Classes
     public enum TextLanguage
     {
         Regional=0,
-        Hingli=1
+        Hingli=1,
+        Hindi = Regional
     }
    
 }

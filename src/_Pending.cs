@@ -1,0 +1,7 @@
+// TEMPORARY shells, replaced by the real screens as they come in.
+using Android.App;
+using Android.OS;
+namespace com.mibevo.skbh
+{
+    public class AdWebviewActivity : Activity { }
+}

@@ -1,0 +1,123 @@
+using System.Linq;
+using Android.Content;
+using Android.Host;
+using com.mibevo.skbh;
+using com.mibevo.skbh.Classes;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>Issue 6: the drawer, its actions, the options menu, the settings and the more-apps list.</summary>
+    public class MenusTests
+    {
+        static string Scalar(string sql)
+        {
+            var c = TestApp.Db.ReadableDatabase.RawQuery(sql, null);
+            c.MoveToFirst();
+            return c.GetString(0);
+        }
+
+        [Fact]
+        public void DrawerHoldsTheSeededItemsInOrderThenTheSuggestions()
+        {
+            TestApp.FirstRun();
+            var items = Emulator.Drawer.All.ToList();
+            Assert.Equal(new[] { 101, 1000, 301, 302, 303, 11, 12, 9997, 9998, 9999, 10000, 0 }, items.Take(12).Select(i => i.ItemId));
+            Assert.Equal("App Suggestions", items[11].Title);
+            Assert.Equal(11000, items.Last().ItemId);
+            Assert.True(items.Skip(12).All(i => i.ItemId >= 11000));
+            Assert.Equal(Resource.Drawable.books, items[0].Icon);
+            Assert.Equal(0, items[1].Icon);
+        }
+
+        [Fact]
+        public void DrawerActionsOpenGenreShareRateSuggestionAndExit()
+        {
+            TestApp.FirstRun();
+            TestApp.Db.WritableDatabase.ExecSQL("update UpdateInfo set AppSharingText='Try Funny Videos'");
+            Emulator.Nav(101);
+            Assert.IsType<AlbumListActivity>(Emulator.Current);
+            Assert.Equal(1, Emulator.Current.Intent.GetIntExtra("GenreID", 0));
+            Emulator.Back();
+
+            Emulator.Nav(12);
+            Assert.False(StaticProperties.FullScreen);
+            Emulator.Nav(11);
+            Assert.True(StaticProperties.FullScreen);
+
+            Emulator.Nav(9997);
+            Assert.Contains(Emulator.Events, e => e.Contains(Intent.ActionSend) && e.Contains("Try Funny Videos"));
+            Emulator.Back();
+            Emulator.Nav(9998);
+            Assert.Contains("external intent: android.intent.action.VIEW market://details?id=com.mibevo.skbh", Emulator.Events);
+            Assert.Equal("1", Scalar("select RatingsGiven from UpdateInfo"));
+            Emulator.Back();
+            Emulator.Nav(11016);
+            Assert.Contains("external intent: android.intent.action.VIEW market://details?id=com.mibevo.skbp", Emulator.Events);
+            Assert.Equal("1", Scalar("select Clicked from Apps where AppID=16"));
+            Emulator.Back();
+
+            Emulator.Nav(10000);
+            Assert.True(Emulator.Exited);
+        }
+
+        [Fact]
+        public void OptionsMenuOpensPlaylistsAndSetsVideoMode()
+        {
+            TestApp.FirstRun();
+            Emulator.StartActivity(new Intent(Emulator.Application, typeof(TextItemListActivity)).PutExtra("AlbumID", 1));
+            Emulator.Option("Over The Screen Video");
+            Assert.False(StaticProperties.FullScreen);
+            Emulator.Option("Full Screen Video");
+            Assert.True(StaticProperties.FullScreen);
+            Emulator.Option("Playlists");
+            Assert.IsType<PlayListCollectionActivity>(Emulator.Current);
+            Emulator.Back();
+            Emulator.Option("Recently Added Stories");
+            Assert.Contains(Emulator.Events, e => e.StartsWith("activity started: LatestUpdateActivity"));
+        }
+
+        [Fact]
+        public void ChangedSettingIsStoredInForceAndReadAtStart()
+        {
+            string dir = TestApp.FirstRun();
+            Emulator.Nav(9999);
+            Assert.IsType<PreferencesActivity>(Emulator.Current);
+            Emulator.Check("rdbManual");
+            Emulator.Check("chkRoaming");
+            bool blnRoaming = ((Android.Widget.CheckBox)Emulator.Find("chkRoaming")).Checked;
+            Assert.Equal(UpdateDurationType.Manual, StaticProperties.UpdateType);
+            Assert.Equal(blnRoaming, StaticProperties.ConnectWhileRoaming);
+            Assert.Equal(blnRoaming ? "1" : "0", Scalar("select PreferenceValue from Preferences where PreferenceType='ConnectWhileRoaming'"));
+
+            // The stored preferences are read at start by the story and text apps.
+            TestApp.Db.WritableDatabase.ExecSQL("update AppInfo set AppType=5");
+            StaticProperties.UpdateType = UpdateDurationType.Weekly;
+            StaticProperties.ConnectWhileRoaming = !blnRoaming;
+            TestApp.Start(dir);
+            Assert.Equal(UpdateDurationType.Manual, StaticProperties.UpdateType);
+            Assert.Equal(blnRoaming, StaticProperties.ConnectWhileRoaming);
+        }
+
+        [Fact]
+        public void MoreAppsListsFeaturedFirstOpensStoreAndDropsRemovedApp()
+        {
+            TestApp.FirstRun();
+            TestApp.Db.WritableDatabase.ExecSQL("insert into AdItems(AdID, TypeID, PositionID, AdText, TargetURL, ImageURL, EndDate) values (7, 3, 5, 'Star App', 'com.star.app', '', '1980-01-01')");
+            Emulator.Nav(11000);
+            Assert.Equal("Star App", ((Android.Widget.TextView)Emulator.Find("txtName", 0)).Text);
+            string strRemoved = ((Android.Widget.TextView)Emulator.Find("txtName", 1)).Text;
+
+            Emulator.Tap("imgvApp", 2);
+            Assert.Contains(Emulator.Events, e => e.StartsWith("external intent: android.intent.action.VIEW market://details?id="));
+            Emulator.Back();
+            Emulator.Tap("imgvClose", 1);
+            Assert.Equal("Removed", ((Android.Widget.TextView)Emulator.Find("txtName", 1)).Text);
+
+            Emulator.Back();
+            Emulator.Nav(11000);
+            Assert.DoesNotContain(strRemoved, Emulator.Screen());
+            Assert.Equal("1", Scalar("select Deleted from Apps where AppName='" + strRemoved + "'"));
+        }
+    }
+}

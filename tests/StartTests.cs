@@ -1,0 +1,85 @@
+using System;
+using System.Linq;
+using Android.Host;
+using com.mibevo.skbh;
+using com.mibevo.skbh.Classes;
+using Xunit;
+
+namespace Tests
+{
+    public class StartTests
+    {
+        class CountingHelper : DBHelper
+        {
+            public static int Creates;
+            public static bool FailOnce;
+            public CountingHelper() : base(Emulator.Application) { }
+            public override void OnCreate(Android.Database.Sqlite.SQLiteDatabase db)
+            {
+                Creates++;
+                base.OnCreate(db);
+                if (FailOnce) { FailOnce = false; throw new InvalidOperationException("setup broke"); }
+            }
+        }
+
+        [Fact]
+        public void NewInstallIsSeededOnceAndAFailedSetupStartsAgain()
+        {
+            TestApp.Start();
+            System.IO.File.Delete(System.IO.Path.Combine(Emulator.DataDir, "databases", "com_mibevo_db.db3"));
+            CountingHelper.Creates = 0;
+            CountingHelper.FailOnce = true;
+            Assert.ThrowsAny<Exception>(() => new CountingHelper().ReadableDatabase);
+
+            var helper = new CountingHelper();
+            Assert.Equal(82, helper.GetYoutubeItems(0, ItemListType.All, ListSorting.None, "").Count);
+            StaticProperties.Mode = AppMode.None;
+            Assert.Equal(3, new Genre(1, Emulator.Application).AlbumList().Count);
+            _ = new CountingHelper().ReadableDatabase;
+            Assert.Equal(2, CountingHelper.Creates);
+        }
+
+        [Fact]
+        public void FirstRunStoresTheCountryAndOpensAllVideos()
+        {
+            TestApp.Start();
+            Assert.IsType<UserDataActivity>(Emulator.Current);
+            Emulator.Check("rdbIndia");
+            Emulator.Tap("btnfinish");
+
+            Assert.Equal(99, TestApp.Db.GetCountryID());
+            var list = Assert.IsType<VideoItemListActivity>(Emulator.Current);
+            Assert.Equal((int)ItemListType.All, list.Intent.Extras.GetInt("ItemListType"));
+            Assert.True(list.Intent.Extras.GetBoolean("FirstScreen"));
+        }
+
+        [Fact]
+        public void FirstRunWithNothingPickedStays()
+        {
+            TestApp.Start();
+            Emulator.Tap("btnfinish");
+            Assert.StartsWith("Invalid Country", Emulator.Dialog.ToString());
+            Assert.IsType<UserDataActivity>(Emulator.Current);
+            Assert.Equal(0, TestApp.Db.GetCountryID());
+
+            Emulator.DialogButton("Ok");
+            Emulator.Select("lsvCountries", 2);
+            Emulator.Tap("btnfinish");
+            Assert.Equal(2, TestApp.Db.GetCountryID());
+        }
+
+        [Fact]
+        public void SecondStartShowsTheAlbumsAndATapOpensOne()
+        {
+            var dataDir = TestApp.FirstRun();
+            TestApp.Start(dataDir);
+
+            Assert.IsType<AlbumListActivity>(Emulator.Current);
+            var rows = Emulator.Screen();
+            Assert.Contains("lsvAlbums (3 rows)", rows);
+            Emulator.Tap("txtName", 1);
+            var list = Assert.IsType<VideoItemListActivity>(Emulator.Current);
+            Assert.Equal(new Genre(1, Emulator.Application).AlbumList()[1].AlbumID, list.Intent.Extras.GetInt("AlbumID"));
+        }
+    }
+}

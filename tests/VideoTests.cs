@@ -1,0 +1,81 @@
+using System;
+using System.Linq;
+using System.Json;
+using Android.Host;
+using Android.Widget;
+using com.mibevo.skbh;
+using com.mibevo.skbh.Classes;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>The video app's list screen: the list, playing, the channel, the featured ad, sorting.</summary>
+    public class VideoTests
+    {
+        static ListView List => (ListView)Emulator.Find("lsvItem");
+        static string Text(string id, int row) => ((TextView)Emulator.Find(id, row)).Text;
+
+        [Fact]
+        public void FirstRunListsAllVideos()
+        {
+            TestApp.FirstRun();
+            Assert.IsType<VideoItemListActivity>(Emulator.Current);
+            Assert.Equal("Funny Videos", Emulator.Current.Title);
+            Assert.Equal(82, List.ChildCount);
+            Emulator.Nav(202);
+            Assert.Equal("Pets", Emulator.Current.Title);
+            Assert.InRange(List.ChildCount, 1, 81);
+        }
+
+        [Fact]
+        public void TapPlaysVideoAndRecordsView()
+        {
+            TestApp.FirstRun();
+            string strTitle = Text("txtTitle", 3);
+            Emulator.Tap("txtTitle", 3);
+            Assert.Contains(Emulator.Events, e => e.StartsWith("external intent") && e.Contains("youtube", StringComparison.OrdinalIgnoreCase));
+            Emulator.Back();
+            Assert.IsType<VideoItemListActivity>(Emulator.Current);
+            Emulator.Nav(MenuOptions.Recent);
+            Assert.Equal(1, List.ChildCount);
+            Assert.Equal(strTitle, Text("txtTitle", 0));
+        }
+
+        [Fact]
+        public void ChannelTapOpensChannelPage()
+        {
+            TestApp.FirstRun();
+            Emulator.Tap("txtChannel", 0);
+            string strChannelID = ((com.mibevo.skbh.Adapters.VideoItemAdapter)List.Adapter)[0].ChannelID;
+            Assert.Contains(Emulator.Events, e => e.StartsWith("external intent") && e.Contains("https://www.youtube.com/channel/" + strChannelID));
+        }
+
+        [Fact]
+        public void FeaturedVideoAdComesFirst()
+        {
+            TestApp.FirstRun();
+            TestApp.Db.UpdateAdItems(JsonValue.Parse("{\"GetAdItemsResult\":[{\"AdID\":\"7\",\"AdText\":\"Our new video\",\"AlternateDisplay\":\"0\",\"EndDate\":\"1980-01-01\",\"IFrameText\":\"\",\"ImageURL\":\"\",\"ImageURLLarge\":\"\",\"PositionID\":\"5\",\"TargetURL\":\"\",\"TypeID\":\"4\"}]}"));
+            Emulator.Nav(MenuOptions.AllItems);
+            Assert.Equal(83, List.ChildCount);
+            Assert.Equal("Our new video", Text("txtTitle", 0));
+            Assert.True(Emulator.Find("txtNewOrFeatured", 0).IsShown);
+        }
+
+        [Fact]
+        public void TitleDescendingSort()
+        {
+            ListSorting objSort = StaticProperties.AlbumSortType;
+            try
+            {
+                StaticProperties.AlbumSortType = ListSorting.TitleDesc;
+                TestApp.FirstRun();
+                var lstTitles = Enumerable.Range(0, List.ChildCount).Select(i => Text("txtTitle", i)).ToList();
+                Assert.Equal(lstTitles.OrderByDescending(t => t, StringComparer.Ordinal), lstTitles);
+            }
+            finally
+            {
+                StaticProperties.AlbumSortType = objSort;
+            }
+        }
+    }
+}
