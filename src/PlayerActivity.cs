@@ -399,6 +399,7 @@ namespace com.mibevo.skbh
         /// </summary>
         public override async void OnBackPressed()
         {
+            mClient.CancelAsync();
             if (binder.GetMediaPlayerService().mediaPlayer != null
                 && binder.GetMediaPlayerService().MediaPlayerState == PlaybackStateCompat.StatePlaying)
             {

@@ -42,32 +42,38 @@ namespace com.mibevo.skbh
             if (!AppInfo.TextMultipleLanguages)
                 FindViewById<RadioGroup>(Resource.Id.rdgTextLanguage).Visibility = ViewStates.Gone;
 
-            chkMobileData.Click += Preference_Click;
-            chkRoaming.Click += Preference_Click;
-            rdbRegional.Click += Preference_Click;
-            rdbHingli.Click += Preference_Click;
-            rdbWeekly.Click += Preference_Click;
-            rdbManual.Click += Preference_Click;
+            chkMobileData.Click += ChkMobileData_Click;
+            chkRoaming.Click += ChkRoaming_Click;
+            rdbRegional.Click += TextLanguage_Click;
+            rdbHingli.Click += TextLanguage_Click;
+            rdbWeekly.Click += UpdateType_Click;
+            rdbManual.Click += UpdateType_Click;
         }
 
-        /// <summary>
-        /// Stores the preferences as FetchPreferences reads them at start ("1"/"0", enum values)
-        /// and applies them to the running app.
-        /// </summary>
-        private void Preference_Click(object sender, EventArgs e)
+        // Each change stores only its own preference, as FetchPreferences reads it at start
+        // ("1"/"0" flags, enum values), and applies it to the running app.
+        private void ChkMobileData_Click(object sender, EventArgs e)
         {
             StaticProperties.ConnectWithMobileData = chkMobileData.Checked;
-            StaticProperties.ConnectWhileRoaming = chkRoaming.Checked;
-            StaticProperties.UpdateType = rdbManual.Checked ? UpdateDurationType.Manual : UpdateDurationType.Weekly;
             objDB.SetPreference("ConnectWithMobileData", chkMobileData.Checked ? "1" : "0");
-            objDB.SetPreference("ConnectWhileRoaming", chkRoaming.Checked ? "1" : "0");
-            objDB.SetPreference("UpdateType", ((int)StaticProperties.UpdateType).ToString());
+        }
 
-            if (AppInfo.TextMultipleLanguages)
-            {
-                AppInfo.TextLanguage = rdbHingli.Checked ? TextLanguage.Hingli : TextLanguage.Regional;
-                objDB.SetPreference("TextLanguage", ((int)AppInfo.TextLanguage).ToString());
-            }
+        private void ChkRoaming_Click(object sender, EventArgs e)
+        {
+            StaticProperties.ConnectWhileRoaming = chkRoaming.Checked;
+            objDB.SetPreference("ConnectWhileRoaming", chkRoaming.Checked ? "1" : "0");
+        }
+
+        private void TextLanguage_Click(object sender, EventArgs e)
+        {
+            AppInfo.TextLanguage = rdbHingli.Checked ? TextLanguage.Hingli : TextLanguage.Regional;
+            objDB.SetPreference("TextLanguage", ((int)AppInfo.TextLanguage).ToString());
+        }
+
+        private void UpdateType_Click(object sender, EventArgs e)
+        {
+            StaticProperties.UpdateType = rdbManual.Checked ? UpdateDurationType.Manual : UpdateDurationType.Weekly;
+            objDB.SetPreference("UpdateType", ((int)StaticProperties.UpdateType).ToString());
         }
     }
 }

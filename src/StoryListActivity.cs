@@ -25,6 +25,7 @@ namespace com.mibevo.skbh
         ListView lsvStory;
         AudioStoryAdapter objStoryAdapter;
         int intAlbumID;
+        MediaPlayerService objService;
 
         protected override void OnCreate(Bundle savedInstanceState)
         {
@@ -48,8 +49,31 @@ namespace com.mibevo.skbh
             lsvStory.ChoiceMode = ChoiceMode.Single;
             lsvStory.Adapter = objStoryAdapter;
             lsvStory.ItemClick += LsvStory_ItemClick;
+        }
 
+        /// <summary>
+        /// The list is bound to the player service only while it is shown: when it is left or
+        /// covered, its lookup and story stop and the screen on top gets the service to itself.
+        /// </summary>
+        protected override void OnStart()
+        {
+            base.OnStart();
             BindService(new Intent(ApplicationContext, typeof(MediaPlayerService)), this, Bind.AutoCreate);
+        }
+
+        protected override void OnStop()
+        {
+            objStoryAdapter.OnBackPressed();
+            if (objService != null)
+            {
+                objService.StatusChanged -= Service_StatusChanged;
+                objService.Playing -= Service_Playing;
+                objService.Buffering -= Service_Buffering;
+                objService.OnStoryCompletion -= objStoryAdapter.OnStoryCompletion;
+                objService = null;
+            }
+            UnbindService(this);
+            base.OnStop();
         }
 
         /// <summary>
@@ -62,16 +86,31 @@ namespace com.mibevo.skbh
                 return;
 
             objStoryAdapter.binder = binder;
-            MediaPlayerService objService = binder.GetMediaPlayerService();
+            objService = binder.GetMediaPlayerService();
             objService.SourceActivity = SourceActivityType.StoryList;
-            objService.StatusChanged += (sender, e) => objStoryAdapter.StatusChanged();
-            objService.Playing += (sender, e) => objStoryAdapter.Playing();
-            objService.Buffering += (sender, e) => objStoryAdapter.Buffering();
-            objService.OnStoryCompletion += () => objStoryAdapter.OnStoryCompletion();
+            objService.StatusChanged += Service_StatusChanged;
+            objService.Playing += Service_Playing;
+            objService.Buffering += Service_Buffering;
+            objService.OnStoryCompletion += objStoryAdapter.OnStoryCompletion;
         }
 
         public void OnServiceDisconnected(ComponentName name)
         {
+        }
+
+        private void Service_StatusChanged(object sender, EventArgs e)
+        {
+            objStoryAdapter.StatusChanged();
+        }
+
+        private void Service_Playing(object sender, EventArgs e)
+        {
+            objStoryAdapter.Playing();
+        }
+
+        private void Service_Buffering(object sender, EventArgs e)
+        {
+            objStoryAdapter.Buffering();
         }
 
         /// <summary>
@@ -87,16 +126,6 @@ namespace com.mibevo.skbh
             intent.PutExtra("AlbumID", intAlbumID);
             StartActivity(intent);
             Finish();
-        }
-
-        /// <summary>
-        /// Leaving the list cancels a lookup and stops the story.
-        /// </summary>
-        protected override void OnDestroy()
-        {
-            objStoryAdapter.OnBackPressed();
-            UnbindService(this);
-            base.OnDestroy();
         }
 
         public override bool OnCreateOptionsMenu(IMenu menu)

@@ -91,12 +91,18 @@ namespace Tests
             Assert.Equal(blnRoaming ? "1" : "0", Scalar("select PreferenceValue from Preferences where PreferenceType='ConnectWhileRoaming'"));
 
             // The stored preferences are read at start by the story and text apps.
-            TestApp.Db.WritableDatabase.ExecSQL("update AppInfo set AppType=5");
+            TestApp.Db.WritableDatabase.ExecSQL("update AppInfo set AppType=5, TextMultipleLanguages=1");
             StaticProperties.UpdateType = UpdateDurationType.Weekly;
             StaticProperties.ConnectWhileRoaming = !blnRoaming;
             TestApp.Start(dir);
             Assert.Equal(UpdateDurationType.Manual, StaticProperties.UpdateType);
             Assert.Equal(blnRoaming, StaticProperties.ConnectWhileRoaming);
+
+            // An app with several text languages offers the choice.
+            Emulator.StartActivity(new Intent(Emulator.Application, typeof(PreferencesActivity)));
+            Emulator.Check("rdbHingli");
+            Assert.Equal(TextLanguage.Hingli, AppInfo.TextLanguage);
+            Assert.Equal("1", Scalar("select PreferenceValue from Preferences where PreferenceType='TextLanguage'"));
         }
 
         [Fact]

@@ -11,12 +11,37 @@ namespace Tests
     /// <summary>Starts the app on the Android stand-in, as the device does, on a new data folder.</summary>
     static class TestApp
     {
+        static readonly string cataloguePath = Path.Combine(Path.GetTempPath(), "skbh-tests", Guid.NewGuid().ToString("N") + ".json");
+        static int catalogueVersion;
+
+        /// <summary>The app's update and story services, reached through http_proxy as on the device.</summary>
+        public static readonly Server.CatalogueServer Server = StartServer();
+
+        static Server.CatalogueServer StartServer()
+        {
+            UseCatalogue("{}");
+            var server = new Server.CatalogueServer(cataloguePath);
+            server.Start();
+            Environment.SetEnvironmentVariable("http_proxy", server.ProxyAddress);
+            Environment.SetEnvironmentVariable("https_proxy", server.ProxyAddress);
+            return server;
+        }
+
+        /// <summary>What the services serve from now on (a catalogue in stubs/Server's format).</summary>
+        public static void UseCatalogue(string json)
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(cataloguePath));
+            File.WriteAllText(cataloguePath, json);
+            File.SetLastWriteTimeUtc(cataloguePath, DateTime.UtcNow.AddSeconds(++catalogueVersion));
+        }
+
         public static string NewDataDir() =>
             Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "skbh-tests", Guid.NewGuid().ToString("N"))).FullName;
 
         /// <summary>Starts the app from its launcher; a new data folder unless one is given.</summary>
         public static string Start(string dataDir = null)
         {
+            _ = Server;
             dataDir ??= NewDataDir();
             Emulator.Start(typeof(com.mibevo.skbh.Resource).Assembly, dataDir);
             return dataDir;

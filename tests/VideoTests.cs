@@ -18,12 +18,15 @@ namespace Tests
         [Fact]
         public void FirstRunListsAllVideos()
         {
-            TestApp.FirstRun();
+            string strDataDir = TestApp.FirstRun();
             Assert.IsType<VideoItemListActivity>(Emulator.Current);
             Assert.Equal("Funny Videos", Emulator.Current.Title);
             Assert.Equal(82, List.ChildCount);
-            Emulator.Nav(202);
-            Assert.Equal("Pets", Emulator.Current.Title);
+            // Next start: the launcher's albums; a tapped album lists its own videos.
+            TestApp.Start(strDataDir);
+            string strAlbum = Text("txtName", 2);
+            Emulator.Tap("txtName", 2);
+            Assert.Equal(strAlbum, Emulator.Current.Title);
             Assert.InRange(List.ChildCount, 1, 81);
         }
 
@@ -45,8 +48,8 @@ namespace Tests
         public void ChannelTapOpensChannelPage()
         {
             TestApp.FirstRun();
-            Emulator.Tap("txtChannel", 0);
             string strChannelID = ((com.mibevo.skbh.Adapters.VideoItemAdapter)List.Adapter)[0].ChannelID;
+            Emulator.Tap("txtChannel", 0);
             Assert.Contains(Emulator.Events, e => e.StartsWith("external intent") && e.Contains("https://www.youtube.com/channel/" + strChannelID));
         }
 

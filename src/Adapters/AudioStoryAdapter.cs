@@ -597,7 +597,7 @@ namespace com.mibevo.skbh.Adapters
 
             try
             {
-                if (player.IsPlaying == true)
+                if (binder.GetMediaPlayerService().mediaPlayer.IsPlaying == true)
                 {
                     if (binder.GetMediaPlayerService().mediaPlayer != null)
                     {

@@ -35,8 +35,8 @@ namespace com.mibevo.skbh.Adapters
         #region Methodes
         /// <summary>
         /// The checks run in order. Mobile is matched whether or not it is connected, so
-        /// disconnected mobile data returns Mobile, not NoConnection. Roaming is only reached for
-        /// connected non-WiFi, non-mobile networks.
+        /// disconnected mobile data returns Mobile, not NoConnection. Mobile data while roaming is
+        /// Roaming when connected.
         /// </summary>
         static public ConnectionStatus VerifyConnection(Context context)
         {
@@ -51,7 +51,7 @@ namespace com.mibevo.skbh.Adapters
             {
                 objConStat = ConnectionStatus.WiFi; //while wifi connection
             }
-            else if ((info.Type == ConnectivityType.Mobile))
+            else if ((info.Type == ConnectivityType.Mobile) && !info.IsRoaming)
             {
                 objConStat = ConnectionStatus.Mobile;//while using mobile data
             }

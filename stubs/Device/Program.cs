@@ -6,8 +6,19 @@ using Android.Host;
 
 if (args.Length < 1)
 {
-    Console.Error.WriteLine("usage: Device DATAFOLDER   (then commands on standard input; 'help' lists them)");
+    Console.Error.WriteLine("usage: Device DATAFOLDER [--catalogue FILE]   (then commands on standard input; 'help' lists them)");
     return 2;
+}
+
+// With a catalogue, the app's remote services (stubs/Server) run here too and the app reaches them
+// through the standard proxy variables.
+int c = Array.IndexOf(args, "--catalogue");
+if (c > 0)
+{
+    var server = new Server.CatalogueServer(args[c + 1]);
+    server.Start();
+    Environment.SetEnvironmentVariable("http_proxy", server.ProxyAddress);
+    Environment.SetEnvironmentVariable("https_proxy", server.ProxyAddress);
 }
 
 var app = typeof(com.mibevo.skbh.Resource).Assembly;

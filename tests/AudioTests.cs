@@ -1,0 +1,180 @@
+using System;
+using System.Linq;
+using Android.Content;
+using Android.Host;
+using Android.Widget;
+using com.mibevo.skbh;
+using com.mibevo.skbh.Adapters;
+using com.mibevo.skbh.Classes;
+using com.mibevo.skbh.Services;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>Issue 8: the story app's lists with inline playback, network rules, the player and the story text.</summary>
+    public class AudioTests : IDisposable
+    {
+        const string Catalogue = "{\"stories\":[{\"id\":3,\"duration\":2},{\"id\":2,\"duration\":3},{\"id\":1,\"duration\":1}]}";
+
+        static string Text(string id, int? row = null) => ((TextView)Emulator.Find(id, row)).Text;
+        static string Image(int row) => ((ImageView)Emulator.Find("imgvPlay", row)).Image;
+        static MediaPlayerService Service => ((AudioStoryAdapter)((ListView)Emulator.Find("songlist")).Adapter).binder.GetMediaPlayerService();
+        static int intRequests;
+        static int Lookups(string strHost) => TestApp.Server.RequestUrls.Skip(intRequests).Count(u => u.Contains(strHost + "/RestServiceImpl.svc/get", StringComparison.OrdinalIgnoreCase));
+
+        /// <summary>The story app (PlayerType 0 offline, 1 online) with album 6 of stories 1-3 (Mode 2) and 4
+        /// (Mode 0), opened from the home screen.</summary>
+        static void OpenAlbum(string strPlayerType = "1", string strExtraSql = null)
+        {
+            TestApp.UseCatalogue(Catalogue);
+            string strDir = TestApp.FirstRun();
+            DBHelper objDB = TestApp.Db;
+            objDB.WritableDatabase.ExecSQL("update AppInfo set AppType=5");
+            objDB.SetPreference("PlayerType", strPlayerType);
+            if (strExtraSql != null)
+                objDB.WritableDatabase.ExecSQL(strExtraSql);
+            ContentValues objAlbum = new ContentValues();
+            objAlbum.Put("AlbumID", 6); objAlbum.Put("GenreID", 1); objAlbum.Put("AlbumName", "Animal Tales"); objAlbum.Put("AlbumNameHindi", "पशु कथाएँ"); objAlbum.Put("Mode", 2); objAlbum.Put("FileName", "");
+            Assert.True(objDB.Insert("Album", objAlbum));
+            for (int i = 1; i <= 4; i++)
+            {
+                ContentValues objVals = new ContentValues();
+                objVals.Put("StoryID", i); objVals.Put("AlbumID", 6); objVals.Put("Mode", i == 4 ? 0 : 2); objVals.Put("ListenCount", 0);
+                objVals.Put("StoryName", "Story " + i); objVals.Put("StoryNameHindi", "कहानी " + i);
+                objVals.Put("StoryText", "Text " + i); objVals.Put("StoryTextHindi", "पाठ " + i);
+                Assert.True(new Story { StoryContext = Emulator.Application }.AddStory(objVals));
+            }
+            TestApp.Start(strDir);
+            Emulator.Tap("txtName_TextAlbumRow", 0);
+            intRequests = TestApp.Server.RequestUrls.Count;
+        }
+
+        public void Dispose()
+        {
+            TestApp.Server.SetHostDown("stories.example", false);
+            TestApp.Server.SetHostDown("fallback.example", false);
+            Emulator.Shutdown();
+            StaticProperties.Mode = AppMode.None;
+        }
+
+        [Fact]
+        public void ListPlaysPausesSeeksAndMovesOn()
+        {
+            OpenAlbum();
+            Assert.Equal(new[] { "Story 3", "Story 2", "Story 1" }, Enumerable.Range(0, 3).Select(i => Text("txtItemName", i)));
+            Emulator.Tap("imgvPlay", 0);
+            Assert.Contains("dialog: Loading story.....", Emulator.Events);
+            Assert.Null(Emulator.Dialog);
+            Assert.Equal(3, Service.MediaPlayerState);
+            Assert.Equal("res:Pause_Small", Image(0));
+            Assert.True(Emulator.Find("imgvStop", 0).IsShown);
+            Emulator.Wait(1.1);
+            Assert.Equal("0:02", Text("duration", 0));
+
+            Emulator.Tap("imgvPlay", 0);
+            Assert.Equal(2, Service.MediaPlayerState);
+            Assert.Equal("res:Play_Small", Image(0));
+            Emulator.Tap("imgvPlay", 0);
+            Emulator.Seek("seekBar_holder", 1500, 0);
+            Assert.InRange(Service.Position, 1500, 1900);
+
+            Emulator.Wait(1.0);
+            Assert.Equal("res:Pause_Small", Image(1));
+            Assert.Equal("res:Play_Small", Image(0));
+            Emulator.Media("next");
+            Assert.Equal("res:Pause_Small", Image(2));
+            Emulator.Wait(1.5);
+            Assert.All(Enumerable.Range(0, 3), i => Assert.Equal("res:Play_Small", Image(i)));
+
+            Emulator.Tap("imgvPlay", 1);
+            MediaPlayerService objService = Service;
+            Emulator.Tap("imgvStoryText", 1);
+            Assert.IsType<StoryActivity>(Emulator.Current);
+            Assert.Equal(1, objService.MediaPlayerState);
+        }
+
+        [Fact]
+        public void FailedLookupSwitchesToFallbackOnce()
+        {
+            OpenAlbum();
+            TestApp.Server.SetHostDown("stories.example");
+            Emulator.Tap("imgvPlay", 0);
+            Assert.Equal(1, Lookups("stories.example"));
+            Assert.Equal(1, Lookups("fallback.example"));
+            Assert.Equal(3, Service.MediaPlayerState);
+
+            TestApp.Server.SetHostDown("fallback.example");
+            Emulator.Tap("imgvStop", 0);
+            Emulator.Tap("imgvPlay", 1);
+            Assert.Equal(1, Lookups("stories.example"));
+            Assert.Equal(2, Lookups("fallback.example"));
+            Assert.Contains("toast: There is some problem with communication channel. Please try again.", Emulator.Events);
+        }
+
+        [Fact]
+        public void NetworkRulesOnListAndPlayer()
+        {
+            OpenAlbum("1", "update Preferences set PreferenceValue='0' where PreferenceType='ConnectWithMobileData'");
+            Emulator.SetNetwork("mobile");
+            Emulator.Tap("imgvPlay", 0);
+            Assert.StartsWith("Data Network", Emulator.Dialog.ToString());
+            Emulator.DialogButton("Ok");
+            Emulator.SetNetwork("roaming");
+            Emulator.Tap("imgvPlay", 0);
+            Assert.StartsWith("Roaming", Emulator.Dialog.ToString());
+            Emulator.DialogButton("Ok");
+            Emulator.Item("songlist", 0);
+            Assert.IsType<PlayerActivity>(Emulator.Current);
+            Assert.Contains("while roaming", Emulator.Dialog.ToString());
+            Assert.Equal(0, Lookups("example"));
+        }
+
+        [Fact]
+        public void PlayerStepsThroughTheListAndReturns()
+        {
+            OpenAlbum();
+            Emulator.Item("songlist", 0);
+            Assert.IsType<PlayerActivity>(Emulator.Current);
+            Assert.Equal("Story 3", Text("textDetail"));
+            Assert.Equal("Animal Tales", Text("categoryDetail"));
+            Assert.True(((ToggleButton)Emulator.Find("btnImgPlay")).Checked);
+            Assert.False(Emulator.Find("btnImgPrev").Enabled);
+            Emulator.Tap("btnImgNext");
+            Emulator.Tap("btnImgNext");
+            Assert.Equal("Story 1", Text("textDetail"));
+            Assert.False(Emulator.Find("btnImgNext").Enabled);
+            Assert.Contains("/restserviceimpl.svc/getURL/1", TestApp.Server.Requests);
+
+            Emulator.Wait(1.5);
+            Assert.False(((ToggleButton)Emulator.Find("btnImgPlay")).Checked);
+            Emulator.Media("previous");
+            Assert.Equal("Story 2", Text("textDetail"));
+            Assert.True(Emulator.Find("btnImgNext").Enabled);
+            Emulator.Back();
+            Assert.IsType<StoryListActivity>(Emulator.Current);
+            Assert.Equal(3, ((ListView)Emulator.Find("songlist")).ChildCount);
+        }
+
+        [Fact]
+        public void StoryTextInTextLanguageCountsAListen()
+        {
+            OpenAlbum("0", "update AppInfo set TextLanguage=0");
+            Assert.False(Emulator.Find("imgvPlay", 0).IsShown);
+            Emulator.Tap("txtItemName", 2);
+            Assert.IsType<StoryActivity>(Emulator.Current);
+            Assert.Equal(new[] { "कहानी 2", "पशु कथाएँ", "पाठ 2" }, new[] { Text("txtStoryTitle"), Text("txtStoryAlbum"), Text("txtStoryText") });
+            Android.Database.ICursor objCursor = TestApp.Db.ReadableDatabase.RawQuery("select ListenCount from Story where StoryID=2", null);
+            Assert.True(objCursor.MoveToFirst());
+            Assert.Equal(1, objCursor.GetInt(0));
+        }
+
+        [Fact]
+        public void LatestStoriesListsNewestOfTheMode()
+        {
+            OpenAlbum();
+            Emulator.Option("Latest Stories");
+            Assert.IsType<LatestStoriesActivity>(Emulator.Current);
+            Assert.Equal(new[] { "Story 3", "Story 2", "Story 1" }, Enumerable.Range(0, 3).Select(i => Text("txtItemName", i)));
+        }
+    }
+}
