@@ -8,8 +8,16 @@ using Xunit;
 namespace Tests
 {
     /// <summary>Issue 6: the drawer, its actions, the options menu, the settings and the more-apps list.</summary>
-    public class MenusTests
+    public class MenusTests : System.IDisposable
     {
+        /// <summary>The settings test leaves the story app's settings in the static state.</summary>
+        public void Dispose()
+        {
+            StaticProperties.Mode = AppMode.None;
+            StaticProperties.UpdateType = UpdateDurationType.Weekly;
+            StaticProperties.FullScreen = true;
+        }
+
         static string Scalar(string sql)
         {
             var c = TestApp.Db.ReadableDatabase.RawQuery(sql, null);

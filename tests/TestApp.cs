@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using Android.Host;
 using com.mibevo.skbh.Classes;
 using Xunit;
@@ -35,13 +37,22 @@ namespace Tests
             File.SetLastWriteTimeUtc(cataloguePath, DateTime.UtcNow.AddSeconds(++catalogueVersion));
         }
 
+        /// <summary>The app's static state as a new process has it.</summary>
+        static readonly (FieldInfo field, object value)[] processStart = typeof(com.mibevo.skbh.Resource).Assembly.GetTypes()
+            .Where(t => !t.ContainsGenericParameters)
+            .SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+            .Where(f => !f.IsLiteral && !f.IsInitOnly)
+            .Select(f => (f, f.GetValue(null))).ToArray();
+
         public static string NewDataDir() =>
             Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "skbh-tests", Guid.NewGuid().ToString("N"))).FullName;
 
-        /// <summary>Starts the app from its launcher; a new data folder unless one is given.</summary>
+        /// <summary>Starts the app from its launcher, as a new process (static state as at a process start);
+        /// a new data folder unless one is given.</summary>
         public static string Start(string dataDir = null)
         {
             _ = Server;
+            foreach (var (field, value) in processStart) field.SetValue(null, value);
             dataDir ??= NewDataDir();
             Emulator.Start(typeof(com.mibevo.skbh.Resource).Assembly, dataDir);
             return dataDir;
