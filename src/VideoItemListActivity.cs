@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Android.App;
 using Android.Content;
 using Android.OS;
+using Android.Views;
 using Android.Widget;
 using Android.Support.V7.App;
 using Android.Support.Design.Widget;
@@ -120,6 +121,19 @@ namespace com.mibevo.skbh
             {
                 StaticProperties.ShowIntermediateAd(this);
             }
+        }
+
+        public override bool OnCreateOptionsMenu(IMenu menu)
+        {
+            menu.Add("Full Screen Video").SetIcon(Resource.Drawable.panoramic56).SetShowAsAction(ShowAsAction.IfRoom);
+            menu.Add("Over The Screen Video").SetIcon(Resource.Drawable.fullscreen56).SetShowAsAction(ShowAsAction.IfRoom);
+            return base.OnCreateOptionsMenu(menu);
+        }
+
+        public override bool OnOptionsItemSelected(IMenuItem item)
+        {
+            StaticProperties.MenuOption(item.TitleFormatted.ToString(), this);
+            return base.OnOptionsItemSelected(item);
         }
 
         void NavigationView_NavigationItemSelected(object sender, NavigationView.NavigationItemSelectedEventArgs e)

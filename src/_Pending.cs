@@ -3,5 +3,4 @@ using Android.App;
 using Android.OS;
 namespace com.mibevo.skbh
 {
-    public class AdWebviewActivity : Activity { }
 }

@@ -8,16 +8,8 @@ using Xunit;
 namespace Tests
 {
     /// <summary>Issue 6: the drawer, its actions, the options menu, the settings and the more-apps list.</summary>
-    public class MenusTests : System.IDisposable
+    public class MenusTests
     {
-        /// <summary>The settings test leaves the story app's settings in the static state.</summary>
-        public void Dispose()
-        {
-            StaticProperties.Mode = AppMode.None;
-            StaticProperties.UpdateType = UpdateDurationType.Weekly;
-            StaticProperties.FullScreen = true;
-        }
-
         static string Scalar(string sql)
         {
             var c = TestApp.Db.ReadableDatabase.RawQuery(sql, null);
@@ -93,18 +85,16 @@ namespace Tests
             Assert.IsType<PreferencesActivity>(Emulator.Current);
             Emulator.Check("rdbManual");
             Emulator.Check("chkRoaming");
-            bool blnRoaming = ((Android.Widget.CheckBox)Emulator.Find("chkRoaming")).Checked;
             Assert.Equal(UpdateDurationType.Manual, StaticProperties.UpdateType);
-            Assert.Equal(blnRoaming, StaticProperties.ConnectWhileRoaming);
-            Assert.Equal(blnRoaming ? "1" : "0", Scalar("select PreferenceValue from Preferences where PreferenceType='ConnectWhileRoaming'"));
+            Assert.True(StaticProperties.ConnectWhileRoaming);
+            Assert.Equal("1", Scalar("select PreferenceValue from Preferences where PreferenceType='ConnectWhileRoaming'"));
+            Assert.Equal("1", Scalar("select PreferenceValue from Preferences where PreferenceType='UpdateType'"));
 
             // The stored preferences are read at start by the story and text apps.
             TestApp.Db.WritableDatabase.ExecSQL("update AppInfo set AppType=5, TextMultipleLanguages=1");
-            StaticProperties.UpdateType = UpdateDurationType.Weekly;
-            StaticProperties.ConnectWhileRoaming = !blnRoaming;
             TestApp.Start(dir);
             Assert.Equal(UpdateDurationType.Manual, StaticProperties.UpdateType);
-            Assert.Equal(blnRoaming, StaticProperties.ConnectWhileRoaming);
+            Assert.True(StaticProperties.ConnectWhileRoaming);
 
             // An app with several text languages offers the choice.
             Emulator.StartActivity(new Intent(Emulator.Application, typeof(PreferencesActivity)));

@@ -1,4 +1,3 @@
-using System;
 using System.Linq;
 using Android.Content;
 using Android.Host;
@@ -11,7 +10,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>The text apps: item lists, album texts, the reader and the viewed lists.</summary>
-    public class TextTests : IDisposable
+    public class TextTests
     {
         static string[] Rows(string list = "lsvItem", string text = "txtName") =>
             Enumerable.Range(0, ((ListView)Emulator.Find(list)).ChildCount).Select(i => ((TextView)Emulator.Find(text, i)).Text).ToArray();
@@ -41,12 +40,6 @@ namespace Tests
             Assert.True(objItem.AddItem(Row("ItemID", 1, "AlbumID", 11, "ItemName", "First Poem", "ItemNameHindi", "पहली कविता", "FileName", "sample_text.htm")));
             Assert.True(objItem.AddItem(Row("ItemID", 2, "AlbumID", 11, "ItemName", "Second Poem", "ItemNameHindi", "दूसरी कविता", "Description", "A short poem.", "DescriptionHindi", "एक छोटी कविता")));
             return dir;
-        }
-
-        public void Dispose()
-        {
-            StaticProperties.Mode = AppMode.None;
-            StaticProperties.SelectedAlbum = 0;
         }
 
         [Fact]

@@ -4,6 +4,7 @@ using System.Json;
 using Android.Host;
 using Android.Widget;
 using com.mibevo.skbh;
+using com.mibevo.skbh.Adapters;
 using com.mibevo.skbh.Classes;
 using Xunit;
 
@@ -13,6 +14,7 @@ namespace Tests
     public class VideoTests
     {
         static ListView List => (ListView)Emulator.Find("lsvItem");
+        static AppYoutubeItem Row(int row) => ((VideoItemAdapter)List.Adapter)[row];
         static string Text(string id, int row) => ((TextView)Emulator.Find(id, row)).Text;
 
         [Fact]
@@ -34,9 +36,9 @@ namespace Tests
         public void TapPlaysVideoAndRecordsView()
         {
             TestApp.FirstRun();
-            string strTitle = Text("txtTitle", 3);
+            string strTitle = Text("txtTitle", 3), strVideoID = Row(3).VideoID;
             Emulator.Tap("txtTitle", 3);
-            Assert.Contains(Emulator.Events, e => e.StartsWith("external intent") && e.Contains("youtube", StringComparison.OrdinalIgnoreCase));
+            Assert.Contains(Emulator.Events, e => e.StartsWith("external intent") && e.Contains("video_id=" + strVideoID));
             Emulator.Back();
             Assert.IsType<VideoItemListActivity>(Emulator.Current);
             Emulator.Nav(MenuOptions.Recent);
@@ -48,7 +50,7 @@ namespace Tests
         public void ChannelTapOpensChannelPage()
         {
             TestApp.FirstRun();
-            string strChannelID = ((com.mibevo.skbh.Adapters.VideoItemAdapter)List.Adapter)[0].ChannelID;
+            string strChannelID = Row(0).ChannelID;
             Emulator.Tap("txtChannel", 0);
             Assert.Contains(Emulator.Events, e => e.StartsWith("external intent") && e.Contains("https://www.youtube.com/channel/" + strChannelID));
         }
@@ -67,18 +69,12 @@ namespace Tests
         [Fact]
         public void TitleDescendingSort()
         {
-            ListSorting objSort = StaticProperties.AlbumSortType;
-            try
-            {
-                StaticProperties.AlbumSortType = ListSorting.TitleDesc;
-                TestApp.FirstRun();
-                var lstTitles = Enumerable.Range(0, List.ChildCount).Select(i => Text("txtTitle", i)).ToList();
-                Assert.Equal(lstTitles.OrderByDescending(t => t, StringComparer.Ordinal), lstTitles);
-            }
-            finally
-            {
-                StaticProperties.AlbumSortType = objSort;
-            }
+            TestApp.FirstRun();
+            StaticProperties.AlbumSortType = ListSorting.TitleDesc;
+            Emulator.Nav(MenuOptions.AllItems);
+            var lstTitles = Enumerable.Range(0, List.ChildCount).Select(i => Text("txtTitle", i)).ToList();
+            Assert.Equal(82, lstTitles.Count);
+            Assert.Equal(lstTitles.OrderByDescending(t => t, StringComparer.Ordinal), lstTitles);
         }
     }
 }

@@ -220,9 +220,8 @@ namespace com.mibevo.skbh.Classes
         }
         private void CallAPI()
         {
-            // Advances before the bounds check. Once the index passes the end, calls do nothing
-            // and the chain stops. With an empty sequence the first call moves the index to 0 and
-            // returns.
+            // Advances before the bounds check. Once the index passes the end the chain stops and,
+            // when the server's marks were read, the check is recorded as done.
             intUpdateSequenceIndex++;
             if (intUpdateSequenceIndex < objUpdateSequence.Count)
             {
@@ -240,6 +239,10 @@ namespace com.mibevo.skbh.Classes
                 {
                     objURL = null;
                 }
+            }
+            else if (objServerUpdateInfo != null)
+            {
+                new DBHelper(objContext).setUpdateDate();
             }
         }
         /// <summary>

@@ -463,7 +463,7 @@ namespace com.mibevo.skbh.Classes
             ContentValues values = new ContentValues();
             List<Story> NewStories = new List<Story>();
 
-            if (Stories["GetModeStoriesResult"].Count > 0)
+            if (Stories["GetStoriesResult"].Count > 0)
             {
                 try
                 {
@@ -483,7 +483,6 @@ namespace com.mibevo.skbh.Classes
                         values.Put("StoryName", (string)Stories["GetStoriesResult"][i]["StoryName"]);
                         values.Put("AlbumID", (int)Stories["GetStoriesResult"][i]["AlbumID"]);
                         values.Put("Description", (string)Stories["GetStoriesResult"][i]["Description"]);
-                        values.Put("UpdateNo", (int)Stories["GetStoriesResult"][i]["UpdateNo"]);
                         values.Put("StoryNameHindi", (string)Stories["GetStoriesResult"][i]["StoryNameHindi"]);
                         values.Put("DescriptionHindi", (string)Stories["GetStoriesResult"][i]["DescriptionHindi"]);
                         values.Put("ImageID", (string)Stories["GetStoriesResult"][i]["ImageID"]);
@@ -698,9 +697,9 @@ namespace com.mibevo.skbh.Classes
             {
                 // A hard delete also removes the app from MenuApps.
                 values.Put("HardDeleted", 1);
-                db.Update("Apps", values, "AppID in (?)", new string[] { AppIDs.ToString() });
+                db.Update("Apps", values, "AppID in (" + makePlaceholders(AppIDs.Split(',').Length) + ")", AppIDs.Split(','));
                 // delete from menu
-                db.Delete("MenuApps", "AppID in (?)", new string[] { AppIDs.ToString() });
+                db.Delete("MenuApps", "AppID in (" + makePlaceholders(AppIDs.Split(',').Length) + ")", AppIDs.Split(','));
             }
             else
             {

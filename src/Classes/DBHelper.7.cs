@@ -236,7 +236,7 @@ namespace com.mibevo.skbh.Classes
                         values.Put("SortType", (short)Genres["GetAppGenresResult"][i]["SortType"]);
                         values.Put("ListingSource", (short)Genres["GetAppGenresResult"][i]["ListingSource"]);
 
-                        this.Insert("AppGenres", values);
+                        this.Insert("Genre", values);
 
                         // A repeated genre name throws here and rolls back the whole batch, as in
                         // UpdateVideoAlbums.
@@ -776,7 +776,7 @@ namespace com.mibevo.skbh.Classes
                     db.BeginTransaction();
 
                     string deletedAlbumIDs = (string)DeletedAlbums["GetAppUpdatesDeletedAlbumsResult"];
-                    db.RawQuery("delete from Album where AlbumID in (?)", new string[] { deletedAlbumIDs });
+                    db.Delete("Album", "AlbumID in (" + makePlaceholders(deletedAlbumIDs.Split(',').Length) + ")", deletedAlbumIDs.Split(','));
 
                     db.SetTransactionSuccessful();
 
@@ -822,7 +822,7 @@ namespace com.mibevo.skbh.Classes
                     db.BeginTransaction();
 
                     string deletedIDs = (string)DeletedGenres["GetAppUpdatesDeletedGenresResult"];
-                    db.RawQuery("delete from Genre where GenreID in (?)", new string[] { deletedIDs });
+                    db.Delete("Genre", "GenreID in (" + makePlaceholders(deletedIDs.Split(',').Length) + ")", deletedIDs.Split(','));
 
                     db.SetTransactionSuccessful();
 
@@ -864,6 +864,7 @@ namespace com.mibevo.skbh.Classes
                     db.BeginTransaction();
 
                     string deletedIDs = (string)DeletedItems["GetAppUpdatesDeletedItemsResult"];
+                    string[] strIDs = deletedIDs.Split(',');
 
                     if (!string.IsNullOrEmpty(deletedIDs))
                     {
@@ -872,16 +873,16 @@ namespace com.mibevo.skbh.Classes
                         // still advanced.
                         if (AppInfo.AppType == AppType.Video)
                         {
-                            db.RawQuery("delete from AppYoutubeItems where ItemID in (?)", new string[] { deletedIDs });
+                            db.Delete("AppYoutubeItems", "ItemID in (" + makePlaceholders(strIDs.Length) + ")", strIDs);
                         }
                         else if (AppInfo.AppType == AppType.DynamicContentImage)
                         {
-                            db.RawQuery("delete from Items where ItemID in (?)", new string[] { deletedIDs });
+                            db.Delete("Items", "ItemID in (" + makePlaceholders(strIDs.Length) + ")", strIDs);
                         }
                         else if (AppInfo.AppType == AppType.DynamicContentText || AppInfo.AppType == AppType.AudioStories)
                         {
                             // Text and audio-story apps key this table by StoryID, not ItemID.
-                            db.RawQuery("delete from story where StoryID in (?)", new string[] { deletedIDs });
+                            db.Delete("story", "StoryID in (" + makePlaceholders(strIDs.Length) + ")", strIDs);
                         }                        
                     }
 
