@@ -53,8 +53,6 @@ namespace Tests
         {
             TestApp.Server.SetHostDown("stories.example", false);
             TestApp.Server.SetHostDown("fallback.example", false);
-            Emulator.Shutdown();
-            StaticProperties.Mode = AppMode.None;
         }
 
         [Fact]
