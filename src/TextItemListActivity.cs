@@ -11,6 +11,7 @@ using Android.Util;
 using Android.Graphics.Drawables;
 using com.mibevo.skbh.Classes;
 using com.mibevo.skbh.Adapters;
+using com.mibevo.skbh.Services;
 
 using Android.Support.V4.Widget;
 using Android.Support.V7.App;
@@ -28,7 +29,7 @@ namespace com.mibevo.skbh
         , ScreenOrientation = Android.Content.PM.ScreenOrientation.Portrait
         , Theme = "@style/MyTheme", LaunchMode = Android.Content.PM.LaunchMode.Standard)]
     [MetaData("android.support.PARENT_ACTIVITY", Value = "com.mibevo.skbh.AlbumListActivity")]
-    public class TextItemListActivity : AppCompatActivity
+    public class TextItemListActivity : AppCompatActivity, IServiceConnection
     {
 
         IList<TextItem> lstTextItem;
@@ -36,6 +37,8 @@ namespace com.mibevo.skbh
         ListView lsvItem;
         TextItemAdapter objItemAdapter;
         AudioStoryAdapter objStoryAdapter;
+        MediaPlayerServiceBinder objBinder;
+        MediaPlayerService objService;
 
         ItemListType _ListType;
         ListSorting _SortType = ListSorting.None;
@@ -256,6 +259,8 @@ namespace com.mibevo.skbh
                 {
                     lstStoryItem = objAlbum.StoryList(ListType, strSearchTag);
                     objStoryAdapter = new AudioStoryAdapter(this, lstStoryItem, ListType);
+                    objStoryAdapter.StoryList = lsvItem;
+                    objStoryAdapter.binder = objBinder;
                     lsvItem.ChoiceMode = ChoiceMode.Single;
                     lsvItem.Adapter = objStoryAdapter;
                 }
@@ -266,6 +271,75 @@ namespace com.mibevo.skbh
             {
                 objAlbum = null;
             }
+        }
+
+        /// <summary>
+        /// In the story app the list plays through the player service, bound while the list is
+        /// shown, as on the album's story list.
+        /// </summary>
+        protected override void OnStart()
+        {
+            base.OnStart();
+            if (AppInfo.AppType == AppType.AudioStories)
+                BindService(new Intent(ApplicationContext, typeof(MediaPlayerService)), this, Bind.AutoCreate);
+        }
+
+        protected override void OnStop()
+        {
+            if (AppInfo.AppType == AppType.AudioStories)
+            {
+                objStoryAdapter?.OnBackPressed();
+                if (objService != null)
+                {
+                    objService.StatusChanged -= Service_StatusChanged;
+                    objService.Playing -= Service_Playing;
+                    objService.Buffering -= Service_Buffering;
+                    objService.OnStoryCompletion -= Service_StoryCompletion;
+                    objService = null;
+                    objBinder = null;
+                }
+                UnbindService(this);
+            }
+            base.OnStop();
+        }
+
+        public void OnServiceConnected(ComponentName name, IBinder service)
+        {
+            objBinder = service as MediaPlayerServiceBinder;
+            if (objBinder == null || objStoryAdapter == null)
+                return;
+
+            objStoryAdapter.binder = objBinder;
+            objService = objBinder.GetMediaPlayerService();
+            objService.SourceActivity = SourceActivityType.StoryList;
+            objService.StatusChanged += Service_StatusChanged;
+            objService.Playing += Service_Playing;
+            objService.Buffering += Service_Buffering;
+            objService.OnStoryCompletion += Service_StoryCompletion;
+        }
+
+        public void OnServiceDisconnected(ComponentName name)
+        {
+        }
+
+        private void Service_StatusChanged(object sender, EventArgs e)
+        {
+            objStoryAdapter.StatusChanged();
+        }
+
+        private void Service_Playing(object sender, EventArgs e)
+        {
+            objStoryAdapter.Playing();
+        }
+
+        private void Service_Buffering(object sender, EventArgs e)
+        {
+            objStoryAdapter.Buffering();
+        }
+
+        private void Service_StoryCompletion()
+        {
+            objStoryAdapter.OnStoryCompletion();
         }
 
         public override bool OnCreateOptionsMenu(IMenu menu)

@@ -56,6 +56,17 @@ namespace Tests
         }
 
         [Fact]
+        public void StoryAppItemListPlaysThroughTheService()
+        {
+            OpenAlbum();
+            Emulator.StartActivity(new Intent(Emulator.Application, typeof(TextItemListActivity)).PutExtra("AlbumID", 6).PutExtra("ItemListType", 0));
+            Emulator.Tap("imgvPlay", 0);
+            Assert.Equal("res:Pause_Small", Image(0));
+            Emulator.Wait(2.3);
+            Assert.Equal("res:Pause_Small", Image(1));
+        }
+
+        [Fact]
         public void ListPlaysPausesSeeksAndMovesOn()
         {
             OpenAlbum();
@@ -84,11 +95,8 @@ namespace Tests
             Emulator.Wait(1.5);
             Assert.All(Enumerable.Range(0, 3), i => Assert.Equal("res:Play_Small", Image(i)));
 
-            Emulator.Tap("imgvPlay", 1);
-            MediaPlayerService objService = Service;
             Emulator.Tap("imgvStoryText", 1);
             Assert.IsType<StoryActivity>(Emulator.Current);
-            Assert.Equal(1, objService.MediaPlayerState);
         }
 
         [Fact]
@@ -167,12 +175,17 @@ namespace Tests
         }
 
         [Fact]
-        public void LatestStoriesListsNewestOfTheMode()
+        public void LatestStoriesListsNewestAndTextStopsPlayback()
         {
             OpenAlbum();
             Emulator.Option("Latest Stories");
             Assert.IsType<LatestStoriesActivity>(Emulator.Current);
             Assert.Equal(new[] { "Story 3", "Story 2", "Story 1" }, Enumerable.Range(0, 3).Select(i => Text("txtItemName", i)));
+            Emulator.Tap("imgvPlay", 0);
+            MediaPlayerService objService = Service;
+            Emulator.Tap("imgvStoryText", 0);
+            Assert.IsType<StoryActivity>(Emulator.Current);
+            Assert.Equal(1, objService.MediaPlayerState);
         }
     }
 }
