@@ -15,6 +15,7 @@ namespace Tests
     {
         static readonly string cataloguePath = Path.Combine(Path.GetTempPath(), "skbh-tests", Guid.NewGuid().ToString("N") + ".json");
         static int catalogueVersion;
+        static bool catalogueChosen;
 
         /// <summary>The app's update and story services, reached through http_proxy as on the device.</summary>
         public static readonly Server.CatalogueServer Server = StartServer();
@@ -29,9 +30,11 @@ namespace Tests
             return server;
         }
 
-        /// <summary>What the services serve from now on (a catalogue in stubs/Server's format).</summary>
+        /// <summary>What the services serve from now on (a catalogue in stubs/Server's format). A new
+        /// install that no catalogue was chosen for is served an empty one.</summary>
         public static void UseCatalogue(string json)
         {
+            catalogueChosen = true;
             Directory.CreateDirectory(Path.GetDirectoryName(cataloguePath));
             File.WriteAllText(cataloguePath, json);
             File.SetLastWriteTimeUtc(cataloguePath, DateTime.UtcNow.AddSeconds(++catalogueVersion));
@@ -52,6 +55,8 @@ namespace Tests
         public static string Start(string dataDir = null)
         {
             _ = Server;
+            if (dataDir == null && !catalogueChosen) UseCatalogue("{}");
+            catalogueChosen = false;
             foreach (var (field, value) in processStart) field.SetValue(null, value);
             dataDir ??= NewDataDir();
             Emulator.Start(typeof(com.mibevo.skbh.Resource).Assembly, dataDir);

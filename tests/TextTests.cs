@@ -51,6 +51,8 @@ namespace Tests
             Assert.IsType<TextItemListActivity>(Emulator.Current);
             Assert.Equal("कविताएँ", Emulator.Current.Title);
             Assert.Equal(new[] { "पहली कविता", "दूसरी कविता" }, Rows());
+            Emulator.Nav(MenuOptions.Latest);
+            Assert.Equal(new[] { "दूसरी कविता", "पहली कविता" }, Rows());
             Emulator.Nav(MenuOptions.Popular);
             Assert.Equal("सबसे अधिक देखे गये", Emulator.Current.Title);
             Emulator.Nav(MenuOptions.AllItems);
@@ -80,11 +82,14 @@ namespace Tests
             string dir = Install(1, 0);
             new Story { StoryContext = Emulator.Application }.AddStory(Row("StoryID", 5, "AlbumID", 11, "StoryName", "The Well", "StoryNameHindi", "कुआँ",
                 "StoryText", "Once upon a time", "StoryTextHindi", "एक बार की बात", "Mode", 2));
+            new Story { StoryContext = Emulator.Application }.AddStory(Row("StoryID", 6, "AlbumID", 12, "StoryName", "The River", "StoryNameHindi", "नदी", "Mode", 2));
             TestApp.FirstRun(dir);
             Assert.Equal(new[] { "कवि परिचय", "कविताएँ" }, Albums);
             Emulator.Tap("txtName_TextAlbumRow", 1);
             Assert.Equal(new[] { "कुआँ" }, Rows());
-            Emulator.Tap("txtName", 0);
+            Emulator.Nav(MenuOptions.AllItems);
+            Assert.Equal(new[] { "नदी", "कुआँ" }, Rows());
+            Emulator.Tap("txtName", 1);
             Assert.Equal("कविताएँ", Emulator.Current.Title);
             Assert.Equal("कुआँ", ((TextView)Emulator.Find("txtItemName")).Text);
             Assert.Equal("एक बार की बात", Data);

@@ -53,6 +53,11 @@ namespace com.mibevo.skbh.Classes
             {
                 c = db.Query("Items", Columns, "AlbumID=?", new string[] { AlbumID.ToString() },null, null, OrderBy);
             }
+            // The newest items
+            else if (ListType == ItemListType.LatestStories)
+            {
+                c = db.Query("Items", Columns, null, null, null, null, "ItemID Desc", "20");
+            }
 
                 // Favourites
             else if (ListType == ItemListType.Favourite)
@@ -403,6 +408,12 @@ namespace com.mibevo.skbh.Classes
             {
                 // AudioAndText stories are included next to stories of the current mode.
                 c = db.RawQuery(selectStatement + " where s.albumid=?  and (s.Mode=? or s.Mode=?) order by storyid desc", new string[] { AlbumID.ToString(), StaticProperties.Mode.GetHashCode().ToString(), AppMode.AudioAndText.GetHashCode().ToString() });
+            }
+
+            // All stories, and the newest ones, of the current mode
+            else if (ListType == ItemListType.All || ListType == ItemListType.LatestStories)
+            {
+                c = db.RawQuery(selectStatement + " where s.Mode=? or s.Mode=? order by " + (ListType == ItemListType.All ? OrderBy : "S.StoryID desc limit 20"), new string[] { StaticProperties.Mode.GetHashCode().ToString(), AppMode.AudioAndText.GetHashCode().ToString() });
             }
 
             // Show favourite stories
