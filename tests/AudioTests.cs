@@ -62,8 +62,7 @@ namespace Tests
             Emulator.StartActivity(new Intent(Emulator.Application, typeof(TextItemListActivity)).PutExtra("AlbumID", 6).PutExtra("ItemListType", 0));
             Emulator.Tap("imgvPlay", 0);
             Assert.Equal("res:Pause_Small", Image(0));
-            Emulator.Wait(2.3);
-            Assert.Equal("res:Pause_Small", Image(1));
+            Assert.True(TestApp.Until(() => Image(1) == "res:Pause_Small"));
         }
 
         [Fact]
@@ -77,8 +76,7 @@ namespace Tests
             Assert.Equal(3, Service.MediaPlayerState);
             Assert.Equal("res:Pause_Small", Image(0));
             Assert.True(Emulator.Find("imgvStop", 0).IsShown);
-            Emulator.Wait(1.1);
-            Assert.Equal("0:02", Text("duration", 0));
+            Assert.True(TestApp.Until(() => Text("duration", 0) == "0:02"));
 
             Emulator.Tap("imgvPlay", 0);
             Assert.Equal(2, Service.MediaPlayerState);
@@ -87,13 +85,11 @@ namespace Tests
             Emulator.Seek("seekBar_holder", 1500, 0);
             Assert.InRange(Service.Position, 1500, 1900);
 
-            Emulator.Wait(1.0);
-            Assert.Equal("res:Pause_Small", Image(1));
+            Assert.True(TestApp.Until(() => Image(1) == "res:Pause_Small"));
             Assert.Equal("res:Play_Small", Image(0));
             Emulator.Media("next");
             Assert.Equal("res:Pause_Small", Image(2));
-            Emulator.Wait(1.5);
-            Assert.All(Enumerable.Range(0, 3), i => Assert.Equal("res:Play_Small", Image(i)));
+            Assert.True(TestApp.Until(() => Enumerable.Range(0, 3).All(i => Image(i) == "res:Play_Small")));
 
             Emulator.Tap("imgvStoryText", 1);
             Assert.IsType<StoryActivity>(Emulator.Current);
@@ -151,8 +147,7 @@ namespace Tests
             Assert.False(Emulator.Find("btnImgNext").Enabled);
             Assert.Contains("/restserviceimpl.svc/getURL/1", TestApp.Server.Requests);
 
-            Emulator.Wait(1.5);
-            Assert.False(((ToggleButton)Emulator.Find("btnImgPlay")).Checked);
+            Assert.True(TestApp.Until(() => !((ToggleButton)Emulator.Find("btnImgPlay")).Checked));
             Emulator.Media("previous");
             Assert.Equal("Story 2", Text("textDetail"));
             Assert.True(Emulator.Find("btnImgNext").Enabled);

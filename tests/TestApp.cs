@@ -72,6 +72,14 @@ namespace Tests
             return dataDir;
         }
 
+        /// <summary>Runs the device until the condition holds (true) or the time is up (false).</summary>
+        public static bool Until(Func<bool> condition, double seconds = 5)
+        {
+            DateTime end = DateTime.UtcNow.AddSeconds(seconds);
+            while (!condition() && DateTime.UtcNow < end) Emulator.Wait(0.05);
+            return condition();
+        }
+
         public static DBHelper Db => new DBHelper(Emulator.Application);
     }
 }
