@@ -19,13 +19,13 @@ namespace com.mibevo.skbh
     /// </summary>
     [Activity(Label = "Stories", Icon = "@drawable/icon2", Theme = "@style/MyTheme", ParentActivity = typeof(AlbumListActivity), ScreenOrientation = Android.Content.PM.ScreenOrientation.Portrait)]
     [MetaData("android.support.PARENT_ACTIVITY", Value = "com.mibevo.skbh.AlbumListActivity")]
-    public class StoryListActivity : AppCompatActivity, IServiceConnection
+    public class StoryListActivity : AppCompatActivity
     {
         IList<Story> lstStory;
         ListView lsvStory;
         AudioStoryAdapter objStoryAdapter;
         int intAlbumID;
-        MediaPlayerService objService;
+        StoryListConnection objConnection;
 
         protected override void OnCreate(Bundle savedInstanceState)
         {
@@ -49,68 +49,19 @@ namespace com.mibevo.skbh
             lsvStory.ChoiceMode = ChoiceMode.Single;
             lsvStory.Adapter = objStoryAdapter;
             lsvStory.ItemClick += LsvStory_ItemClick;
+            objConnection = new StoryListConnection(this, () => objStoryAdapter);
         }
 
-        /// <summary>
-        /// The list is bound to the player service only while it is shown: when it is left or
-        /// covered, its lookup and story stop and the screen on top gets the service to itself.
-        /// </summary>
         protected override void OnStart()
         {
             base.OnStart();
-            BindService(new Intent(ApplicationContext, typeof(MediaPlayerService)), this, Bind.AutoCreate);
+            objConnection.Bind();
         }
 
         protected override void OnStop()
         {
-            objStoryAdapter.OnBackPressed();
-            if (objService != null)
-            {
-                objService.StatusChanged -= Service_StatusChanged;
-                objService.Playing -= Service_Playing;
-                objService.Buffering -= Service_Buffering;
-                objService.OnStoryCompletion -= objStoryAdapter.OnStoryCompletion;
-                objService = null;
-            }
-            UnbindService(this);
+            objConnection.Unbind();
             base.OnStop();
-        }
-
-        /// <summary>
-        /// Hands the binder to the adapter and passes the service's events on to it.
-        /// </summary>
-        public void OnServiceConnected(ComponentName name, IBinder service)
-        {
-            MediaPlayerServiceBinder binder = service as MediaPlayerServiceBinder;
-            if (binder == null)
-                return;
-
-            objStoryAdapter.binder = binder;
-            objService = binder.GetMediaPlayerService();
-            objService.SourceActivity = SourceActivityType.StoryList;
-            objService.StatusChanged += Service_StatusChanged;
-            objService.Playing += Service_Playing;
-            objService.Buffering += Service_Buffering;
-            objService.OnStoryCompletion += objStoryAdapter.OnStoryCompletion;
-        }
-
-        public void OnServiceDisconnected(ComponentName name)
-        {
-        }
-
-        private void Service_StatusChanged(object sender, EventArgs e)
-        {
-            objStoryAdapter.StatusChanged();
-        }
-
-        private void Service_Playing(object sender, EventArgs e)
-        {
-            objStoryAdapter.Playing();
-        }
-
-        private void Service_Buffering(object sender, EventArgs e)
-        {
-            objStoryAdapter.Buffering();
         }
 
         /// <summary>

@@ -29,7 +29,7 @@ namespace com.mibevo.skbh
         , ScreenOrientation = Android.Content.PM.ScreenOrientation.Portrait
         , Theme = "@style/MyTheme", LaunchMode = Android.Content.PM.LaunchMode.Standard)]
     [MetaData("android.support.PARENT_ACTIVITY", Value = "com.mibevo.skbh.AlbumListActivity")]
-    public class TextItemListActivity : AppCompatActivity, IServiceConnection
+    public class TextItemListActivity : AppCompatActivity
     {
 
         IList<TextItem> lstTextItem;
@@ -37,8 +37,7 @@ namespace com.mibevo.skbh
         ListView lsvItem;
         TextItemAdapter objItemAdapter;
         AudioStoryAdapter objStoryAdapter;
-        MediaPlayerServiceBinder objBinder;
-        MediaPlayerService objService;
+        StoryListConnection objConnection;
 
         ItemListType _ListType;
         ListSorting _SortType = ListSorting.None;
@@ -105,6 +104,7 @@ namespace com.mibevo.skbh
             // Subscribe before the first load so an update raised by this helper refreshes the
             // list.
             objDB.ItemsUpdated += ObjDB_ItemsUpdated;
+            objConnection = new StoryListConnection(this, () => objStoryAdapter);
             ItemList(_ListType);
             var toggle = new ActionBarDrawerToggle(this, drawerLayout, toolbar, Resource.String.openTitle, Resource.String.closeTitle);
             drawerLayout.SetDrawerListener(toggle);
@@ -260,7 +260,7 @@ namespace com.mibevo.skbh
                     lstStoryItem = objAlbum.StoryList(ListType, strSearchTag);
                     objStoryAdapter = new AudioStoryAdapter(this, lstStoryItem, ListType);
                     objStoryAdapter.StoryList = lsvItem;
-                    objStoryAdapter.binder = objBinder;
+                    objStoryAdapter.binder = objConnection.Binder;
                     lsvItem.ChoiceMode = ChoiceMode.Single;
                     lsvItem.Adapter = objStoryAdapter;
                 }
@@ -281,65 +281,14 @@ namespace com.mibevo.skbh
         {
             base.OnStart();
             if (AppInfo.AppType == AppType.AudioStories)
-                BindService(new Intent(ApplicationContext, typeof(MediaPlayerService)), this, Bind.AutoCreate);
+                objConnection.Bind();
         }
 
         protected override void OnStop()
         {
             if (AppInfo.AppType == AppType.AudioStories)
-            {
-                objStoryAdapter?.OnBackPressed();
-                if (objService != null)
-                {
-                    objService.StatusChanged -= Service_StatusChanged;
-                    objService.Playing -= Service_Playing;
-                    objService.Buffering -= Service_Buffering;
-                    objService.OnStoryCompletion -= Service_StoryCompletion;
-                    objService = null;
-                    objBinder = null;
-                }
-                UnbindService(this);
-            }
+                objConnection.Unbind();
             base.OnStop();
-        }
-
-        public void OnServiceConnected(ComponentName name, IBinder service)
-        {
-            objBinder = service as MediaPlayerServiceBinder;
-            if (objBinder == null || objStoryAdapter == null)
-                return;
-
-            objStoryAdapter.binder = objBinder;
-            objService = objBinder.GetMediaPlayerService();
-            objService.SourceActivity = SourceActivityType.StoryList;
-            objService.StatusChanged += Service_StatusChanged;
-            objService.Playing += Service_Playing;
-            objService.Buffering += Service_Buffering;
-            objService.OnStoryCompletion += Service_StoryCompletion;
-        }
-
-        public void OnServiceDisconnected(ComponentName name)
-        {
-        }
-
-        private void Service_StatusChanged(object sender, EventArgs e)
-        {
-            objStoryAdapter.StatusChanged();
-        }
-
-        private void Service_Playing(object sender, EventArgs e)
-        {
-            objStoryAdapter.Playing();
-        }
-
-        private void Service_Buffering(object sender, EventArgs e)
-        {
-            objStoryAdapter.Buffering();
-        }
-
-        private void Service_StoryCompletion()
-        {
-            objStoryAdapter.OnStoryCompletion();
         }
 
         public override bool OnCreateOptionsMenu(IMenu menu)
