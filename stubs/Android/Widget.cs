@@ -102,7 +102,6 @@ namespace Android.Widget
         {
             if (!IsShown || !Enabled) throw new InvalidOperationException($"seek bar {Describe()} is not shown or not enabled");
             listener?.OnStartTrackingTouch(this);
-            base.Progress = 0; // reset silently below
             SetSilently(value);
             listener?.OnProgressChanged(this, Progress, true);
             listener?.OnStopTrackingTouch(this);
