@@ -31,7 +31,7 @@ namespace com.mibevo.skbh
             int intItemID = Intent.GetIntExtra("ItemID", 0);
             if (intItemID > 0)
             {
-                // GetTextItem records the view of the item.
+                // GetTextItem and GetTextStory record the view of the item.
                 TextItem objItem = new TextItem { ItemContext = this };
                 objItem = AppInfo.AppType == AppType.DynamicContentText ? objItem.GetTextStory(intItemID) : objItem.GetTextItem(intItemID);
 

@@ -93,6 +93,9 @@ namespace Tests
             Assert.Equal("कविताएँ", Emulator.Current.Title);
             Assert.Equal("कुआँ", ((TextView)Emulator.Find("txtItemName")).Text);
             Assert.Equal("एक बार की बात", Data);
+            Emulator.Back();
+            Emulator.Nav(MenuOptions.Recent);
+            Assert.Equal(new[] { "कुआँ" }, Rows());
         }
 
         [Fact]

@@ -896,6 +896,7 @@ namespace com.mibevo.skbh.Classes
 
                cursor.Close();
             }
+            UpdateMetaData(StoryID, 0);
             return textItem;
         }
 
