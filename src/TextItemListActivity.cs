@@ -193,7 +193,7 @@ namespace com.mibevo.skbh
                     {
                         base.Title = "Favourite";
                     }
-                    else if (ListType == ItemListType.All)
+                    else if (ListType == ItemListType.All || ListType == ItemListType.LatestStories)
                     {
                         base.Title = base.GetString(Resource.String.app_name);
                     }
@@ -216,7 +216,7 @@ namespace com.mibevo.skbh
                     {
                         base.Title = "सबसे पसंदीदा";
                     }
-                    else if (ListType == ItemListType.All)
+                    else if (ListType == ItemListType.All || ListType == ItemListType.LatestStories)
                     {
                         base.Title = base.GetString(Resource.String.app_name);
                     }

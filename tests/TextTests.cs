@@ -96,6 +96,8 @@ namespace Tests
             Emulator.Back();
             Emulator.Nav(MenuOptions.Recent);
             Assert.Equal(new[] { "कुआँ" }, Rows());
+            Emulator.Nav(MenuOptions.Latest);
+            Assert.Equal("Funny Videos", Emulator.Current.Title);
         }
 
         [Fact]
