@@ -145,8 +145,9 @@ namespace com.mibevo.skbh
                     case MenuOptions.SeletedAlbum:
                         ItemList(ItemListType.Album);
                         break;
-                    // GetYoutubeItems serves no list of latest videos, so Latest Videos shows them all.
                     case MenuOptions.Latest:
+                        ItemList(ItemListType.LatestStories);
+                        break;
                     case MenuOptions.AllItems:
                         ItemList(ItemListType.All);
                         break;

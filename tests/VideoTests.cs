@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>The video app's list screen: the list, playing, the channel, the featured ad, sorting.</summary>
+    /// <summary>The video app's list screen: the list, playing, the channel, the featured ad, sorting, the latest videos.</summary>
     public class VideoTests
     {
         static ListView List => (ListView)Emulator.Find("lsvItem");
@@ -59,15 +59,21 @@ namespace Tests
         public void FeaturedVideoAdComesFirst()
         {
             TestApp.FirstRun();
-            TestApp.Db.UpdateAdItems(JsonValue.Parse("{\"GetAdItemsResult\":[{\"AdID\":\"7\",\"AdText\":\"Our new video\",\"AlternateDisplay\":\"0\",\"EndDate\":\"1980-01-01\",\"IFrameText\":\"\",\"ImageURL\":\"\",\"ImageURLLarge\":\"\",\"PositionID\":\"5\",\"TargetURL\":\"\",\"TypeID\":\"4\"}]}"));
+            TestApp.Db.UpdateAdItems(JsonValue.Parse("{\"GetAdItemsResult\":[{\"AdID\":\"7\",\"AdText\":\"Our new video\",\"AlternateDisplay\":\"0\",\"EndDate\":\"1980-01-01\",\"IFrameText\":\"\",\"ImageURL\":\"\",\"ImageURLLarge\":\"\",\"PositionID\":\"5\",\"TargetURL\":\"Gy7Fv3Ad001\",\"TypeID\":\"4\"}]}"));
             Emulator.Nav(MenuOptions.AllItems);
             Assert.Equal(83, List.ChildCount);
             Assert.Equal("Our new video", Text("txtTitle", 0));
             Assert.True(Emulator.Find("txtNewOrFeatured", 0).IsShown);
+            // The ad's target is the video its row plays; the row has no channel to open.
+            Emulator.Tap("txtTitle", 0);
+            Assert.Contains(Emulator.Events, e => e.StartsWith("external intent") && e.Contains("video_id=Gy7Fv3Ad001"));
+            Emulator.Back();
+            Emulator.Tap("txtChannel", 0);
+            Assert.IsType<VideoItemListActivity>(Emulator.Current);
         }
 
         [Fact]
-        public void TitleDescendingSort()
+        public void TitleDescendingSortLeavesLatestVideosNewestFirst()
         {
             TestApp.FirstRun();
             StaticProperties.AlbumSortType = ListSorting.TitleDesc;
@@ -75,6 +81,8 @@ namespace Tests
             var lstTitles = Enumerable.Range(0, List.ChildCount).Select(i => Text("txtTitle", i)).ToList();
             Assert.Equal(82, lstTitles.Count);
             Assert.Equal(lstTitles.OrderByDescending(t => t, StringComparer.Ordinal), lstTitles);
+            Emulator.Nav(MenuOptions.Latest);
+            Assert.Equal(Enumerable.Range(204, 20).Reverse(), Enumerable.Range(0, List.ChildCount).Select(i => Row(i).ItemID));
         }
     }
 }

@@ -140,7 +140,10 @@ namespace com.mibevo.skbh.Adapters
 
         private void TxtChannel_Click(object sender, EventArgs e)
         {
-            string ChannelID = ((TextView)sender).GetTag(Resource.String.ChannelID).ToString();
+            string ChannelID = (string)((TextView)sender).GetTag(Resource.String.ChannelID);
+            // The featured video ad's row has no channel to open.
+            if (ChannelID == null)
+                return;
             Intent mIntent = null;
             string strChannelTitle = string.Empty;
             // Falls back to the standard channel URL prefix when none is set; the id is appended

@@ -508,6 +508,8 @@ namespace com.mibevo.skbh.Classes
                     {
                         youtubeItem = new AppYoutubeItem();
                         youtubeItem.ItemTitle = adItem.AdText;
+                        // As with the featured app, the ad's TargetURL names what it shows: here the video to play.
+                        youtubeItem.VideoID = adItem.TargetURL;
                         youtubeItem.MediumThumbnail = adItem.ImageURL;
                         youtubeItem.HighThumbnail = adItem.ImageURLLarge;
                         youtubeItem.Featured = true;
@@ -582,6 +584,12 @@ namespace com.mibevo.skbh.Classes
                 {
                     // The most-viewed and recent lists are capped at 20 rows and ignore SortOrder.
                     SelectClause = SelectClause + " order by A.ViewCount desc limit 20";
+                    cursor = db.RawQuery(SelectClause, null);
+                }
+                // The newest videos
+                else if (ListType == ItemListType.LatestStories)
+                {
+                    SelectClause = SelectClause + " order by A.ItemID desc limit 20";
                     cursor = db.RawQuery(SelectClause, null);
                 }
                 else if (ListType == ItemListType.Recent)
