@@ -22,9 +22,10 @@ namespace com.mibevo.skbh
 
             DBHelper objHelper = new DBHelper(this);
             objHelper.SetAppInfo();
-            // The stored preferences belong to the story and text apps.
-            if (AppInfo.AppType != AppType.Video)
-                objHelper.FetchPreferences();
+            objHelper.FetchPreferences();
+            // The video app's albums are of every mode, so it keeps Mode at None.
+            if (AppInfo.AppType == AppType.Video)
+                StaticProperties.Mode = AppMode.None;
             objHelper.SetDrivers();
 
             if (objHelper.GetCountryID() == 0)

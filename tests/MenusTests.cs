@@ -90,7 +90,13 @@ namespace Tests
             Assert.Equal("1", Scalar("select PreferenceValue from Preferences where PreferenceType='ConnectWhileRoaming'"));
             Assert.Equal("1", Scalar("select PreferenceValue from Preferences where PreferenceType='UpdateType'"));
 
-            // The stored preferences are read at start by the story and text apps.
+            // The stored preferences are read at start; the video app still lists albums of every mode.
+            TestApp.Start(dir);
+            Assert.Equal(UpdateDurationType.Manual, StaticProperties.UpdateType);
+            Assert.True(StaticProperties.ConnectWhileRoaming);
+            Assert.Equal(3, ((Android.Widget.ListView)Emulator.Find("lsvAlbums")).ChildCount);
+
+            // And by the story and text apps.
             TestApp.Db.WritableDatabase.ExecSQL("update AppInfo set AppType=5, TextMultipleLanguages=1");
             TestApp.Start(dir);
             Assert.Equal(UpdateDurationType.Manual, StaticProperties.UpdateType);
