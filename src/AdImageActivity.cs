@@ -72,7 +72,7 @@ namespace com.mibevo.skbh
                 intent.AddFlags(ActivityFlags.NewTask);
                 Application.Context.StartActivity(intent);
                 //Creating CheckUpdate object to report the AD click through CallAdAPI
-                CheckUpdates objCheck= new CheckUpdates(this,UpdateType.AD);
+                CheckUpdates objCheck= new CheckUpdates(this);
                 objCheck.CallAdAPI(CallType.ClickCount,intAdID,"");
                 // With CloseApp set, the whole process exits, not just this screen.
                 if (blnCloseApp)
@@ -109,7 +109,7 @@ namespace com.mibevo.skbh
         {
             try
             {
-                CheckUpdates objCheck=new CheckUpdates(this,UpdateType.AD);
+                CheckUpdates objCheck=new CheckUpdates(this);
                 objCheck.CallAdAPI(CallType.ClickCount,intAdID,"");
             }
             catch(Exception ex)

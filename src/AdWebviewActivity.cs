@@ -11,7 +11,7 @@ namespace com.mibevo.skbh
 {
     /// <summary>
     /// An ad given as iframe HTML (extras IFrame and AdID), shown in a WebView. A tap on it reports
-    /// the click; the close image goes back.
+    /// the click; the close image goes back, or with extra CloseApp (the closing ad) ends the app.
     /// </summary>
     [Activity(Label = "Download More Apps", MainLauncher = false, Theme = "@style/MyTheme", NoHistory = true)]
     public class AdWebviewActivity : Activity
@@ -27,7 +27,8 @@ namespace com.mibevo.skbh
 
             ImageView ImgClose = FindViewById<ImageView>(Resource.Id.ImgClose);
             ImgClose.SetImageResource(Resource.Drawable.C_ThumImg2);
-            ImgClose.Click += (sender, e) => OnBackPressed();
+            bool blnCloseApp = Intent.GetBooleanExtra("CloseApp", false);
+            ImgClose.Click += (sender, e) => { if (blnCloseApp) System.Environment.Exit(0); else OnBackPressed(); };
 
             WebView VwAdWebView = FindViewById<WebView>(Resource.Id.VwAdWebView);
             VwAdWebView.Settings.JavaScriptEnabled = true;
@@ -39,7 +40,7 @@ namespace com.mibevo.skbh
         {
             try
             {
-                CheckUpdates objCheck = new CheckUpdates(this, UpdateType.AD);
+                CheckUpdates objCheck = new CheckUpdates(this);
                 objCheck.CallAdAPI(CallType.ClickCount, intAdID, "");
             }
             catch (Exception ex)

@@ -53,12 +53,15 @@ namespace Tests
             Emulator.Tap("ImgAdImage");
             Assert.Contains("external intent: android.intent.action.VIEW http://storyapps.example/offers/1", Emulator.Events);
             Assert.Equal(intClicks + 1, TestApp.Server.AdClicks(1));
+            // Reporting the click runs no update, which would reset the ads' view counts.
+            Emulator.Wait(1);
+            Assert.Equal(1, TestApp.Db.GetAdItems(AdPosition.Intermidiate, AdType.None)[0].ViewCount);
             Emulator.Back();
             Assert.IsType<VideoItemListActivity>(Emulator.Current);
         }
 
         [Fact]
-        public void ExitShowsClosingWebAdWhoseTapCountsClick()
+        public void ExitShowsClosingWebAdWithCloseAppWhoseTapCountsClick()
         {
             FirstRun((int)AdSource.External, ImageAd, WebAd);
             int intClicks = TestApp.Server.AdClicks(2);
@@ -67,8 +70,7 @@ namespace Tests
             Assert.Equal("<iframe src='http://storyapps.example/ads/2.html'></iframe>", ((WebView)Emulator.Find("VwAdWebView")).Data);
             Emulator.Tap("VwAdWebView");
             Assert.Equal(intClicks + 1, TestApp.Server.AdClicks(2));
-            Emulator.Tap("ImgClose");
-            Assert.IsType<VideoItemListActivity>(Emulator.Current);
+            Assert.True(Emulator.Current.Intent.GetBooleanExtra("CloseApp", false));
         }
 
         [Fact]

@@ -161,6 +161,7 @@ namespace com.mibevo.skbh.Classes
                         objIntent = new Intent(AdContext, typeof(AdWebviewActivity));
                         objIntent.PutExtra("IFrame", objAd.IFrameText);
                         objIntent.PutExtra("AdID", objAd.AdID);
+                        objIntent.PutExtra("CloseApp", CloseApp);
                         AdContext.StartActivity(objIntent);
                     }
                     else if (!string.IsNullOrEmpty(objAd.ImageURL))
