@@ -98,6 +98,8 @@ namespace Android.Host
 
         internal static void StartActivity(Intent intent, Activity caller, int requestCode)
         {
+            // An intent for another app is handed to the system at once, even if this process ends right after.
+            if (intent.Component == null) Log("external intent: " + intent);
             pendingLaunches++;
             Looper.Enqueue(() => { pendingLaunches--; Launch(intent, caller, requestCode); });
         }
@@ -108,7 +110,6 @@ namespace Android.Host
             Activity activity;
             if (intent.Component == null)
             {
-                Log("external intent: " + intent);
                 activity = new ExternalActivity();
             }
             else
