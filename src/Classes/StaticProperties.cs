@@ -173,6 +173,9 @@ namespace com.mibevo.skbh.Classes
                 case "Playlists":
                     activity.StartActivity(new Intent(activity, typeof(PlayListCollectionActivity)));
                     break;
+                case "Settings":
+                    activity.StartActivity(new Intent(activity, typeof(PreferencesActivity)));
+                    break;
             }
         }
 
