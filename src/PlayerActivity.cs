@@ -455,16 +455,13 @@ namespace com.mibevo.skbh
             }
             else if (connectionStatus == Adapters.Connectivity.ConnectionStatus.Mobile)
             {
-                // On mobile data with mobile use off, the message appears only when roaming use is
-                // also off.
                 if (StaticProperties.ConnectWithMobileData)
                 {
                     PlayStory(StoryID);
                 }
                 else
                 {
-                    if (!StaticProperties.ConnectWhileRoaming)
-                        ShowMessage(StoryID, "Data Network", "As per current settings, we cannot use mobile internet. You can change your settings at Preference page any time.", "Ok", "", false, connectionStatus);
+                    ShowMessage(StoryID, "Data Network", "As per current settings, we cannot use mobile internet. You can change your settings at Preference page any time.", "Ok", "", false, connectionStatus);
                 }
             }
             else if (connectionStatus == Adapters.Connectivity.ConnectionStatus.SomeIssue)

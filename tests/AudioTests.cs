@@ -14,7 +14,7 @@ namespace Tests
     /// <summary>Issue 8: the story app's lists with inline playback, network rules, the player and the story text.</summary>
     public class AudioTests : IDisposable
     {
-        const string Catalogue = "{\"stories\":[{\"id\":3,\"duration\":2},{\"id\":2,\"duration\":3},{\"id\":1,\"duration\":1}]}";
+        const string Catalogue = "{\"stories\":[{\"id\":3,\"duration\":2},{\"id\":2,\"duration\":3},{\"id\":1,\"duration\":2}]}";
 
         static string Text(string id, int? row = null) => ((TextView)Emulator.Find(id, row)).Text;
         static string Image(int row) => ((ImageView)Emulator.Find("imgvPlay", row)).Image;
@@ -81,14 +81,27 @@ namespace Tests
             Emulator.Tap("imgvPlay", 0);
             Assert.Equal(2, Service.MediaPlayerState);
             Assert.Equal("res:Play_Small", Image(0));
-            Emulator.Tap("imgvPlay", 0);
-            Emulator.Seek("seekBar_holder", 1500, 0);
+            // Play on another row while one is paused plays that row's story.
+            Emulator.Tap("imgvPlay", 1);
+            Assert.Equal(2, Service.StoryID);
+            Assert.Null(Emulator.Dialog);
+            Assert.True(Emulator.Find("imgvStop", 1).IsShown);
+            Emulator.Tap("imgvPlay", 1);
+            Emulator.Tap("imgvPlay", 1);
+            Assert.Equal(3, Service.MediaPlayerState);
+            Assert.True(TestApp.Until(() => Text("duration", 1) == "0:03"));
+            Emulator.Seek("seekBar_holder", 1500, 1);
             Assert.InRange(Service.Position, 1500, 1900);
 
-            Assert.True(TestApp.Until(() => Image(1) == "res:Pause_Small"));
-            Assert.Equal("res:Play_Small", Image(0));
+            Assert.True(TestApp.Until(() => Image(2) == "res:Pause_Small"));
+            Assert.Equal("res:Play_Small", Image(1));
+            Emulator.Media("previous");
+            Assert.Equal("res:Pause_Small", Image(1));
             Emulator.Media("next");
             Assert.Equal("res:Pause_Small", Image(2));
+            // A skip past the last story changes nothing.
+            Emulator.Media("next");
+            Assert.Equal(3, Service.MediaPlayerState);
             Assert.True(TestApp.Until(() => Enumerable.Range(0, 3).All(i => Image(i) == "res:Play_Small")));
 
             Emulator.Tap("imgvStoryText", 1);
@@ -117,10 +130,6 @@ namespace Tests
         public void NetworkRulesOnListAndPlayer()
         {
             OpenAlbum("1", "update Preferences set PreferenceValue='0' where PreferenceType='ConnectWithMobileData'");
-            Emulator.SetNetwork("mobile");
-            Emulator.Tap("imgvPlay", 0);
-            Assert.StartsWith("Data Network", Emulator.Dialog.ToString());
-            Emulator.DialogButton("Ok");
             Emulator.SetNetwork("roaming");
             Emulator.Tap("imgvPlay", 0);
             Assert.StartsWith("Roaming", Emulator.Dialog.ToString());
@@ -128,6 +137,19 @@ namespace Tests
             Emulator.Item("songlist", 0);
             Assert.IsType<PlayerActivity>(Emulator.Current);
             Assert.Contains("while roaming", Emulator.Dialog.ToString());
+            Emulator.DialogButton("Ok");
+            Emulator.Back();
+
+            // Roaming allowed in the settings, mobile data still off.
+            Emulator.Option("Settings");
+            Emulator.Check("chkRoaming");
+            Emulator.Back();
+            Emulator.SetNetwork("mobile");
+            Emulator.Tap("imgvPlay", 0);
+            Assert.StartsWith("Data Network", Emulator.Dialog.ToString());
+            Emulator.DialogButton("Ok");
+            Emulator.Item("songlist", 0);
+            Assert.StartsWith("Data Network", Emulator.Dialog.ToString());
             Assert.Equal(0, Lookups("example"));
         }
 
@@ -147,7 +169,11 @@ namespace Tests
             Assert.False(Emulator.Find("btnImgNext").Enabled);
             Assert.Contains("/restserviceimpl.svc/getURL/1", TestApp.Server.Requests);
 
-            Assert.True(TestApp.Until(() => !((ToggleButton)Emulator.Find("btnImgPlay")).Checked));
+            // A skip past the last story changes nothing: the story plays on and pauses.
+            Emulator.Media("next");
+            Assert.Equal("Story 1", Text("textDetail"));
+            Emulator.Tap("btnImgPlay");
+            Assert.False(((ToggleButton)Emulator.Find("btnImgPlay")).Checked);
             Emulator.Media("previous");
             Assert.Equal("Story 2", Text("textDetail"));
             Assert.True(Emulator.Find("btnImgNext").Enabled);

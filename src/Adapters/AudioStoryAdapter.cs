@@ -330,17 +330,11 @@ namespace com.mibevo.skbh.Adapters
                         // Skip requests are ignored while a lookup is still running, so repeated
                         // skip states start only one download. The guard is cleared by the
                         // download callback, by Playing, by Stopped, or by PreviousStory when
-                        // already at the first story.
-                        if (URLDownloadInProgress == false)
+                        // already at the first story. At the last story nothing changes.
+                        if (URLDownloadInProgress == false && intPosition + 1 < lstStory.Count)
                         {
                             URLDownloadInProgress = true;
-
-                            // At the last story a skip-to-next sets the guard but starts nothing.
-                            // Further skips then stay ignored until another state clears it.
-                            if (intPosition + 1 < lstStory.Count)
-                            {
-                                NextStory();
-                            }
+                            NextStory();
                         }
                     }
                     else if (state == Android.Support.V4.Media.Session.PlaybackStateCompat.StateSkippingToPrevious)
@@ -403,16 +397,16 @@ namespace com.mibevo.skbh.Adapters
         }
 
         /// <summary>
-        /// With status 0, a story held by the service in the state checked here is resumed.
-        /// Anything else starts a new lookup for the tapped row. With status 1 the tag is cleared
-        /// before pausing, and the icon is updated later by StatusChanged.
+        /// With status 0, the paused story is resumed when its own row is tapped. Anything else
+        /// starts a new lookup for the tapped row. With status 1 the tag is cleared before
+        /// pausing, and the icon is updated later by StatusChanged.
         /// </summary>
         private async void Playpause_Click(object sender, EventArgs e)
         {
             ImageView imgPlay = sender as ImageView;
             if (((int)imgPlay.GetTag(Resource.String.PlayStatus)) == 0)
             {
-                if (binder.GetMediaPlayerService().mediaPlayer != null && binder.GetMediaPlayerService().MediaPlayerState == 2)
+                if (binder.GetMediaPlayerService().mediaPlayer != null && binder.GetMediaPlayerService().MediaPlayerState == 2 && ((int)imgPlay.GetTag(Resource.String.Position)) == intPosition)
                 {
                     await binder.GetMediaPlayerService().Play();
                 }
@@ -707,12 +701,7 @@ namespace com.mibevo.skbh.Adapters
                     }
                     else
                     {
-                        // With mobile data off, the notice appears only if roaming is also off.
-                        // When roaming is on, this branch does nothing at all.
-                        if (StaticProperties.ConnectWhileRoaming == false)
-                        {
-                            ShowMessage(StoryID, Position, callType, objContext, "Data Network", "As per current settings, we cannot use mobile internet. You can change your settings at Preference page any time.", "Ok", "", false, objInfo);
-                        }
+                        ShowMessage(StoryID, Position, callType, objContext, "Data Network", "As per current settings, we cannot use mobile internet. You can change your settings at Preference page any time.", "Ok", "", false, objInfo);
                     }
                 }
                 else if (objInfo == Connectivity.ConnectionStatus.SomeIssue)
@@ -891,6 +880,7 @@ namespace com.mibevo.skbh.Adapters
                 mUri = new Uri(strURL + storyID.ToString());
 
             StoryID = storyID;
+            blnPause = false;
             // A single WebClient serves every lookup. Starting a second download before the first
             // one ends makes WebClient throw, which the skip guard is meant to prevent.
             mClient.DownloadDataAsync(mUri);

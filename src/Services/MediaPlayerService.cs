@@ -199,9 +199,10 @@ namespace com.mibevo.skbh.Services
         }
 
         /// <summary>
-        /// Stores the state with the actions the media buttons may take, then tells the screens.
+        /// Stores the state with the actions the media buttons may take, then tells the screens
+        /// unless told not to.
         /// </summary>
-        private void UpdatePlaybackState(int state)
+        private void UpdatePlaybackState(int state, bool blnNotify = true)
         {
             if (mediaPlayer == null)
                 return;
@@ -212,7 +213,20 @@ namespace com.mibevo.skbh.Services
                 .SetState(state, Position, 1.0f);
             mediaSessionCompat.SetPlaybackState(stateBuilder.Build());
 
-            StatusChanged?.Invoke(this, EventArgs.Empty);
+            if (blnNotify)
+                StatusChanged?.Invoke(this, EventArgs.Empty);
+        }
+
+        /// <summary>
+        /// Tells the screens of a skip; the one holding the list looks up the story there, if there
+        /// is one. Meanwhile the current story plays on, so the state it had is set back quietly.
+        /// </summary>
+        private void ReportSkip(int state)
+        {
+            int intState = MediaPlayerState;
+            UpdatePlaybackState(state);
+            if (MediaPlayerState == state)
+                UpdatePlaybackState(intState, false);
         }
 
         /// <summary>
@@ -249,12 +263,12 @@ namespace com.mibevo.skbh.Services
 
             public override void OnSkipToNext()
             {
-                objService.UpdatePlaybackState(PlaybackStateCompat.StateSkippingToNext);
+                objService.ReportSkip(PlaybackStateCompat.StateSkippingToNext);
             }
 
             public override void OnSkipToPrevious()
             {
-                objService.UpdatePlaybackState(PlaybackStateCompat.StateSkippingToPrevious);
+                objService.ReportSkip(PlaybackStateCompat.StateSkippingToPrevious);
             }
         }
     }
