@@ -56,11 +56,13 @@ namespace Tests
         {
             OpenPlaylists();
             Create("Songs");
-            foreach (int intStoryID in new[] { 5, 6 })
-                TestApp.Db.WritableDatabase.ExecSQL($"insert into Story(StoryID, AlbumID, StoryName) values ({intStoryID}, 2, 'Story {intStoryID}')");
+            Create("Tales");
             var objPlayList = new PlayList { PlayListID = 101, PlayListItemContext = Emulator.Application };
-            objPlayList.AddItem(5);
-            objPlayList.AddItem(6);
+            foreach (int intStoryID in new[] { 5, 6, 7 })
+            {
+                TestApp.Db.WritableDatabase.ExecSQL("insert into Story(StoryID, AlbumID, StoryName) values (?, 2, ?)", new Java.Lang.Object[] { intStoryID, "Story " + intStoryID });
+                objPlayList.AddItem(intStoryID);
+            }
 
             Emulator.Item("lsvPlaylistCollection", 0);
             Assert.IsType<PlayListListActivity>(Emulator.Current);
@@ -73,14 +75,23 @@ namespace Tests
             Emulator.Tap("pliAlbum", 1);
             Assert.Contains("activity started: StoryListActivity {AlbumID=2}", Emulator.Events);
             Emulator.Back();
+            Emulator.Tap("pliPlay", 1);
+            Assert.Contains("activity started: PlayerActivity {StoryID=6, Position=1, IDs=[5,6,7]}", Emulator.Events);
+            Assert.Equal("Story 6", ((TextView)Emulator.Find("textDetail")).Text);
+            Emulator.Back();
             Emulator.Tap("pliDelete", 0);
             Assert.Equal("toast: Story 5 deleted.", Emulator.Events.Last());
-            Assert.Equal(new[] { 6 }, TestApp.Db.GetPlayListItems(101).Select(i => i.StoryID));
+            Emulator.Tap("pliDelete", 0);
+            Assert.Equal(new[] { 7 }, TestApp.Db.GetPlayListItems(101).Select(i => i.StoryID));
+            Assert.Equal("Story 7", Text("pliName", 0));
+            Assert.Equal(1, ((ListView)Emulator.Find("lsvPlayList")).ChildCount);
 
             Emulator.Back();
             Emulator.Tap("plRow_imgvDelete", 0);
+            Emulator.Tap("plRow_imgvDelete", 0);
             Assert.Empty(TestApp.Db.GetPlayLists());
             Assert.Empty(TestApp.Db.GetPlayListItems(101));
+            Assert.Equal(0, ((ListView)Emulator.Find("lsvPlaylistCollection")).ChildCount);
         }
     }
 }

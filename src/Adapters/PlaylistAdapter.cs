@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 using Android.App;
 using Android.Content;
@@ -51,21 +52,24 @@ namespace com.mibevo.skbh.Adapters
             TextView txtPlayItemName = view.FindViewById<TextView>(Resource.Id.pliName);
             txtPlayItemName.Text = lstPlayList[position].StoryName;
             txtPlayItemName.SetTag(Resource.String.StoryIDTagKey, lstPlayList[position].StoryID);
-            // Handlers are added each time GetView runs, so a recycled row gets one more
-            // subscription per reuse and a click then fires once for each.
+            txtPlayItemName.Click -= TxtPlayListItemName_Click;
             txtPlayItemName.Click += TxtPlayListItemName_Click;
 
             TextView txtPlayItemAlbum = view.FindViewById<TextView>(Resource.Id.pliAlbum);
             txtPlayItemAlbum.Text = "Album: " + lstPlayList[position].AlbumName;
             txtPlayItemAlbum.SetTag(Resource.String.AlbumIDTagKey, lstPlayList[position].AlbumID);
+            txtPlayItemAlbum.Click -= TxtPlayListItemAlbum_Click;
             txtPlayItemAlbum.Click += TxtPlayListItemAlbum_Click;
 
             ImageView imgvPlayItem = view.FindViewById<ImageView>(Resource.Id.pliPlay);
             imgvPlayItem.SetTag(Resource.String.StoryIDTagKey, lstPlayList[position].StoryID);
+            imgvPlayItem.SetTag(Resource.String.Position, position);
+            imgvPlayItem.Click -= ImgvPlayListItemPlay_Click;
             imgvPlayItem.Click += ImgvPlayListItemPlay_Click;
 
             ImageView imgvPlayItemText = view.FindViewById<ImageView>(Resource.Id.pliText);
             imgvPlayItemText.SetTag(Resource.String.StoryIDTagKey, lstPlayList[position].StoryID);
+            imgvPlayItemText.Click -= ImgvPlayListItemText_Click;
             imgvPlayItemText.Click += ImgvPlayListItemText_Click;
 
             ImageView imgvDeletePlayItem = view.FindViewById<ImageView>(Resource.Id.pliDelete);
@@ -73,6 +77,7 @@ namespace com.mibevo.skbh.Adapters
             // delete message needs the name after the row may have been rebound.
             imgvDeletePlayItem.SetTag(Resource.String.PlayListItemIDTagKey, lstPlayList[position].PlayListItemID);
             imgvDeletePlayItem.SetTag(Resource.String.StoryNameTagKey, lstPlayList[position].StoryName);
+            imgvDeletePlayItem.Click -= ImgvDeletePlayListItem_Click;
             imgvDeletePlayItem.Click += ImgvDeletePlayListItem_Click;
 
             return view;
@@ -94,10 +99,12 @@ namespace com.mibevo.skbh.Adapters
             string strItemName = (sender as ImageView).GetTag(Resource.String.StoryNameTagKey).ToString();
             
             PlayList objPlayList = new PlayList() { PlayListItemContext = objContext };
-            // The list is not changed or notified here, so a deleted row stays visible until the
-            // list is reloaded.
             if (objPlayList.DeleteItem(PlayListItemID))
+            {
                 Toast.MakeText(objContext, strItemName + " deleted.", ToastLength.Long).Show();
+                lstPlayList.Remove(lstPlayList.First(i => i.PlayListItemID == PlayListItemID));
+                NotifyDataSetChanged();
+            }
             else
                 Toast.MakeText(objContext, strItemName + " could not be deleted.", ToastLength.Long).Show();
         }
@@ -115,8 +122,16 @@ namespace com.mibevo.skbh.Adapters
             objContext.StartActivity(i);
         }
 
+        /// <summary>
+        /// Plays the entry on the player screen, which skips through the playlist's stories.
+        /// </summary>
         void ImgvPlayListItemPlay_Click(object sender, EventArgs e)
         {
+            Intent i = new Intent(objContext, typeof(PlayerActivity));
+            i.PutExtra("StoryID", (int)(sender as ImageView).GetTag(Resource.String.StoryIDTagKey));
+            i.PutExtra("Position", (int)(sender as ImageView).GetTag(Resource.String.Position));
+            i.PutExtra("IDs", lstPlayList.Select(p => p.StoryID).ToArray());
+            objContext.StartActivity(i);
         }
 
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 using Android.Content;
 using Android.Graphics;
@@ -56,16 +57,19 @@ namespace com.mibevo.skbh.Adapters
             TextView txtName = view.FindViewById<TextView>(Resource.Id.plRow_txtName);
             txtName.Text = lstPlayList[position].PlayListName;
             txtName.SetTag(Resource.String.PlayListIDTagKey, lstPlayList[position].PlayListID);
+            txtName.Click -= TxtName_Click;
             txtName.Click += TxtName_Click;
 
             imgvDelete = view.FindViewById<ImageView>(Resource.Id.plRow_imgvDelete);
             imgvDelete.SetTag(Resource.String.PlayListIDTagKey, lstPlayList[position].PlayListID);
+            imgvDelete.Click -= IbtnDelete_Click;
             imgvDelete.Click += IbtnDelete_Click;
             imgvnEdit = view.FindViewById<ImageView>(Resource.Id.plRow_imgvEdit);
             imgvnEdit.SetTag(Resource.String.PlayListIDTagKey, lstPlayList[position].PlayListID);
             // Both id and name are tagged so the edit screen can open with the current name filled
             // in.
             imgvnEdit.SetTag(Resource.String.PlayListNameTagKey, lstPlayList[position].PlayListName);
+            imgvnEdit.Click -= IbtnEdit_Click;
             imgvnEdit.Click += IbtnEdit_Click;
 
             return view;
@@ -88,9 +92,12 @@ namespace com.mibevo.skbh.Adapters
 
             objPC.PlayListContext = objContext;
             
-            // As with entries, the adapter's list is not updated after a delete.
             if (objPC.DeletePlayList(PlayListId))
+            {
                 Toast.MakeText(objContext, "PlayList deleted.", ToastLength.Long).Show();
+                lstPlayList.Remove(lstPlayList.First(p => p.PlayListID == PlayListId));
+                NotifyDataSetChanged();
+            }
             else
                 Toast.MakeText(objContext, "PlayList could not be deleted.", ToastLength.Long).Show();
         }
