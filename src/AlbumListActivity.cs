@@ -44,7 +44,7 @@ namespace com.mibevo.skbh
                 GenreID = objHelper.GetFirstGenreID();
 
             Genre objGenre = new Genre(GenreID, this);
-            IList<Album> lstAlbums = objGenre.AlbumList() ?? new List<Album>();
+            IList<Album> lstAlbums = objGenre.AlbumList();
 
             if (Intent.GetBooleanExtra("FirstScreen", false))
                 Title = GetString(Resource.String.app_name);

@@ -14,7 +14,7 @@ namespace com.mibevo.skbh
 {
     /// <summary>
     /// Screen of the video app that lists the videos of one album, or a cross-album list (all,
-    /// favourite, most viewed, recent), with the drawer of menus; a tapped video plays in the
+    /// latest, most viewed, recent), with the drawer of menus; a tapped video plays in the
     /// YouTube player.
     /// </summary>
     [Activity(Label = "@string/app_name", Icon = "@drawable/icon2", ParentActivity = typeof(AlbumListActivity)
@@ -92,10 +92,6 @@ namespace com.mibevo.skbh
             else if (ListType == ItemListType.MostViewed)
             {
                 base.Title = "Most Popular";
-            }
-            else if (ListType == ItemListType.Favourite)
-            {
-                base.Title = "Favourite";
             }
             else
             {

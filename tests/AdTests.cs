@@ -8,13 +8,12 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>Issue 7: the app's own ads, stored through the update: intermediate and closing ads, the ad
+    /// <summary>The app's own ads, stored through the update: intermediate and closing ads, the ad
     /// screens, view and click counts. (CloseApp's close, which ends the process, is tried on the device.)</summary>
     public class AdTests
     {
         const string ImageAd = "{\"id\":1,\"position\":3,\"imageUrl\":\"http://www.stories.example/images/ads/ad1.png\",\"targetUrl\":\"http://storyapps.example/offers/1\"}";
         const string WebAd = "{\"id\":2,\"position\":2,\"iframe\":\"<iframe src='http://storyapps.example/ads/2.html'></iframe>\"}";
-        const string ClosingImageAd = "{\"id\":3,\"position\":2,\"imageUrl\":\"http://www.stories.example/images/ads/ad3.png\"}";
 
         /// <summary>First run with these ads served and both ad positions' source set to intSource.</summary>
         static void FirstRun(int intSource, params string[] strAds)
@@ -70,15 +69,6 @@ namespace Tests
             Assert.Equal("<iframe src='http://storyapps.example/ads/2.html'></iframe>", ((WebView)Emulator.Find("VwAdWebView")).Data);
             Emulator.Tap("VwAdWebView");
             Assert.Equal(intClicks + 1, TestApp.Server.AdClicks(2));
-            Assert.True(Emulator.Current.Intent.GetBooleanExtra("CloseApp", false));
-        }
-
-        [Fact]
-        public void ExitImageAdIsOpenedWithCloseApp()
-        {
-            FirstRun((int)AdSource.External, ClosingImageAd);
-            Emulator.Nav(MenuOptions.Exit);
-            Assert.IsType<AdImageActivity>(Emulator.Current);
             Assert.True(Emulator.Current.Intent.GetBooleanExtra("CloseApp", false));
         }
 

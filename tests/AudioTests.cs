@@ -11,7 +11,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>Issue 8: the story app's lists with inline playback, network rules, the player and the story text.</summary>
+    /// <summary>The story app's lists with inline playback, network rules, the player and the story text.</summary>
     public class AudioTests : IDisposable
     {
         const string Catalogue = "{\"stories\":[{\"id\":3,\"duration\":2},{\"id\":2,\"duration\":3},{\"id\":1,\"duration\":2}]}";
@@ -22,12 +22,12 @@ namespace Tests
         static int intRequests;
         static int Lookups(string strHost) => TestApp.Server.RequestUrls.Skip(intRequests).Count(u => u.Contains(strHost + "/RestServiceImpl.svc/get", StringComparison.OrdinalIgnoreCase));
 
-        /// <summary>The story app (PlayerType 0 offline, 1 online) with album 6 of stories 1-3 (Mode 2) and 4
-        /// (Mode 0), opened from the home screen.</summary>
-        static void OpenAlbum(string strPlayerType = "1", string strExtraSql = null)
+        /// <summary>A new install turned into the story app (PlayerType 0 offline, 1 online) with album 6 of
+        /// stories 1-3 (Mode 2) and 4 (Mode 0), through its first run.</summary>
+        static void FirstRun(string strPlayerType, string strExtraSql)
         {
             TestApp.UseCatalogue(Catalogue);
-            string strDir = TestApp.FirstRun();
+            string strDir = TestApp.Start();
             DBHelper objDB = TestApp.Db;
             objDB.WritableDatabase.ExecSQL("update AppInfo set AppType=5");
             objDB.SetPreference("PlayerType", strPlayerType);
@@ -44,7 +44,13 @@ namespace Tests
                 objVals.Put("StoryText", "Text " + i); objVals.Put("StoryTextHindi", "पाठ " + i);
                 Assert.True(new Story { StoryContext = Emulator.Application }.AddStory(objVals));
             }
-            TestApp.Start(strDir);
+            TestApp.FirstRun(strDir);
+        }
+
+        /// <summary>The story app's album 6, opened from the home screen.</summary>
+        static void OpenAlbum(string strPlayerType = "1", string strExtraSql = null)
+        {
+            FirstRun(strPlayerType, strExtraSql);
             Emulator.Tap("txtName_TextAlbumRow", 0);
             intRequests = TestApp.Server.RequestUrls.Count;
         }
@@ -58,8 +64,9 @@ namespace Tests
         [Fact]
         public void StoryAppItemListPlaysThroughTheService()
         {
-            OpenAlbum();
-            Emulator.StartActivity(new Intent(Emulator.Application, typeof(TextItemListActivity)).PutExtra("AlbumID", 6).PutExtra("ItemListType", 0));
+            // With album 6 the only one, the first run opens its list.
+            FirstRun("1", "delete from Album where AlbumID<>6");
+            Assert.IsType<TextItemListActivity>(Emulator.Current);
             Emulator.Tap("imgvPlay", 0);
             Assert.Equal("res:Pause_Small", Image(0));
             Assert.True(TestApp.Until(() => Image(1) == "res:Pause_Small"));

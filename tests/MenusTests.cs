@@ -7,12 +7,12 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>Issue 6: the drawer, its actions, the options menu, the settings and the more-apps list.</summary>
+    /// <summary>The drawer, its actions, the options menu, the settings and the more-apps list.</summary>
     public class MenusTests
     {
-        static string Scalar(string sql)
+        static string Scalar(string sql, params string[] args)
         {
-            var c = TestApp.Db.ReadableDatabase.RawQuery(sql, null);
+            var c = TestApp.Db.ReadableDatabase.RawQuery(sql, args);
             c.MoveToFirst();
             return c.GetString(0);
         }
@@ -65,11 +65,13 @@ namespace Tests
         public void OptionsMenuOpensPlaylistsAndSetsVideoMode()
         {
             TestApp.FirstRun();
-            Emulator.StartActivity(new Intent(Emulator.Application, typeof(TextItemListActivity)).PutExtra("AlbumID", 1));
             Emulator.Option("Over The Screen Video");
             Assert.False(StaticProperties.FullScreen);
             Emulator.Option("Full Screen Video");
             Assert.True(StaticProperties.FullScreen);
+
+            TestApp.StoryAppFirstRun();
+            Assert.IsType<TextItemListActivity>(Emulator.Current);
             Emulator.Option("Playlists");
             Assert.IsType<PlayListCollectionActivity>(Emulator.Current);
             Emulator.Back();
@@ -127,7 +129,7 @@ namespace Tests
             Emulator.Back();
             Emulator.Nav(11000);
             Assert.DoesNotContain(strRemoved, Emulator.Screen());
-            Assert.Equal("1", Scalar("select Deleted from Apps where AppName='" + strRemoved + "'"));
+            Assert.Equal("1", Scalar("select Deleted from Apps where AppName=?", strRemoved));
         }
     }
 }

@@ -1,5 +1,4 @@
 using System.Linq;
-using Android.Content;
 using Android.Host;
 using Android.Widget;
 using com.mibevo.skbh;
@@ -8,16 +7,15 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>Issue 10: playlists, their create/rename screen and their entries.</summary>
+    /// <summary>Playlists, their create/rename screen and their entries.</summary>
     public class PlaylistTests
     {
         static string Text(string id, int row) => ((TextView)Emulator.Find(id, row)).Text;
 
-        /// <summary>New install, then the Playlists item of an options menu.</summary>
+        /// <summary>New install of the story app, then the Playlists item of its list's options menu.</summary>
         static void OpenPlaylists()
         {
-            TestApp.FirstRun();
-            Emulator.StartActivity(new Intent(Emulator.Application, typeof(TextItemListActivity)).PutExtra("AlbumID", 1));
+            TestApp.StoryAppFirstRun();
             Emulator.Option("Playlists");
         }
 

@@ -72,6 +72,16 @@ namespace Tests
             return dataDir;
         }
 
+        /// <summary>A new install turned into the story app with the seeded album 2 alone: its first run opens
+        /// that album's list.</summary>
+        public static void StoryAppFirstRun()
+        {
+            string dataDir = Start();
+            Db.WritableDatabase.ExecSQL("update AppInfo set AppType=5");
+            Db.WritableDatabase.ExecSQL("delete from Album where AlbumID<>2");
+            FirstRun(dataDir);
+        }
+
         /// <summary>Runs the device until the condition holds (true) or the time is up (false).</summary>
         public static bool Until(Func<bool> condition, double seconds = 5)
         {

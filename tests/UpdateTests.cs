@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>Issue 4: content updates from the update service, at first run and at the weekly start-up check.</summary>
+    /// <summary>Content updates from the update service, at first run and at the weekly start-up check.</summary>
     public class UpdateTests
     {
         const string Catalogue = "{\"settings\":{\"deletedApps\":[4,5]},\"genres\":[{\"id\":2,\"name\":\"Stories\",\"mode\":3}]," +
@@ -53,7 +53,7 @@ namespace Tests
         {
             TestApp.UseCatalogue(Catalogue);
             string strDir = TestApp.FirstRun();
-            TestApp.Db.WritableDatabase.ExecSQL("update UpdateInfo set LastUpdateDate='" + DateTime.Today.AddDays(-7).ToShortDateString() + "'");
+            TestApp.Db.WritableDatabase.ExecSQL("update UpdateInfo set LastUpdateDate=?", new Java.Lang.Object[] { DateTime.Today.AddDays(-7).ToShortDateString() });
             int intRequests = TestApp.Server.Requests.Count;
             TestApp.Start(strDir);
             Assert.Equal(new[] { "GetAppUpdates/7", "GetAppMoreApps/7/9", "GetAdItems/7/99" },

@@ -78,8 +78,7 @@ namespace com.mibevo.skbh.Classes
         }
 
         /// <summary>
-        /// The highest id of a table's column, 0 for an empty table; with ActiveOnly, deleted
-        /// rows are left out.
+        /// The highest id of a table's column, 0 for an empty table.
         /// </summary>
         public int GetLastID(string TableName, string ColumnName, bool ActiveOnly)
         {

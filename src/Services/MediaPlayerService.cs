@@ -230,7 +230,7 @@ namespace com.mibevo.skbh.Services
         }
 
         /// <summary>
-        /// The device's media buttons and transport controls.
+        /// The device's media buttons.
         /// </summary>
         private class MediaSessionCallback : MediaSessionCompat.Callback
         {
@@ -249,16 +249,6 @@ namespace com.mibevo.skbh.Services
             public override async void OnPause()
             {
                 await objService.Pause();
-            }
-
-            public override async void OnStop()
-            {
-                await objService.Stop();
-            }
-
-            public override async void OnSeekTo(long pos)
-            {
-                await objService.Seek((int)pos);
             }
 
             public override void OnSkipToNext()
