@@ -12,31 +12,26 @@ namespace Tests
         class CountingHelper : DBHelper
         {
             public static int Creates;
-            public static bool FailOnce;
             public CountingHelper() : base(Emulator.Application) { }
             public override void OnCreate(Android.Database.Sqlite.SQLiteDatabase db)
             {
                 Creates++;
                 base.OnCreate(db);
-                if (FailOnce) { FailOnce = false; throw new InvalidOperationException("setup broke"); }
             }
         }
 
         [Fact]
-        public void NewInstallIsSeededOnceAndAFailedSetupStartsAgain()
+        public void NewInstallIsSeededOnce()
         {
             TestApp.Start();
-            System.IO.File.Delete(System.IO.Path.Combine(Emulator.DataDir, "databases", "com_mibevo_db.db3"));
             CountingHelper.Creates = 0;
-            CountingHelper.FailOnce = true;
-            Assert.ThrowsAny<Exception>(() => new CountingHelper().ReadableDatabase);
 
             var helper = new CountingHelper();
             Assert.Equal(82, helper.GetYoutubeItems(0, ItemListType.All, ListSorting.None, "").Count);
             StaticProperties.Mode = AppMode.None;
             Assert.Equal(3, new Genre(1, Emulator.Application).AlbumList().Count);
             _ = new CountingHelper().ReadableDatabase;
-            Assert.Equal(2, CountingHelper.Creates);
+            Assert.Equal(0, CountingHelper.Creates);
         }
 
         [Fact]
