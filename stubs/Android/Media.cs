@@ -1,9 +1,9 @@
 // Stand-in for Android.Media.MediaPlayer (a device's audio output, plain) and the support library's media
 // session (Android.Support.V4.Media.Session). The player fetches its data source (HTTP through the
-// http_proxy setting, or a local file), reads the duration from the WAV header, and keeps Android's state
-// machine: a call in a wrong state puts it in the Error state and raises Error (-38, 0), except on a
-// player never used (ignored) and after Release (IllegalStateException). Its position is the time it has
-// spent started; Prepared / BufferingUpdate / SeekComplete / Completion / Error come on the UI queue.
+// http_proxy setting), reads the duration from the WAV header, and keeps Android's state machine: a call
+// in a wrong state puts it in the Error state and raises Error, except on a player never used (ignored)
+// and after Release (IllegalStateException). Its position is the time it has spent started;
+// Prepared / BufferingUpdate / Completion / Error come on the UI queue.
 // The media buttons of the device reach the most recently activated session's callback.
 using System;
 using System.Collections.Generic;
@@ -15,9 +15,7 @@ using Android.Host;
 
 namespace Android.Media
 {
-    public enum Stream { VoiceCall = 0, System = 1, Ring = 2, Music = 3, Alarm = 4, Notification = 5 }
-
-    public enum MediaError { Unknown = 1, ServerDied = 100, NotValidForProgressivePlayback = 200, TimedOut = -110, Io = -1004, Malformed = -1007, Unsupported = -1010 }
+    public enum Stream { Music = 3 }
 
     public class MediaPlayer : Java.Lang.Object
     {
@@ -34,103 +32,44 @@ namespace Android.Media
 
         public event EventHandler Prepared;
         public event EventHandler Completion;
-        public event EventHandler SeekComplete;
         public event EventHandler<BufferingUpdateEventArgs> BufferingUpdate;
         public event EventHandler<ErrorEventArgs> Error;
 
         public class BufferingUpdateEventArgs : EventArgs
         {
-            public BufferingUpdateEventArgs(MediaPlayer mp, int percent) { Mp = mp; Percent = percent; }
-            public MediaPlayer Mp { get; }
+            public BufferingUpdateEventArgs(int percent) { Percent = percent; }
             public int Percent { get; }
         }
 
-        public class ErrorEventArgs : EventArgs
-        {
-            public ErrorEventArgs(bool handled, MediaPlayer mp, MediaError what, int extra) { Handled = handled; Mp = mp; What = what; Extra = extra; }
-            public bool Handled { get; set; }
-            public MediaPlayer Mp { get; }
-            public MediaError What { get; }
-            public int Extra { get; }
-        }
-
-        public MediaPlayer() { }
-
-        /// <summary>The data source (for the host's display).</summary>
-        public string DataSource => source;
+        public class ErrorEventArgs : EventArgs { }
 
         static Exception IllegalState(string what) => new Java.Lang.RuntimeException("IllegalStateException: MediaPlayer." + what);
         void Alive(string what) { if (state == State.End) throw IllegalState(what + " called after release()"); }
         Looper Ui => looper ??= Emulator.Looper;
 
-        /// <summary>A call in a wrong state: ignored on a fresh player, otherwise error (-38, 0).</summary>
+        /// <summary>A call in a wrong state: ignored on a fresh player, otherwise an error.</summary>
         bool Wrong(params State[] valid)
         {
             if (Array.IndexOf(valid, state) >= 0) return false;
             if (state == State.Idle && !used) return true;
-            if (state != State.Error) { state = State.Error; playing++; preparing++; Post(() => RaiseError((MediaError)(-38), 0)); }
+            if (state != State.Error) { state = State.Error; playing++; preparing++; Ui.Enqueue(() => Error?.Invoke(this, new ErrorEventArgs())); }
             return true;
-        }
-
-        void Post(Action action) => Ui.Enqueue(action);
-
-        void RaiseError(MediaError what, int extra)
-        {
-            var e = new ErrorEventArgs(true, this, what, extra);
-            var handler = Error;
-            handler?.Invoke(this, e);
-            if (handler == null || !e.Handled) Completion?.Invoke(this, EventArgs.Empty);
         }
 
         // ---- data source and preparing ----
 
-        public virtual void SetDataSource(string path)
+        public virtual void SetDataSource(Context context, Android.Net.Uri uri)
         {
             Alive("setDataSource");
             if (state != State.Idle) throw IllegalState("setDataSource called in state " + state);
-            if (!IsNetwork(path) && !File.Exists(LocalPath(path))) throw new FileNotFoundException(path + ": open failed: ENOENT (No such file or directory)");
-            source = path;
+            source = uri.ToString();
             state = State.Initialized;
-        }
-
-        public virtual void SetDataSource(Context context, Android.Net.Uri uri) => SetDataSource(uri.ToString());
-        public virtual Task SetDataSourceAsync(Context context, Android.Net.Uri uri) => Task.Run(() => SetDataSource(context, uri));
-        public virtual Task SetDataSourceAsync(string path) => Task.Run(() => SetDataSource(path));
-
-        static bool IsNetwork(string path) => path.StartsWith("http://", StringComparison.OrdinalIgnoreCase) || path.StartsWith("https://", StringComparison.OrdinalIgnoreCase);
-        static string LocalPath(string path) => path.StartsWith("file://", StringComparison.OrdinalIgnoreCase) ? new Uri(path).LocalPath : path;
-
-        void CheckPrepare(string what)
-        {
-            Alive(what);
-            if (state != State.Initialized && state != State.Stopped) throw IllegalState(what + " called in state " + state);
-        }
-
-        void Ready(int ms)
-        {
-            duration = ms;
-            position = 0;
-            state = State.Prepared;
-            if (IsNetwork(source))
-            {
-                int token = preparing;
-                Post(() => { if (token == preparing && state != State.Error && state != State.End) BufferingUpdate?.Invoke(this, new BufferingUpdateEventArgs(this, 100)); });
-            }
-        }
-
-        /// <summary>Fetches the source now (blocking, as Android's prepare does for a stream).</summary>
-        public virtual void Prepare()
-        {
-            CheckPrepare("prepare");
-            int ms;
-            try { ms = WavDuration(DeviceFetch.Get(source).GetAwaiter().GetResult()); }
-            catch (Exception e) { throw new IOException("Prepare failed.: status=0x1 (" + e.Message + ")", e); }
-            Ready(ms);
         }
 
         public virtual void PrepareAsync()
         {
-            CheckPrepare("prepareAsync");
+            Alive("prepareAsync");
+            if (state != State.Initialized && state != State.Stopped) throw IllegalState("prepareAsync called in state " + state);
             state = State.Preparing;
             int token = ++preparing;
             var ui = Ui;
@@ -139,17 +78,19 @@ namespace Android.Media
             Task.Run(async () =>
             {
                 int ms = 0;
-                MediaError? failure = null;
+                bool failed = false;
                 try { ms = WavDuration(await DeviceFetch.Get(url).ConfigureAwait(false)); }
-                catch (InvalidDataException) { failure = MediaError.Unsupported; }
-                catch (Exception) { failure = MediaError.Io; }
+                catch (Exception) { failed = true; }
                 ui.Enqueue(() =>
                 {
                     try
                     {
                         if (token != preparing || state != State.Preparing) return;
-                        if (failure != null) { state = State.Error; RaiseError(MediaError.Unknown, (int)failure); return; }
-                        Ready(ms);
+                        if (failed) { state = State.Error; Error?.Invoke(this, new ErrorEventArgs()); return; }
+                        duration = ms;
+                        position = 0;
+                        state = State.Prepared;
+                        ui.Enqueue(() => { if (token == preparing && state != State.Error && state != State.End) BufferingUpdate?.Invoke(this, new BufferingUpdateEventArgs(100)); });
                         Prepared?.Invoke(this, EventArgs.Empty);
                     }
                     finally { ui.OperationCompleted(); }
@@ -260,8 +201,6 @@ namespace Android.Media
             position = Math.Max(0, Math.Min(msec, duration));
             if (state == State.Completed) state = State.Paused;
             if (state == State.Started) { startedAt = Stopwatch.GetTimestamp(); ScheduleCompletion(); }
-            int token = preparing;
-            Post(() => { if (token == preparing && state != State.End) SeekComplete?.Invoke(this, EventArgs.Empty); });
         }
 
         public virtual void Reset()
@@ -282,7 +221,6 @@ namespace Android.Media
         }
 
         public virtual void SetAudioStreamType(Stream streamtype) { }
-        public virtual void SetVolume(float leftVolume, float rightVolume) { }
     }
 }
 
@@ -290,46 +228,29 @@ namespace Android.Support.V4.Media.Session
 {
     public class PlaybackStateCompat : Java.Lang.Object
     {
-        public const int StateNone = 0, StateStopped = 1, StatePaused = 2, StatePlaying = 3, StateFastForwarding = 4,
-            StateRewinding = 5, StateBuffering = 6, StateError = 7, StateConnecting = 8, StateSkippingToPrevious = 9,
-            StateSkippingToNext = 10;
-        public const long ActionStop = 1, ActionPause = 2, ActionPlay = 4, ActionRewind = 8, ActionSkipToPrevious = 16,
-            ActionSkipToNext = 32, ActionFastForward = 64, ActionSeekTo = 256, ActionPlayPause = 512;
+        public const int StateNone = 0, StateStopped = 1, StatePaused = 2, StatePlaying = 3, StateConnecting = 8,
+            StateSkippingToPrevious = 9, StateSkippingToNext = 10;
+        public const long ActionStop = 1, ActionPause = 2, ActionPlay = 4, ActionSkipToPrevious = 16,
+            ActionSkipToNext = 32, ActionSeekTo = 256, ActionPlayPause = 512;
 
         PlaybackStateCompat() { }
 
         public int State { get; private set; }
-        public long Position { get; private set; }
-        public float PlaybackSpeed { get; private set; }
         public long Actions { get; private set; }
-        public long LastPositionUpdateTime { get; private set; }
-
-        public override string ToString() => $"PlaybackState {{state={State}, position={Position}, speed={PlaybackSpeed}, actions={Actions}}}";
 
         public class Builder : Java.Lang.Object
         {
-            int state; long position, actions, updateTime; float speed;
+            int state; long actions;
 
-            public Builder() { }
-            public Builder(PlaybackStateCompat source)
+            public Builder SetState(int state, long position, float playbackSpeed)
             {
-                state = source.State; position = source.Position; speed = source.PlaybackSpeed;
-                actions = source.Actions; updateTime = source.LastPositionUpdateTime;
-            }
-
-            public Builder SetState(int state, long position, float playbackSpeed) =>
-                SetState(state, position, playbackSpeed, Environment.TickCount64);
-
-            public Builder SetState(int state, long position, float playbackSpeed, long updateTime)
-            {
-                this.state = state; this.position = position; speed = playbackSpeed; this.updateTime = updateTime;
+                this.state = state;
                 return this;
             }
 
             public Builder SetActions(long capabilities) { actions = capabilities; return this; }
 
-            public PlaybackStateCompat Build() => new PlaybackStateCompat
-            { State = state, Position = position, PlaybackSpeed = speed, Actions = actions, LastPositionUpdateTime = updateTime };
+            public PlaybackStateCompat Build() => new PlaybackStateCompat { State = state, Actions = actions };
         }
     }
 
@@ -342,19 +263,14 @@ namespace Android.Support.V4.Media.Session
 
         Callback callback;
         Looper looper;
-        bool isActive, released;
-        MediaControllerCompat controller;
+        bool released;
 
         public MediaSessionCompat(Context context, string tag)
         {
-            Tag = tag;
             SessionToken = new Token(this);
         }
 
-        public string Tag { get; }
-        public int Flags { get; private set; }
         public Token SessionToken { get; }
-        public MediaControllerCompat Controller => controller ??= new MediaControllerCompat(null, this);
         internal PlaybackStateCompat PlaybackState { get; private set; }
 
         public void SetCallback(Callback callback)
@@ -363,16 +279,14 @@ namespace Android.Support.V4.Media.Session
             looper = Emulator.Looper; // Android calls back on the handler of the thread that set the callback
         }
 
-        public void SetFlags(int flags) => Flags = flags;
+        public void SetFlags(int flags) { }
         public void SetPlaybackState(PlaybackStateCompat state) => PlaybackState = state;
 
         public bool Active
         {
-            get => isActive;
             set
             {
                 if (released) return;
-                isActive = value;
                 lock (active)
                 {
                     active.Remove(this);
@@ -388,37 +302,25 @@ namespace Android.Support.V4.Media.Session
             callback = null;
         }
 
-        /// <summary>Runs a callback method on the session's handler (the UI queue), later, as Android does.</summary>
-        internal void Deliver(Action<Callback> call)
-        {
-            var target = callback;
-            if (target == null || released) return;
-            (looper ?? Emulator.Looper).Enqueue(() => { if (!released && callback == target) call(target); });
-        }
-
-        /// <summary>A media button of the device (play, pause, playpause, next, previous, stop), delivered
-        /// as Android does to the most recently activated session, whose playback state must list the action.
-        /// Returns false when no session took it.</summary>
-        public static bool DispatchMediaButton(string action)
+        /// <summary>A media button of the device (play, pause, next, previous), delivered as Android does,
+        /// later on the session's handler (the UI queue), to the most recently activated session, whose
+        /// playback state must list the action.</summary>
+        public static void DispatchMediaButton(string action)
         {
             MediaSessionCompat session;
             lock (active) session = active.Count > 0 ? active[active.Count - 1] : null;
-            if (session == null || session.callback == null) return false;
+            var target = session?.callback;
+            if (target == null) return;
             long actions = session.PlaybackState?.Actions ?? 0;
-            bool playing = session.PlaybackState?.State == PlaybackStateCompat.StatePlaying;
-            switch (action?.ToLowerInvariant())
+            Action<Callback> call = action?.ToLowerInvariant() switch
             {
-                case "play" when (actions & PlaybackStateCompat.ActionPlay) != 0: session.Deliver(c => c.OnPlay()); return true;
-                case "pause" when (actions & PlaybackStateCompat.ActionPause) != 0: session.Deliver(c => c.OnPause()); return true;
-                case "next" when (actions & PlaybackStateCompat.ActionSkipToNext) != 0: session.Deliver(c => c.OnSkipToNext()); return true;
-                case "previous" when (actions & PlaybackStateCompat.ActionSkipToPrevious) != 0: session.Deliver(c => c.OnSkipToPrevious()); return true;
-                case "stop" when (actions & PlaybackStateCompat.ActionStop) != 0: session.Deliver(c => c.OnStop()); return true;
-                case "playpause" when playing && (actions & (PlaybackStateCompat.ActionPause | PlaybackStateCompat.ActionPlayPause)) != 0:
-                    session.Deliver(c => c.OnPause()); return true;
-                case "playpause" when !playing && (actions & (PlaybackStateCompat.ActionPlay | PlaybackStateCompat.ActionPlayPause)) != 0:
-                    session.Deliver(c => c.OnPlay()); return true;
-                default: return false;
-            }
+                "play" when (actions & PlaybackStateCompat.ActionPlay) != 0 => c => c.OnPlay(),
+                "pause" when (actions & PlaybackStateCompat.ActionPause) != 0 => c => c.OnPause(),
+                "next" when (actions & PlaybackStateCompat.ActionSkipToNext) != 0 => c => c.OnSkipToNext(),
+                "previous" when (actions & PlaybackStateCompat.ActionSkipToPrevious) != 0 => c => c.OnSkipToPrevious(),
+                _ => null,
+            };
+            if (call != null) session.looper.Enqueue(() => { if (!session.released && session.callback == target) call(target); });
         }
 
         public sealed class Token : Java.Lang.Object
@@ -435,35 +337,16 @@ namespace Android.Support.V4.Media.Session
             public virtual void OnSkipToPrevious() { }
             public virtual void OnStop() { }
             public virtual void OnSeekTo(long pos) { }
-            public virtual void OnFastForward() { }
-            public virtual void OnRewind() { }
         }
     }
 
     public class MediaControllerCompat : Java.Lang.Object
     {
         readonly MediaSessionCompat session;
-        TransportControls controls;
 
-        public MediaControllerCompat(Context context, MediaSessionCompat session) { this.session = session ?? throw new ArgumentNullException(nameof(session)); }
-        public MediaControllerCompat(Context context, MediaSessionCompat.Token sessionToken) : this(context, sessionToken?.Session) { }
+        public MediaControllerCompat(Context context, MediaSessionCompat.Token sessionToken) { session = sessionToken.Session; }
 
         /// <summary>The session's current state; null until the session sets one.</summary>
         public virtual PlaybackStateCompat PlaybackState => session.PlaybackState;
-        public virtual TransportControls GetTransportControls() => controls ??= new TransportControls(session);
-
-        public class TransportControls : Java.Lang.Object
-        {
-            readonly MediaSessionCompat session;
-            internal TransportControls(MediaSessionCompat session) { this.session = session; }
-            public virtual void Play() => session.Deliver(c => c.OnPlay());
-            public virtual void Pause() => session.Deliver(c => c.OnPause());
-            public virtual void Stop() => session.Deliver(c => c.OnStop());
-            public virtual void SkipToNext() => session.Deliver(c => c.OnSkipToNext());
-            public virtual void SkipToPrevious() => session.Deliver(c => c.OnSkipToPrevious());
-            public virtual void SeekTo(long pos) => session.Deliver(c => c.OnSeekTo(pos));
-            public virtual void FastForward() => session.Deliver(c => c.OnFastForward());
-            public virtual void Rewind() => session.Deliver(c => c.OnRewind());
-        }
     }
 }
