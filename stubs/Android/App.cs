@@ -22,7 +22,7 @@ namespace Android.Content
         public virtual bool BindService(Intent service, IServiceConnection conn, Bind flags) => Emulator.BindService(service, conn, this);
         public virtual void UnbindService(IServiceConnection conn) => Emulator.UnbindService(conn);
         public string GetString(int resId) => Emulator.Resources.GetString(resId);
-        public virtual string PackageName => "com.mibevo.skbh";
+        public virtual string PackageName => Emulator.Resources.PackageName;
     }
 
     public class ContextWrapper : Context { }
@@ -33,13 +33,11 @@ namespace Android.Content
         public const string ActionSend = "android.intent.action.SEND";
         public const string ActionMain = "android.intent.action.MAIN";
         public const string ExtraText = "android.intent.extra.TEXT";
-        public const string ExtraSubject = "android.intent.extra.SUBJECT";
 
         public Type Component { get; }
         public string Action { get; set; }
         public Android.Net.Uri Data { get; set; }
         public string Type { get; private set; }
-        public ActivityFlags Flags { get; private set; }
         readonly Bundle extras = new Bundle();
 
         public Intent(Context packageContext, Type type) { Component = type; }
@@ -50,7 +48,7 @@ namespace Android.Content
         public virtual Intent PutExtra(string name, int value) { extras.Put(name, value); return this; }
         public virtual Intent PutExtra(string name, bool value) { extras.Put(name, value); return this; }
         public virtual Intent PutExtra(string name, int[] value) { extras.Put(name, value); return this; }
-        public virtual Intent AddFlags(ActivityFlags flags) { Flags |= flags; return this; }
+        public virtual Intent AddFlags(ActivityFlags flags) => this;
         public virtual Intent SetType(string type) { Type = type; return this; }
         /// <summary>Null when nothing was put, as on Android.</summary>
         public virtual Bundle Extras => extras.IsEmpty ? null : extras;
@@ -64,28 +62,19 @@ namespace Android.Content
             string.Join(" ", new[] { Action, Data?.ToString(), Type }.Where(s => s != null)) + extras.Describe();
     }
 
-    [Flags] public enum ActivityFlags { NewTask = 268435456, ClearTop = 67108864 }
+    [Flags] public enum ActivityFlags { NewTask = 268435456 }
     [Flags] public enum Bind { AutoCreate = 1 }
 
     public interface IServiceConnection
     {
         void OnServiceConnected(ComponentName name, IBinder service);
-        void OnServiceDisconnected(ComponentName name);
     }
 
-    public sealed class ComponentName : Java.Lang.Object
-    {
-        public ComponentName(Type type) { ClassName = type.FullName; }
-        public string ClassName { get; }
-    }
+    public sealed class ComponentName : Java.Lang.Object { }
 
     public interface IDialogInterface { void Dismiss(); void Cancel(); }
     public interface IDialogInterfaceOnCancelListener { void OnCancel(IDialogInterface dialog); }
-    public class DialogClickEventArgs : EventArgs
-    {
-        public DialogClickEventArgs(int which) { Which = which; }
-        public int Which { get; }
-    }
+    public class DialogClickEventArgs : EventArgs { }
 }
 
 namespace Android.Content.PM
@@ -101,9 +90,6 @@ namespace Android.OS
         readonly Dictionary<string, object> values = new Dictionary<string, object>();
         internal bool IsEmpty => values.Count == 0;
         internal void Put(string key, object value) => values[key] = value;
-        public void PutInt(string key, int value) => values[key] = value;
-        public void PutString(string key, string value) => values[key] = value;
-        public void PutBoolean(string key, bool value) => values[key] = value;
         public int GetInt(string key) => GetInt(key, 0);
         public int GetInt(string key, int defaultValue) => values.TryGetValue(key, out var v) && v is int i ? i : defaultValue;
         public string GetString(string key) => values.TryGetValue(key, out var v) ? v as string : null;
@@ -121,7 +107,6 @@ namespace Android.OS
     public class Handler : Java.Lang.Object
     {
         readonly List<Action> pending = new List<Action>();
-        public bool Post(Action action) => PostDelayed(action, 0);
         public bool PostDelayed(Action action, long delayMillis)
         {
             pending.Add(action);
@@ -134,7 +119,7 @@ namespace Android.OS
 
 namespace Android.App
 {
-    public enum Result { Canceled = 0, Ok = -1 }
+    public enum Result { Canceled = 0 }
 
     public class Application : ContextWrapper
     {
@@ -163,7 +148,6 @@ namespace Android.App
         protected virtual void OnStop() { }
         protected virtual void OnRestart() { }
         protected virtual void OnDestroy() { }
-        protected virtual void OnNewIntent(Intent intent) { }
         protected virtual void OnActivityResult(int requestCode, Result resultCode, Intent data) { }
         public virtual void OnBackPressed() => Finish();
         public virtual bool OnCreateOptionsMenu(IMenu menu) => true;
@@ -176,7 +160,6 @@ namespace Android.App
         internal void Stop() => OnStop();
         internal void Restart() => OnRestart();
         internal void Destroy() => OnDestroy();
-        internal void NewIntent(Intent i) => OnNewIntent(i);
         internal void ActivityResult(int requestCode, Result result, Intent data) => OnActivityResult(requestCode, result, data);
 
         public virtual void SetContentView(int layoutResID) => ContentView = Emulator.Resources.InflateLayout(this, layoutResID, null);
@@ -192,16 +175,13 @@ namespace Android.App
         public virtual void StartActivityForResult(Intent intent, int requestCode) => Emulator.StartActivity(intent, this, requestCode);
         public virtual void Finish() => Emulator.Finish(this);
         public virtual void FinishAffinity() => Emulator.FinishAll();
-        public virtual void InvalidateOptionsMenu() { }
     }
 
     public abstract class Service : ContextWrapper
     {
         public virtual void OnCreate() { }
         public abstract IBinder OnBind(Intent intent);
-        public virtual bool OnUnbind(Intent intent) => false;
         public virtual void OnDestroy() { }
-        public void StopSelf() { }
     }
 
     public class Fragment : Java.Lang.Object
@@ -216,8 +196,8 @@ namespace Android.App
         internal string TitleText, MessageText;
         internal bool Cancelable = true;
         internal IDialogInterfaceOnCancelListener CancelListener;
-        internal readonly List<(string text, int which, EventHandler<DialogClickEventArgs> handler)> Buttons =
-            new List<(string, int, EventHandler<DialogClickEventArgs>)>();
+        internal readonly List<(string text, EventHandler<DialogClickEventArgs> handler)> Buttons =
+            new List<(string, EventHandler<DialogClickEventArgs>)>();
         public bool IsShowing { get; private set; }
         internal Activity OwnerActivity;
 
@@ -249,7 +229,7 @@ namespace Android.App
             var b = Buttons.FirstOrDefault(x => string.Equals(x.text, button, StringComparison.OrdinalIgnoreCase));
             if (b.text == null) throw new InvalidOperationException("the dialog has no button " + button);
             Dismiss();
-            b.handler?.Invoke(this, new DialogClickEventArgs(b.which));
+            b.handler?.Invoke(this, new DialogClickEventArgs());
         }
         public override string ToString() => string.Join(" | ", new[] { TitleText, MessageText }.Where(s => !string.IsNullOrEmpty(s)))
             + (Buttons.Count > 0 ? " [" + string.Join("] [", Buttons.Select(b => b.text)) + "]" : "");
@@ -259,7 +239,7 @@ namespace Android.App
     {
         public AlertDialog(Context context) : base(context) { }
         public void SetMessage(string message) => MessageText = message;
-        public void SetButton(string text, EventHandler<DialogClickEventArgs> handler) => Buttons.Add((text, -1, handler));
+        public void SetButton(string text, EventHandler<DialogClickEventArgs> handler) => Buttons.Add((text, handler));
 
         public class Builder : Java.Lang.Object
         {
@@ -268,8 +248,8 @@ namespace Android.App
             public Builder SetTitle(string title) { dialog.TitleText = title; return this; }
             public Builder SetMessage(string message) { dialog.MessageText = message; return this; }
             public Builder SetCancelable(bool cancelable) { dialog.Cancelable = cancelable; return this; }
-            public Builder SetPositiveButton(string text, EventHandler<DialogClickEventArgs> handler) { dialog.Buttons.Add((text, -1, handler)); return this; }
-            public Builder SetNegativeButton(string text, EventHandler<DialogClickEventArgs> handler) { dialog.Buttons.Add((text, -2, handler)); return this; }
+            public Builder SetPositiveButton(string text, EventHandler<DialogClickEventArgs> handler) { dialog.Buttons.Add((text, handler)); return this; }
+            public Builder SetNegativeButton(string text, EventHandler<DialogClickEventArgs> handler) { dialog.Buttons.Add((text, handler)); return this; }
             public Builder SetOnCancelListener(IDialogInterfaceOnCancelListener listener) { dialog.CancelListener = listener; return this; }
             public virtual AlertDialog Create() => dialog;
             public virtual AlertDialog Show() { dialog.Show(); return dialog; }

@@ -76,7 +76,7 @@ namespace Android.Host
             Do(() =>
             {
                 while (stack.Count > 0) Finish(stack[stack.Count - 1]);
-                foreach (var s in services.Values.ToList()) { s.service.OnUnbind(null); s.service.OnDestroy(); }
+                foreach (var s in services.Values.ToList()) s.service.OnDestroy();
                 services.Clear();
                 bindings.Clear();
                 dialogs.Clear();
@@ -92,7 +92,6 @@ namespace Android.Host
         }
 
         public static void Wait(double seconds) => Looper.RunFor(seconds);
-        public static void RunUntilIdle() => Looper.RunUntilIdle();
 
         static int pendingLaunches;
 
@@ -114,13 +113,6 @@ namespace Android.Host
             }
             else
             {
-                var attribute = ActivityAttributeOf(intent.Component);
-                if (attribute?.LaunchMode == Android.Content.PM.LaunchMode.SingleTop && top?.GetType() == intent.Component)
-                {
-                    top.Intent = intent;
-                    top.NewIntent(intent);
-                    return;
-                }
                 activity = (Activity)Activator.CreateInstance(intent.Component);
                 Log("activity started: " + intent.Component.Name + intent.Extras?.Describe());
             }
@@ -184,7 +176,7 @@ namespace Android.Host
                 entry = services[type] = (service, service.OnBind(intent), new List<IServiceConnection>());
             }
             entry.connections.Add(connection);
-            Looper.Enqueue(() => connection.OnServiceConnected(new ComponentName(type), entry.binder));
+            Looper.Enqueue(() => connection.OnServiceConnected(new ComponentName(), entry.binder));
             return true;
         }
 
@@ -194,7 +186,6 @@ namespace Android.Host
             foreach (var pair in services.ToList())
             {
                 if (!pair.Value.connections.Remove(connection) || pair.Value.connections.Count > 0) continue;
-                pair.Value.service.OnUnbind(null);
                 pair.Value.service.OnDestroy();
                 services.Remove(pair.Key);
             }

@@ -18,16 +18,6 @@ namespace Android.Host
 
         public override void Post(SendOrPostCallback d, object state) => Enqueue(() => d(state));
 
-        public override void Send(SendOrPostCallback d, object state)
-        {
-            if (IsCurrent) { d(state); return; }
-            using var done = new ManualResetEventSlim();
-            Enqueue(() => { try { d(state); } finally { done.Set(); } });
-            done.Wait();
-        }
-
-        public override SynchronizationContext CreateCopy() => this;
-
         // WebClient and other event-based async operations tell the context when they start and end:
         // an operation under way keeps the queue from being idle.
         public override void OperationStarted() { lock (gate) outstanding++; }

@@ -19,10 +19,13 @@ namespace Android.Host
         readonly Dictionary<string, string> strings = new Dictionary<string, string>();
         readonly string folder;
         internal string Folder => folder;
+        /// <summary>The manifest's package: the build names the Resource class's namespace after it.</summary>
+        internal string PackageName { get; }
 
         public ResourceTable(Assembly app)
         {
             var resource = app.GetTypes().First(t => t.Name == "Resource" && t.GetNestedType("Layout") != null);
+            PackageName = resource.Namespace;
             foreach (var kind in resource.GetNestedTypes())
             {
                 var map = byName[kind.Name] = new Dictionary<string, int>();
@@ -34,10 +37,8 @@ namespace Android.Host
                 }
             }
             folder = Path.Combine(Path.GetDirectoryName(app.Location), "Resources");
-            var values = Path.Combine(folder, "values", "strings.xml");
-            if (File.Exists(values))
-                foreach (var s in XDocument.Load(values).Root.Elements("string"))
-                    strings[(string)s.Attribute("name")] = s.Value;
+            foreach (var s in XDocument.Load(Path.Combine(folder, "values", "strings.xml")).Root.Elements("string"))
+                strings[(string)s.Attribute("name")] = s.Value;
         }
 
         public string Name(int id) => names.TryGetValue(id, out var n) ? n : null;
@@ -59,8 +60,7 @@ namespace Android.Host
         XElement Load(string kind, int id)
         {
             var name = Name(id) ?? throw new Android.Content.Res.Resources.NotFoundException("Resource ID #0x" + id.ToString("x"));
-            var dir = Path.Combine(folder, kind);
-            var file = Directory.Exists(dir) ? Directory.GetFiles(dir, "*.xml").FirstOrDefault(f => Path.GetFileNameWithoutExtension(f) == name) : null;
+            var file = Directory.GetFiles(Path.Combine(folder, kind), "*.xml").FirstOrDefault(f => Path.GetFileNameWithoutExtension(f) == name);
             if (file == null) throw new Android.Content.Res.Resources.NotFoundException($"no {kind} file {name}.xml");
             return XDocument.Load(file).Root;
         }
@@ -83,18 +83,8 @@ namespace Android.Host
             }
             if (view is Android.Widget.TextView tv && e.Attribute(AndroidNs + "text") != null)
                 tv.Text = Text((string)e.Attribute(AndroidNs + "text"));
-            switch ((string)e.Attribute(AndroidNs + "visibility"))
-            {
-                case "gone": view.Visibility = ViewStates.Gone; break;
-                case "invisible": view.Visibility = ViewStates.Invisible; break;
-            }
-            if (view is Android.Widget.CompoundButton cb && (string)e.Attribute(AndroidNs + "checked") == "true") cb.Checked = true;
-            if ((string)e.Attribute(AndroidNs + "enabled") == "false") view.Enabled = false;
-            foreach (var child in e.Elements())
-            {
-                if (view is ViewGroup group) group.AddView(Build(context, child));
-                else throw new InvalidOperationException($"{e.Name.LocalName} cannot hold child views");
-            }
+            if ((string)e.Attribute(AndroidNs + "visibility") == "gone") view.Visibility = ViewStates.Gone;
+            foreach (var child in e.Elements()) ((ViewGroup)view).AddView(Build(context, child));
             return view;
         }
 
@@ -118,8 +108,6 @@ namespace Android.Host
         public static View Create(string tag, Context context)
         {
             var name = tag.Substring(tag.LastIndexOf('.') + 1);
-            if (name == "ScrollView" || name == "CardView" || name == "CoordinatorLayout" || name == "AppBarLayout") name = "FrameLayout";
-            if (name == "Switch") name = "ToggleButton";
             if (!types.TryGetValue(name, out var type)) throw new InvalidOperationException("Error inflating class " + tag);
             var view = (View)Activator.CreateInstance(type);
             view.Context = context;

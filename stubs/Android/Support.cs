@@ -7,15 +7,7 @@ namespace Android.Support.V7.App
 {
     public class AppCompatActivity : Android.App.Activity
     {
-        Android.Support.V7.Widget.Toolbar toolbar;
-        public void SetSupportActionBar(Android.Support.V7.Widget.Toolbar toolbar) => this.toolbar = toolbar;
-        public ActionBar SupportActionBar => toolbar == null ? null : new ActionBar();
-    }
-
-    public class ActionBar : Java.Lang.Object
-    {
-        public void SetDisplayHomeAsUpEnabled(bool enabled) { }
-        public void SetHomeButtonEnabled(bool enabled) { }
+        public void SetSupportActionBar(Android.Support.V7.Widget.Toolbar toolbar) { }
     }
 
     public class ActionBarDrawerToggle : Java.Lang.Object, Android.Support.V4.Widget.DrawerLayout.IDrawerListener
@@ -39,12 +31,8 @@ namespace Android.Support.V4.Widget
 {
     public class DrawerLayout : Android.Views.ViewGroup
     {
-        IDrawerListener listener;
-        public bool IsOpen { get; private set; }
-        public virtual void SetDrawerListener(IDrawerListener l) => listener = l;
-        public virtual void AddDrawerListener(IDrawerListener l) => listener = l;
-        public virtual void OpenDrawer(int gravity) => IsOpen = true;
-        public virtual void CloseDrawers() => IsOpen = false;
+        public virtual void SetDrawerListener(IDrawerListener l) { }
+        public virtual void CloseDrawers() { }
         public interface IDrawerListener { }
     }
 }
@@ -67,7 +55,6 @@ namespace Android.Support.Design.Widget
         {
             public NavigationItemSelectedEventArgs(Android.Views.IMenuItem item) { MenuItem = item; }
             public Android.Views.IMenuItem MenuItem { get; }
-            public bool Handled { get; set; }
         }
     }
 }
@@ -120,5 +107,5 @@ namespace Android.Animation
     }
     public interface ITypeEvaluator { }
     public class ArgbEvaluator : Java.Lang.Object, ITypeEvaluator { }
-    public enum ValueAnimatorRepeatMode { Restart = 1, Reverse = 2 }
+    public enum ValueAnimatorRepeatMode { Reverse = 2 }
 }

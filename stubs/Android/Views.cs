@@ -16,18 +16,14 @@ namespace Android.Views
         public virtual ViewStates Visibility { get; set; }
         public virtual bool Enabled { get; set; } = true;
         public Android.Graphics.Color? Background { get; private set; }
-        public Java.Lang.Object Tag { get; set; }
 
         public event EventHandler Click;
-        public event EventHandler<LongClickEventArgs> LongClick;
 
         public T FindViewById<T>(int id) where T : View => (T)FindViewById(id);
         public virtual View FindViewById(int id) => id != -1 && Id == id ? this : null;
         public virtual void SetBackgroundColor(Android.Graphics.Color color) => Background = color;
-        public virtual void SetBackgroundResource(int resid) { }
         public virtual void SetTag(int key, Java.Lang.Object tag) => tags[key] = tag;
         public virtual Java.Lang.Object GetTag(int key) => tags.TryGetValue(key, out var t) ? t : null;
-        public void SetOnClickListener(EventHandler handler) => Click += handler;
 
         /// <summary>A tap, as the user makes it: nothing happens on a view that is not shown or is disabled.</summary>
         public virtual bool PerformClick()
@@ -38,13 +34,10 @@ namespace Android.Views
             return true;
         }
         protected virtual void OnClicked() { }
-        public bool PerformLongClick() { LongClick?.Invoke(this, new LongClickEventArgs()); return true; }
 
         public bool IsShown => Visibility == ViewStates.Visible && (Parent == null || Parent.IsShown);
         public string IdName => Id == -1 ? null : Emulator.Resources?.Name(Id);
         internal virtual string Describe() => (IdName ?? GetType().Name) + (Visibility != ViewStates.Visible ? " (" + Visibility.ToString().ToLower() + ")" : "") + (Enabled ? "" : " (disabled)");
-
-        public class LongClickEventArgs : EventArgs { public bool Handled { get; set; } }
     }
 
     public abstract class ViewGroup : View
@@ -83,9 +76,6 @@ namespace Android.Views
         IMenuItem Add(int groupId, int itemId, int order, string title);
         ISubMenu AddSubMenu(int groupId, int itemId, int order, string title);
         IMenuItem FindItem(int id);
-        int Size();
-        IMenuItem GetItem(int index);
-        void Clear();
     }
 
     public interface ISubMenu : IMenu { IMenuItem Item { get; } }
@@ -97,12 +87,9 @@ namespace Android.Views
         Java.Lang.ICharSequence TitleFormatted { get; }
         string Title { get; }
         int ItemId { get; }
-        int GroupId { get; }
-        bool HasSubMenu { get; }
-        ISubMenu SubMenu { get; }
     }
 
-    [Flags] public enum ShowAsAction { Never = 0, IfRoom = 1, Always = 2 }
+    [Flags] public enum ShowAsAction { IfRoom = 1, Always = 2 }
 }
 
 namespace Android.Host
@@ -118,7 +105,7 @@ namespace Android.Host
         public IMenuItem Add(int groupId, int itemId, int order, string title)
         {
             // As Android's MenuBuilder: items stand by their order, equal orders as added.
-            var item = new MenuItem(groupId, itemId, title) { Order = order };
+            var item = new MenuItem(itemId, title) { Order = order };
             items.Insert(items.FindLastIndex(i => i.Order <= order) + 1, item);
             return item;
         }
@@ -129,10 +116,6 @@ namespace Android.Host
             return item.Sub;
         }
         public IMenuItem FindItem(int id) => All.FirstOrDefault(i => i.ItemId == id);
-        public int Size() => items.Count;
-        public IMenuItem GetItem(int index) => items[index];
-        public void Clear() => items.Clear();
-        public IEnumerable<MenuItem> Items => items;
         /// <summary>The items and, depth first, those of their sub-menus.</summary>
         public IEnumerable<MenuItem> All => items.SelectMany(i => new[] { i }.Concat(i.Sub?.All ?? Enumerable.Empty<MenuItem>()));
     }
@@ -140,7 +123,7 @@ namespace Android.Host
     public class MenuItem : Java.Lang.Object, IMenuItem
     {
         internal Menu Sub;
-        public MenuItem(int groupId, int itemId, string title) { GroupId = groupId; ItemId = itemId; Title = title; }
+        public MenuItem(int itemId, string title) { ItemId = itemId; Title = title; }
         public int Icon { get; private set; }
         public int Order { get; internal set; }
         public IMenuItem SetIcon(int iconRes) { Icon = iconRes; return this; }
@@ -148,9 +131,6 @@ namespace Android.Host
         public Java.Lang.ICharSequence TitleFormatted => new Java.Lang.String(Title);
         public string Title { get; }
         public int ItemId { get; }
-        public int GroupId { get; }
-        public bool HasSubMenu => Sub != null;
-        public ISubMenu SubMenu => Sub;
         public override string ToString() => Title;
     }
 }

@@ -15,11 +15,8 @@ namespace Android.Widget
         string text = "";
         /// <summary>As on Android, setting null shows (and reads back) an empty text.</summary>
         public virtual string Text { get => text; set => text = value ?? ""; }
-        public Color? TextColor { get; private set; }
-        public virtual void SetTextColor(Color color) => TextColor = color;
-        public void SetText(string text) => Text = text;
+        public virtual void SetTextColor(Color color) { }
         public Android.Graphics.Typeface Typeface { get; set; }
-        public float TextSize { get; set; }
         internal override string Describe() => base.Describe() + (string.IsNullOrEmpty(Text) ? "" : " \"" + Text + "\"");
     }
 
@@ -28,21 +25,9 @@ namespace Android.Widget
 
     public abstract class CompoundButton : Button
     {
-        bool isChecked;
-        public virtual bool Checked
-        {
-            get => isChecked;
-            set { if (isChecked == value) return; isChecked = value; CheckedChange?.Invoke(this, new CheckedChangeEventArgs(value)); }
-        }
-        public event EventHandler<CheckedChangeEventArgs> CheckedChange;
+        public virtual bool Checked { get; set; }
         protected override void OnClicked() => Checked = !Checked;
         internal override string Describe() => base.Describe() + (Checked ? " [x]" : " [ ]");
-
-        public class CheckedChangeEventArgs : EventArgs
-        {
-            public CheckedChangeEventArgs(bool isChecked) { IsChecked = isChecked; }
-            public bool IsChecked { get; }
-        }
     }
 
     public class RadioButton : CompoundButton
@@ -122,11 +107,9 @@ namespace Android.Widget
 
     public abstract class BaseAdapter : Java.Lang.Object, IListAdapter, ISpinnerAdapter
     {
-        internal readonly List<AdapterView> Observers = new List<AdapterView>();
         public abstract int Count { get; }
         public abstract long GetItemId(int position);
         public abstract View GetView(int position, View convertView, ViewGroup parent);
-        public virtual void NotifyDataSetChanged() { foreach (var o in Observers.ToList()) o.Rebuild(); }
     }
 
     public abstract class BaseAdapter<T> : BaseAdapter
@@ -134,32 +117,17 @@ namespace Android.Widget
         public abstract T this[int position] { get; }
     }
 
-    public class ArrayAdapter<T> : BaseAdapter<T>
-    {
-        readonly Context context;
-        readonly IList<T> items;
-        public ArrayAdapter(Context context, int layout, IList<T> items) { this.context = context; this.items = items; }
-        public override int Count => items.Count;
-        public override T this[int position] => items[position];
-        public override long GetItemId(int position) => position;
-        public override View GetView(int position, View convertView, ViewGroup parent) =>
-            new TextView { Context = context, Text = items[position]?.ToString() };
-    }
-
     public abstract class AdapterView : ViewGroup
     {
         IAdapter adapter;
         public event EventHandler<ItemClickEventArgs> ItemClick;
-        public event EventHandler<ItemSelectedEventArgs> ItemSelected;
 
         internal IAdapter RawAdapter
         {
             get => adapter;
             set
             {
-                (adapter as BaseAdapter)?.Observers.Remove(this);
                 adapter = value;
-                (adapter as BaseAdapter)?.Observers.Add(this);
                 RemoveAllViews(); // a new adapter gets no rows of the old one to reuse, as on Android
                 Rebuild();
             }
@@ -178,21 +146,13 @@ namespace Android.Widget
         public void PerformItemClick(int position)
         {
             if (GetChildAt(position) == null) throw new ArgumentOutOfRangeException(nameof(position), $"{Describe()} has no row {position}");
-            ItemClick?.Invoke(this, new ItemClickEventArgs(this, GetChildAt(position), position));
+            ItemClick?.Invoke(this, new ItemClickEventArgs(position));
         }
-        internal void RaiseSelected(int position) => ItemSelected?.Invoke(this, new ItemSelectedEventArgs(this, GetChildAt(position), position));
 
         public class ItemClickEventArgs : EventArgs
         {
-            public ItemClickEventArgs(AdapterView parent, View view, int position) { Parent = parent; View = view; Position = position; Id = position; }
-            public AdapterView Parent { get; }
-            public View View { get; }
+            public ItemClickEventArgs(int position) { Position = position; }
             public int Position { get; }
-            public long Id { get; }
-        }
-        public class ItemSelectedEventArgs : ItemClickEventArgs
-        {
-            public ItemSelectedEventArgs(AdapterView parent, View view, int position) : base(parent, view, position) { }
         }
     }
 
@@ -216,7 +176,6 @@ namespace Android.Widget
         {
             if (position < 0 || Adapter == null || position >= Adapter.Count) throw new ArgumentOutOfRangeException(nameof(position));
             selected = position;
-            RaiseSelected(position);
         }
         internal override string Describe() => base.Describe() + $" selected {SelectedItemPosition}";
     }
@@ -231,7 +190,7 @@ namespace Android.Widget
         public virtual int CheckedRadioButtonId => ChildViews.OfType<RadioButton>().FirstOrDefault(r => r.Checked)?.Id ?? -1;
     }
 
-    public enum ChoiceMode { None = 0, Single = 1 }
+    public enum ChoiceMode { Single = 1 }
 
     public class Toast : Java.Lang.Object
     {
@@ -252,7 +211,6 @@ namespace Android.Webkit
         public string Url { get; private set; }
         public string Data { get; private set; }
         public WebSettings Settings { get; } = new WebSettings();
-        public void LoadUrl(string url) { Url = url; Data = null; }
         public void LoadData(string data, string mimeType, string encoding) { Data = data; Url = null; }
         public void LoadDataWithBaseURL(string baseUrl, string data, string mimeType, string encoding, string historyUrl) { Data = data; Url = baseUrl; }
         internal override string Describe() => base.Describe() + (Url != null ? " url " + Url : "") + (Data != null ? " \"" + Data + "\"" : "");
@@ -268,8 +226,7 @@ namespace Android.Graphics
 {
     public class Typeface : Java.Lang.Object
     {
-        public string Family { get; private set; }
-        public static Typeface Create(string familyName, TypefaceStyle style) => new Typeface { Family = familyName };
+        public static Typeface Create(string familyName, TypefaceStyle style) => new Typeface();
     }
-    public enum TypefaceStyle { Normal = 0, Bold = 1 }
+    public enum TypefaceStyle { Normal = 0 }
 }
