@@ -5,14 +5,7 @@ aapt wants lower-case file names, Xamarin keeps the file's case in Resource (Res
 the files are copied lower-cased to <tmpdir>/res and the names mapped back. out.cs is written only if changed."""
 import glob, os, re, shutil, subprocess, sys
 
-CLASS_NAMES = {"attr": "Attribute", "anim": "Animation", "bool": "Boolean", "dimen": "Dimension"}
-
-def framework_res():
-    for p in [os.environ.get("ANDROID_FRAMEWORK_RES", ""), "/usr/share/android-framework-res/framework-res.apk",
-              *sorted(glob.glob("/usr/lib/android-sdk/platforms/*/android.jar"))]:
-        if p and os.path.isfile(p):
-            return p
-    sys.exit("make_resource: no framework-res.apk; run: apt-get install -y aapt android-framework-res")
+FRAMEWORK_RES = "/usr/share/android-framework-res/framework-res.apk"
 
 def main(resdir, manifest, out, tmp):
     res, gen = os.path.join(tmp, "res"), os.path.join(tmp, "gen")
@@ -29,9 +22,9 @@ def main(resdir, manifest, out, tmp):
                 sys.exit(f"make_resource: {resdir}/{d}/{f}: another file there has the same lower-case name")
             shutil.copyfile(os.path.join(resdir, d, f), os.path.join(res, d, low))
             if not d.startswith("values"):
-                names[(d.split("-")[0], low.split(".")[0])] = f.split(".")[0]
+                names[(d, low.split(".")[0])] = f.split(".")[0]
     os.makedirs(gen)
-    r = subprocess.run(["aapt", "package", "-f", "-m", "-J", gen, "-M", manifest, "-S", res, "-I", framework_res()],
+    r = subprocess.run(["aapt", "package", "-f", "-m", "-J", gen, "-M", manifest, "-S", res, "-I", FRAMEWORK_RES],
                        stdout=subprocess.PIPE, stderr=subprocess.STDOUT, text=True)
     if r.returncode != 0:
         sys.exit("make_resource: aapt failed:\n" + r.stdout.replace(res, resdir))
@@ -43,7 +36,7 @@ def main(resdir, manifest, out, tmp):
         consts = re.findall(r"public static final int (\w+)=(0x[0-9a-fA-F]+);", body)
         if not consts:
             continue
-        lines += [f"        public partial class {CLASS_NAMES.get(kind, kind[:1].upper() + kind[1:])}", "        {"]
+        lines += [f"        public partial class {kind[:1].upper() + kind[1:]}", "        {"]
         lines += [f"            public const int {names.get((kind, n), n)} = {v};" for n, v in consts]
         lines.append("        }")
     text = "\n".join(lines + ["    }", "}", ""])
