@@ -163,7 +163,6 @@ namespace Android.App
         internal void ActivityResult(int requestCode, Result result, Intent data) => OnActivityResult(requestCode, result, data);
 
         public virtual void SetContentView(int layoutResID) => ContentView = Emulator.Resources.InflateLayout(this, layoutResID, null);
-        public virtual void SetContentView(View view) => ContentView = view;
         public T FindViewById<T>(int id) where T : View => (T)ContentView?.FindViewById(id);
         public View FindViewById(int id) => ContentView?.FindViewById(id);
         public virtual MenuInflater MenuInflater => new MenuInflater(this);

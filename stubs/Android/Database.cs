@@ -319,7 +319,6 @@ namespace Android.Database.Sqlite
                     case null: rc = raw.sqlite3_bind_null(stmt, n); break;
                     case string s: rc = raw.sqlite3_bind_text(stmt, n, s); break;
                     case bool b: rc = raw.sqlite3_bind_int64(stmt, n, b ? 1 : 0); break;
-                    case double d: rc = raw.sqlite3_bind_double(stmt, n, d); break;
                     default: rc = raw.sqlite3_bind_int64(stmt, n, Convert.ToInt64(args[i], CultureInfo.InvariantCulture)); break;
                 }
                 if (rc != raw.SQLITE_OK) { stmt.Dispose(); throw Error(f, ""); }
@@ -428,7 +427,6 @@ namespace Android.Content
         public void Put(string key, bool value) => values[key] = value;
         public void Put(string key, int value) => values[key] = value;
         public void Put(string key, long value) => values[key] = value;
-        public void Put(string key, double value) => values[key] = value;
 
         internal IEnumerable<string> Keys => values.Keys;
         internal IEnumerable<object> Values => values.Values;

@@ -78,7 +78,7 @@ namespace Android.Views
         IMenuItem FindItem(int id);
     }
 
-    public interface ISubMenu : IMenu { IMenuItem Item { get; } }
+    public interface ISubMenu : IMenu { }
 
     public interface IMenuItem
     {
@@ -100,7 +100,6 @@ namespace Android.Host
     public class Menu : Java.Lang.Object, ISubMenu
     {
         readonly List<MenuItem> items = new List<MenuItem>();
-        public IMenuItem Item { get; internal set; }
         public IMenuItem Add(string title) => Add(0, 0, 0, title);
         public IMenuItem Add(int groupId, int itemId, int order, string title)
         {
@@ -112,7 +111,7 @@ namespace Android.Host
         public ISubMenu AddSubMenu(int groupId, int itemId, int order, string title)
         {
             var item = (MenuItem)Add(groupId, itemId, order, title);
-            item.Sub = new Menu { Item = item };
+            item.Sub = new Menu();
             return item.Sub;
         }
         public IMenuItem FindItem(int id) => All.FirstOrDefault(i => i.ItemId == id);
