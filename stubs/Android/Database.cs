@@ -237,6 +237,11 @@ namespace Android.Database.Sqlite
             lock (Gate) Run(sql, null);
         }
 
+        public void ExecSQL(string sql, Java.Lang.Object[] bindArgs)
+        {
+            lock (Gate) Run(sql, bindArgs.Select(a => a?.Value).ToArray());
+        }
+
         public ICursor RawQuery(string sql, string[] selectionArgs) => new SQLiteCursor(this, sql, selectionArgs);
 
         public ICursor Query(string table, string[] columns, string selection, string[] selectionArgs, string groupBy, string having, string orderBy) =>

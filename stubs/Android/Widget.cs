@@ -107,9 +107,11 @@ namespace Android.Widget
 
     public abstract class BaseAdapter : Java.Lang.Object, IListAdapter, ISpinnerAdapter
     {
+        internal readonly List<AdapterView> Observers = new List<AdapterView>();
         public abstract int Count { get; }
         public abstract long GetItemId(int position);
         public abstract View GetView(int position, View convertView, ViewGroup parent);
+        public virtual void NotifyDataSetChanged() { foreach (var o in Observers.ToList()) o.Rebuild(); }
     }
 
     public abstract class BaseAdapter<T> : BaseAdapter
@@ -127,7 +129,9 @@ namespace Android.Widget
             get => adapter;
             set
             {
+                (adapter as BaseAdapter)?.Observers.Remove(this);
                 adapter = value;
+                (adapter as BaseAdapter)?.Observers.Add(this);
                 RemoveAllViews(); // a new adapter gets no rows of the old one to reuse, as on Android
                 Rebuild();
             }
