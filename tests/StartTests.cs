@@ -46,6 +46,8 @@ namespace Tests
             var list = Assert.IsType<VideoItemListActivity>(Emulator.Current);
             Assert.Equal((int)ItemListType.All, list.Intent.Extras.GetInt("ItemListType"));
             Assert.True(list.Intent.Extras.GetBoolean("FirstScreen"));
+            Assert.Equal("Funny Videos", list.Title);
+            Assert.Equal(82, ((Android.Widget.ListView)Emulator.Find("lsvItem")).ChildCount);
         }
 
         [Fact]
@@ -72,9 +74,12 @@ namespace Tests
             Assert.IsType<AlbumListActivity>(Emulator.Current);
             var rows = Emulator.Screen();
             Assert.Contains("lsvAlbums (3 rows)", rows);
+            string strAlbum = ((Android.Widget.TextView)Emulator.Find("txtName", 1)).Text;
             Emulator.Tap("txtName", 1);
             var list = Assert.IsType<VideoItemListActivity>(Emulator.Current);
             Assert.Equal(new Genre(1, Emulator.Application).AlbumList()[1].AlbumID, list.Intent.Extras.GetInt("AlbumID"));
+            Assert.Equal(strAlbum, list.Title);
+            Assert.InRange(((Android.Widget.ListView)Emulator.Find("lsvItem")).ChildCount, 1, 81);
         }
     }
 }

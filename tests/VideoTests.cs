@@ -18,21 +18,6 @@ namespace Tests
         static string Text(string id, int row) => ((TextView)Emulator.Find(id, row)).Text;
 
         [Fact]
-        public void FirstRunListsAllVideos()
-        {
-            string strDataDir = TestApp.FirstRun();
-            Assert.IsType<VideoItemListActivity>(Emulator.Current);
-            Assert.Equal("Funny Videos", Emulator.Current.Title);
-            Assert.Equal(82, List.ChildCount);
-            // Next start: the launcher's albums; a tapped album lists its own videos.
-            TestApp.Start(strDataDir);
-            string strAlbum = Text("txtName", 2);
-            Emulator.Tap("txtName", 2);
-            Assert.Equal(strAlbum, Emulator.Current.Title);
-            Assert.InRange(List.ChildCount, 1, 81);
-        }
-
-        [Fact]
         public void TapPlaysVideoAndRecordsView()
         {
             TestApp.FirstRun();

@@ -335,8 +335,6 @@ namespace Android.Support.V4.Media.Session
             public virtual void OnPause() { }
             public virtual void OnSkipToNext() { }
             public virtual void OnSkipToPrevious() { }
-            public virtual void OnStop() { }
-            public virtual void OnSeekTo(long pos) { }
         }
     }
 
