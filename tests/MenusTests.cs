@@ -120,9 +120,16 @@ namespace Tests
             Assert.Equal("Star App", ((Android.Widget.TextView)Emulator.Find("txtName", 0)).Text);
             string strRemoved = ((Android.Widget.TextView)Emulator.Find("txtName", 1)).Text;
 
+            // A rebuilt list hands each row its old view; the first row's view reused further down
+            // is a plain row again.
+            var lsvMoreApps = (Android.Widget.ListView)Emulator.Find("lsvMoreApps");
+            Emulator.Do(() => ((Android.Widget.BaseAdapter)lsvMoreApps.Adapter).NotifyDataSetChanged());
             Emulator.Tap("imgvApp", 2);
-            Assert.Contains(Emulator.Events, e => e.StartsWith("external intent: android.intent.action.VIEW market://details?id="));
+            Assert.Single(Emulator.Events, e => e.StartsWith("external intent: android.intent.action.VIEW market://details?id="));
             Emulator.Back();
+            var objRow = ((Android.Widget.BaseAdapter)lsvMoreApps.Adapter).GetView(3, lsvMoreApps.GetChildAt(0), lsvMoreApps);
+            Assert.Equal(Android.Views.ViewStates.Visible, objRow.FindViewById(Resource.Id.imgvClose).Visibility);
+            Assert.Equal(Android.Views.ViewStates.Gone, objRow.FindViewById(Resource.Id.txtTop10).Visibility);
             Emulator.Tap("imgvClose", 1);
             Assert.Equal("Removed", ((Android.Widget.TextView)Emulator.Find("txtName", 1)).Text);
 

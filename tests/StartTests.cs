@@ -75,8 +75,10 @@ namespace Tests
             var rows = Emulator.Screen();
             Assert.Contains("lsvAlbums (3 rows)", rows);
             string strAlbum = ((Android.Widget.TextView)Emulator.Find("txtName", 1)).Text;
+            Emulator.Do(() => ((Android.Widget.BaseAdapter)((Android.Widget.ListView)Emulator.Find("lsvAlbums")).Adapter).NotifyDataSetChanged());
             Emulator.Tap("txtName", 1);
             var list = Assert.IsType<VideoItemListActivity>(Emulator.Current);
+            Assert.Single(Emulator.Stack.OfType<VideoItemListActivity>());
             Assert.Equal(new Genre(1, Emulator.Application).AlbumList()[1].AlbumID, list.Intent.Extras.GetInt("AlbumID"));
             Assert.Equal(strAlbum, list.Title);
             Assert.InRange(((Android.Widget.ListView)Emulator.Find("lsvItem")).ChildCount, 1, 81);

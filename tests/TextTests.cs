@@ -65,8 +65,10 @@ namespace Tests
         {
             TestApp.FirstRun(Install(0, 1));
             Assert.Equal(new[] { "About the Poet", "Poems" }, Albums);
+            Emulator.Do(() => ((BaseAdapter)((ListView)Emulator.Find("lsvAlbums")).Adapter).NotifyDataSetChanged());
             Emulator.Tap("txtName_TextAlbumRow", 0);
             Assert.IsType<TextItemActivity>(Emulator.Current);
+            Assert.Single(Emulator.Stack.OfType<TextItemActivity>());
             Assert.Equal("About the Poet", Emulator.Current.Title);
             Assert.Contains("Sample Text", Data);
             Emulator.Back();

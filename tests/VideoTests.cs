@@ -40,6 +40,31 @@ namespace Tests
             Assert.Contains(Emulator.Events, e => e.StartsWith("external intent") && e.Contains("https://www.youtube.com/channel/" + strChannelID));
         }
 
+        /// <summary>A rebuilt list hands each row its old view: a tap acts once, and a subtitle shows.</summary>
+        [Fact]
+        public void RebuiltRowsActOnceATapAndShowTheirSubtitle()
+        {
+            TestApp.FirstRun();
+            Row(1).SubTitle = "Best of the week";
+            Emulator.Do(() => ((BaseAdapter)List.Adapter).NotifyDataSetChanged());
+            Assert.True(Emulator.Find("txtSubTitle", 1).IsShown);
+            foreach (string strID in new[] { "txtTitle", "imgvThumb", "txtChannel" })
+            {
+                Emulator.Tap(strID, 1);
+                Emulator.Back();
+            }
+
+            var lstItems = new[] { Row(0), Row(1) };
+            Emulator.Do(() => List.Adapter = new VideoItemListAdapter(Emulator.Current, lstItems, "", true));
+            Emulator.Do(() => ((BaseAdapter)List.Adapter).NotifyDataSetChanged());
+            foreach (string strID in new[] { "txtName", "imgvImage", "txtChannelID" })
+            {
+                Emulator.Tap(strID, 1);
+                Emulator.Back();
+            }
+            Assert.Equal(6, Emulator.Events.Count(e => e.StartsWith("external intent")));
+        }
+
         [Fact]
         public void FeaturedVideoAdComesFirst()
         {

@@ -86,7 +86,7 @@ namespace com.mibevo.skbh.Adapters
             }
 
 
-            // Handlers pile up on recycled views, so one tap can open the activity more than once.
+            txtName.Click -= TxtName_Click;
             txtName.Click += TxtName_Click;
             txtName.SetTag(Resource.String.AlbumItemPosition, position); //important to keep track of selected item
 
@@ -96,6 +96,7 @@ namespace com.mibevo.skbh.Adapters
                 imgvThumb.Visibility = ViewStates.Visible;
                 UrlImageViewHelper.SetUrlDrawable(imgvThumb, lstAlbum[position].AlbumImage, Resource.Drawable.muzic);
                 imgvThumb.SetTag(Resource.String.AlbumItemPosition, position); //important to keep track of selected item
+                imgvThumb.Click -= ImgvThumb_Click;
                 imgvThumb.Click += ImgvThumb_Click;
             }
             else

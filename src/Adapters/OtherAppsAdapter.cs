@@ -45,24 +45,31 @@ namespace com.mibevo.skbh.Adapters
 
             ImageView imgvApp;
             ImageView imgvClose = convertView.FindViewById<ImageView>(Resource.Id.imgvClose);
-            // The first row is styled as the header entry and cannot be dismissed; recycled views
-            // keep this styling because it is never reset for other positions.
+            // The first row is styled as the header entry and cannot be dismissed; a recycled view
+            // loses this styling at other positions.
             if (position == 0)
             {
                 convertView.SetBackgroundColor(Color.ParseColor("#fff3e5"));  //app list item colour                       
                 convertView.FindViewById<TextView>(Resource.Id.txtTop10).Visibility = ViewStates.Visible;
                 imgvClose.Visibility = ViewStates.Gone;
             }
+            else
+            {
+                convertView.SetBackgroundColor(Color.Transparent);
+                convertView.FindViewById<TextView>(Resource.Id.txtTop10).Visibility = ViewStates.Gone;
+                imgvClose.Visibility = ViewStates.Visible;
+            }
             TextView txtName = convertView.FindViewById<TextView>(Resource.Id.txtName);
             imgvApp = convertView.FindViewById<ImageView>(Resource.Id.imgvApp);
             imgvClose.SetImageResource(Resource.Drawable.crosspurple1);   // icon for deleting app from list
 
-            // Handlers are added on every bind, so a recycled view collects one more handler each
-            // time it is reused and a single tap can fire several times.
+            imgvClose.Click -= ImgClose_Click;
             imgvClose.Click += ImgClose_Click;
             
             txtName.Text = item.AppName;
+            txtName.Click -= TxtName_Click;
             txtName.Click += TxtName_Click;
+            imgvApp.Click -= ImgApp_Click;
             imgvApp.Click += ImgApp_Click;
 
             // The position and the row view are stored on the close icon so the click handler can
@@ -140,8 +147,8 @@ namespace com.mibevo.skbh.Adapters
             catch { }            
         }
         /// <summary>
-        /// Logs the click, then opens the store page. Nothing opens when the store id is empty, but
-        /// a null id still goes through because only string.Empty is compared.
+        /// Logs the click, then opens the store page. Nothing opens when the store id is null or
+        /// empty.
         /// </summary>
         private void ItemClicked(int Position)
         {
@@ -151,7 +158,7 @@ namespace com.mibevo.skbh.Adapters
             strAppURL = _lstMoreApps[Position].AppPlayStoreID;
             dbHelper.MoreAppsClicked(AppID);
 
-            if (strAppURL != string.Empty)
+            if (!string.IsNullOrEmpty(strAppURL))
             {
                 Intent mIntent = null;
                 try

@@ -84,6 +84,7 @@ namespace com.mibevo.skbh.Adapters
                 txtName.Text = lstAlbum[position].AlbumName;
             }
 
+            txtName.Click -= TxtName_Click;
             txtName.Click += TxtName_Click;
             txtName.SetTag(Resource.String.AlbumFileNameTagKey, lstAlbum[position].FileName);
             // The position tag lets the click handler index lstAlbum; it is stale if the list
@@ -98,6 +99,7 @@ namespace com.mibevo.skbh.Adapters
                 UrlImageViewHelper.SetUrlDrawable(imgvThumb, lstAlbum[position].AlbumImage, Resource.Drawable.book);
                 imgvThumb.SetTag(Resource.String.position, position);
                 imgvThumb.SetTag(Resource.String.AlbumFileNameTagKey, lstAlbum[position].FileName);
+                imgvThumb.Click -= ImgvThumb_Click;
                 imgvThumb.Click += ImgvThumb_Click;
             }
             else

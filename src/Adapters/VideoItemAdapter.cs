@@ -101,11 +101,11 @@ namespace com.mibevo.skbh.Adapters
             if (!string.IsNullOrEmpty(lstItem[position].SubTitle))
             {
                 txtSubTitle.Text = lstItem[position].SubTitle;
+                txtSubTitle.Visibility = ViewStates.Visible;
             }
             else
             {
-                // Made Invisible, not Gone, so row height stays the same; on a recycled row it is
-                // not made visible again when the next item has a subtitle.
+                // Made Invisible, not Gone, so row height stays the same.
                 txtSubTitle.Visibility = ViewStates.Invisible;
             }
             TextView txtChannel;
@@ -114,7 +114,7 @@ namespace com.mibevo.skbh.Adapters
             // The channel id is stored on the view so the shared click handler knows which channel
             // to open.
             txtChannel.SetTag(Resource.String.ChannelID, lstItem[position].ChannelID);
-            // As with the other handlers, recycled views gain an extra subscription on each bind.
+            txtChannel.Click -= TxtChannel_Click;
             txtChannel.Click += TxtChannel_Click;
 
             TextView txtDuration;
@@ -128,11 +128,13 @@ namespace com.mibevo.skbh.Adapters
                 UrlImageViewHelper.SetUrlDrawable(imgvThumb, strThumb);
                 imgvThumb.SetTag(Resource.String.AlbumItemPosition, position);
                 imgvThumb.SetTag(Resource.String.VideoID, lstItem[position].VideoID);
+                imgvThumb.Click -= ImgvThumb_Click;
                 imgvThumb.Click += ImgvThumb_Click;
             }
          
             txtTitle.SetTag(Resource.String.AlbumItemPosition, position);
             txtTitle.SetTag(Resource.String.VideoID, lstItem[position].VideoID); //important to keep track of selected item
+            txtTitle.Click -= TxtName_Click;
             txtTitle.Click += TxtName_Click;
 
             return StoryView;  // return the View we've just initialized to the Adapter

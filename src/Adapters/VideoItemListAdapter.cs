@@ -114,6 +114,7 @@ namespace com.mibevo.skbh.Adapters
             TextView txtChannelTitle = StoryView.FindViewById<TextView>(Resource.Id.txtChannelID);
             txtChannelTitle.Text = lstItem[position].ChannelTitle;
             txtChannelTitle.SetTag(Resource.String.YouTubeChannelIDTagKey, lstItem[position].ChannelID);
+            txtChannelTitle.Click -= TxtChannel_Click;
             txtChannelTitle.Click += TxtChannel_Click;
 
             txt = StoryView.FindViewById<TextView>(Resource.Id.txtDuration);
@@ -127,11 +128,13 @@ namespace com.mibevo.skbh.Adapters
                 UrlImageViewHelper.SetUrlDrawable(imgvThumb, lstItem[position].MediumThumbnail);
                 imgvThumb.SetTag(Resource.String.position, position);
                 imgvThumb.SetTag(Resource.String.YouTubeVideoIDTagKey, lstItem[position].VideoID);
+                imgvThumb.Click -= ImgvThumb_Click;
                 imgvThumb.Click += ImgvThumb_Click;
             }
 
             txtName.SetTag(Resource.String.position, position);
             txtName.SetTag(Resource.String.YouTubeVideoIDTagKey, lstItem[position].VideoID);
+            txtName.Click -= TxtName_Click;
             txtName.Click += TxtName_Click;
 
             return StoryView;

@@ -94,6 +94,8 @@ namespace Android.Graphics
 
         Color(int argb) { this.argb = argb; }
 
+        public static Color Transparent => new Color(0);
+
         /// <summary>"#RRGGBB", as Android parses it.</summary>
         public static Color ParseColor(string colorString) =>
             colorString.Length == 7 && colorString[0] == '#'
