@@ -44,6 +44,17 @@ namespace Tests
         }
 
         [Fact]
+        public void ImageAdStoredWithNoIframeTextShowsImage()
+        {
+            FirstRun((int)AdSource.External);
+            TestApp.Db.WritableDatabase.ExecSQL("insert into AdItems(AdID, TypeID, PositionID, ImageURL, TargetURL, EndDate) values (5, 5, 3, ?, ?, '1980-01-01')",
+                new Java.Lang.Object[] { "http://www.stories.example/images/ads/ad1.png", "http://storyapps.example/offers/5" });
+            PlayAndReturn();
+            Assert.IsType<AdImageActivity>(Emulator.Current);
+            Assert.Equal("http://www.stories.example/images/ads/ad1.png", Emulator.Current.Intent.GetStringExtra("ImageURL"));
+        }
+
+        [Fact]
         public void ImageAdTapOpensTargetAndCountsClick()
         {
             FirstRun((int)AdSource.External, ImageAd);

@@ -35,6 +35,16 @@ namespace Tests
         }
 
         [Fact]
+        public void AlbumListKeepsTheRequestedSortOrder()
+        {
+            TestApp.Start();
+            StaticProperties.Mode = AppMode.None;
+            var objGenre = new Genre(1, Emulator.Application);
+            Assert.Equal(new[] { 3, 2, 1 }, objGenre.AlbumList((short)1, ListSorting.ItemOrderIDDesc).Select(a => a.AlbumID));
+            Assert.Equal(new[] { 2, 1, 3 }, objGenre.AlbumList(1, ListSorting.TitleDesc).Select(a => a.AlbumID));
+        }
+
+        [Fact]
         public void FirstRunStoresTheCountryAndOpensAllVideos()
         {
             TestApp.Start();

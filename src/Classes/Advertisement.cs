@@ -155,8 +155,7 @@ namespace com.mibevo.skbh.Classes
                 try
                 {
                     blnReturn = true;
-                    // IFrameText equal to null passes this check and is sent on as the iframe.
-                    if (objAd.IFrameText != string.Empty)
+                    if (!string.IsNullOrEmpty(objAd.IFrameText))
                     {
                         objIntent = new Intent(AdContext, typeof(AdWebviewActivity));
                         objIntent.PutExtra("IFrame", objAd.IFrameText);

@@ -85,7 +85,7 @@ namespace com.mibevo.skbh.Classes
         public IList<Album> AlbumList(short GenreID, ListSorting SortType)
         {
             DBHelper objDBHelper = new DBHelper(GenreContext);
-            StaticProperties.AlbumSortType = this.SortType;
+            StaticProperties.AlbumSortType = SortType;
             StaticProperties.AlbumType = ListingSource;
             return (objDBHelper.GetAlbums(GenreID));
         }
@@ -135,7 +135,7 @@ namespace com.mibevo.skbh.Classes
             try
             {
                 DBHelper objDBHelper = new DBHelper(GenreContext);
-                StaticProperties.AlbumSortType = this.SortType;
+                StaticProperties.AlbumSortType = SortType;
                 StaticProperties.AlbumType = ListingSource;
 
                 IList<Album> objAlbum;
