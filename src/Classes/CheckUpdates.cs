@@ -109,7 +109,7 @@ namespace com.mibevo.skbh.Classes
             string UpdateUrl = ServerUpdateInfo.UpdateURL;
             objDBHelper = new DBHelper(objContext);
             AppID = objDBHelper.GetAppID();
-            if (ServerUpdateInfo != null || objInfo != null)
+            if (ServerUpdateInfo != null && objInfo != null)
             {
 
                 if (!ServerUpdateInfo.GenreDeletionDate.Equals(objInfo.GenreDeletionDate))
@@ -676,6 +676,7 @@ namespace com.mibevo.skbh.Classes
 
             try
             {
+                Android.Graphics.BitmapFactory.DecodeByteArray(bytes, 0, bytes.Length, options);
                 int REQUIRED_SIZE = 50;
                 int width_tmp = options.OutWidth;
                 int height_tmp = options.OutHeight;

@@ -102,7 +102,7 @@ namespace com.mibevo.skbh.Classes
             // anything that parses it back must use a matching culture or format. LanguageID 31,
             // PrimaryCategoryID 23 and SecondaryCategoryID 1 are the same triple seeded for AppID
             // 8 in the apps table.
-            db.ExecSQL ("INSERT INTO [appinfo] ([AppID], [CountryID], [LanguageID], [PrimaryCategoryID], [SecondaryCategoryID], [LastUpdateDate], [AppType], TTS, TextLanguage, TextMultipleLanguages, YouTubeLoadList) VALUES \t(4,0, 31, 23, 1, '1/14/2018 5:29:01 AM',0, 1, 0, 0, 0)");
+            db.ExecSQL ("INSERT INTO [appinfo] ([AppID], [CountryID], [LanguageID], [PrimaryCategoryID], [SecondaryCategoryID], [LastUpdateDate], [AppType], TTS, TextLanguage, TextMultipleLanguages, YouTubeLoadList) VALUES \t(8,0, 31, 23, 1, '1/14/2018 5:29:01 AM',0, 1, 0, 0, 0)");
         }
         void InsertAdItems(SQLiteDatabase db)
         {

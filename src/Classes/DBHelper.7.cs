@@ -162,14 +162,12 @@ namespace com.mibevo.skbh.Classes
                         // to the returned map.
                         if (StaticProperties.AlbumType == AlbumType.Default)
                         {
-                            // Dictionary.Add throws on a repeated album name. The catch below
-                            // swallows it, EndTransaction then rolls back the whole batch, and the
-                            // caller gets a partly filled map.
-                            dict.Add((string)Albums["GetAppAlbumsResult"][i]["AppAlbumName"], (int)Albums["GetAppAlbumsResult"][i]["AppAlbumID"]);
+                            // A repeated album name keeps the last album's value.
+                            dict[(string)Albums["GetAppAlbumsResult"][i]["AppAlbumName"]] = (int)Albums["GetAppAlbumsResult"][i]["AppAlbumID"];
                         }
                         else if (StaticProperties.AlbumType == AlbumType.SearchTag)
                         {
-                            dict.Add((string)Albums["GetAppAlbumsResult"][i]["AppAlbumName"], ((object)Albums["GetAppAlbumsResult"][i]["SearchTag"]).ToString());
+                            dict[(string)Albums["GetAppAlbumsResult"][i]["AppAlbumName"]] = ((object)Albums["GetAppAlbumsResult"][i]["SearchTag"]).ToString();
                         }
                     }
 
@@ -193,11 +191,12 @@ namespace com.mibevo.skbh.Classes
                     }
 
                     // Nothing is committed unless this line is reached. Any exception above skips
-                    // it and EndTransaction rolls back.
+                    // it and EndTransaction rolls back, and the caller gets an empty map.
                     db.SetTransactionSuccessful();
                 }
                 catch (Exception exc)
                 {
+                    dict.Clear();
                 }
                 finally
                 {
@@ -238,9 +237,8 @@ namespace com.mibevo.skbh.Classes
 
                         this.Insert("Genre", values);
 
-                        // A repeated genre name throws here and rolls back the whole batch, as in
-                        // UpdateVideoAlbums.
-                        dict.Add((string)Genres["GetAppGenresResult"][i]["AppGenreName"], (int)Genres["GetAppGenresResult"][i]["AppGenreID"]);
+                        // A repeated genre name keeps the last genre's ID, as in UpdateVideoAlbums.
+                        dict[(string)Genres["GetAppGenresResult"][i]["AppGenreName"]] = (int)Genres["GetAppGenresResult"][i]["AppGenreID"];
                     }
 
                     ContentValues valuesLargest = null;
@@ -263,6 +261,7 @@ namespace com.mibevo.skbh.Classes
                 }
                 catch (Exception exc)
                 {
+                    dict.Clear();
                 }
                 finally
                 {
@@ -696,8 +695,7 @@ namespace com.mibevo.skbh.Classes
                     }
                 }
 
-                // The first cursor is replaced without being closed. Only this second cursor is
-                // closed in the finally block.
+                c.Close();
                 c = db.Query("UpdateInfo", new string[] { "UpdateURL", "YoutubeAPIKey" }, null, null, null, null, null, null);
 
                 if ((c != null) && c.MoveToFirst())
