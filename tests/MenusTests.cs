@@ -131,5 +131,16 @@ namespace Tests
             Assert.DoesNotContain(strRemoved, Emulator.Screen());
             Assert.Equal("1", Scalar("select Deleted from Apps where AppName=?", strRemoved));
         }
+
+        [Fact]
+        public void MoreAppsFeaturesAnAppAdOnlyUntilItsEndDate()
+        {
+            TestApp.FirstRun();
+            TestApp.Db.WritableDatabase.ExecSQL("insert into AdItems(AdID, TypeID, PositionID, AdText, TargetURL, ImageURL, EndDate) values (7, 3, 5, 'Star App', 'com.star.app', '', '2020-01-01')");
+            Assert.DoesNotContain(TestApp.Db.GetMoreApps(0), a => a.AppName == "Star App");
+
+            TestApp.Db.WritableDatabase.ExecSQL("update AdItems set EndDate='2999-12-31' where AdID=7");
+            Assert.Equal("Star App", TestApp.Db.GetMoreApps(0)[0].AppName);
+        }
     }
 }

@@ -205,9 +205,9 @@ namespace com.mibevo.skbh.Classes
                 Apps = new List<App>();
 
                 // Only one featured app is taken. An end date of '1980-01-01' means the ad has no
-                // end date; otherwise the stored date is compared as a string with
-                // DateTime.UtcNow.ToString().
-                curMoreApp = db.Query("AdItems", new string[] { "AdText", "TargetURL", "ImageURL" }, "TypeID=? and PositionID=? and (enddate='1980-01-01' or endDate>=?)", new string[] { Convert.ToInt16(AdType.App).ToString(), Convert.ToInt16(AdPosition.Featured).ToString(), DateTime.UtcNow.ToString() },null,null,null,"1");
+                // end date; otherwise the stored yyyy-MM-dd date is compared as a string with
+                // today's date in the same form.
+                curMoreApp = db.Query("AdItems", new string[] { "AdText", "TargetURL", "ImageURL" }, "TypeID=? and PositionID=? and (enddate='1980-01-01' or endDate>=?)", new string[] { Convert.ToInt16(AdType.App).ToString(), Convert.ToInt16(AdPosition.Featured).ToString(), DateTime.UtcNow.ToString("yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture) },null,null,null,"1");
                 if (curMoreApp.Count > 0)
                 {
                     while (curMoreApp.MoveToNext())
