@@ -88,6 +88,7 @@ namespace com.mibevo.skbh.Classes
 
             try
             {
+                BitmapFactory.DecodeResource(context.Resources, Thumbnail, options);
                 int ThumbnailWidth = 70;
                 int width = options.OutWidth;
                 int height = options.OutHeight;
@@ -223,7 +224,7 @@ namespace com.mibevo.skbh.Classes
             {
                 return null;
             }
-            finally { cursor.Close(); }
+            finally { if (cursor != null) cursor.Close(); }
             return Albums;
         }
 
@@ -265,7 +266,8 @@ namespace com.mibevo.skbh.Classes
             }
             finally
             {
-                cursor.Close();
+                if (cursor != null)
+                    cursor.Close();
                 // Setting these locals to null in finally does not affect the reference already
                 // handed back by the return statement.
                 album = null;
@@ -319,7 +321,8 @@ namespace com.mibevo.skbh.Classes
             }
             finally
             {
-                cursor.Close();
+                if (cursor != null)
+                    cursor.Close();
                 cursor = null;
             }
 
@@ -368,7 +371,8 @@ namespace com.mibevo.skbh.Classes
             }
             finally
             {
-                cursor.Close();
+                if (cursor != null)
+                    cursor.Close();
                 cursor = null;
                 genre = null;
             }
@@ -428,6 +432,7 @@ namespace com.mibevo.skbh.Classes
                 });
 
                 // Picks the single MenuApps row with the lowest displaycount.
+                cursor.Close();
                 cursor = db.Query("MenuApps", new
                     string[] { "AppID", "AppName" }, null,
               null, null, null, "displaycount", "1");
@@ -446,6 +451,7 @@ namespace com.mibevo.skbh.Classes
                 }
 
                 // Picks the single Apps row with the highest AppID.
+                cursor.Close();
                 cursor = db.Query("Apps", new
                     string[] { "AppID", "AppName" }, null,
               null, null, null, "AppID Desc", "1");
@@ -483,7 +489,8 @@ namespace com.mibevo.skbh.Classes
             }
             finally
             {
-                cursor.Close();
+                if (cursor != null)
+                    cursor.Close();
                 cursor = null;
                 MenuList = null;
             }
@@ -541,13 +548,13 @@ namespace com.mibevo.skbh.Classes
             List<AppYoutubeItem> YoutubeItems = null;
             string SortOrder = string.Empty;
 
-            if (StaticProperties.AlbumSortType == ListSorting.ItemOrderIDDesc)
+            if (SortType == ListSorting.ItemOrderIDDesc)
                 SortOrder = "AppItemOrderID Desc";
-            else if (StaticProperties.AlbumSortType == ListSorting.ItemOrderIDAsc)
+            else if (SortType == ListSorting.ItemOrderIDAsc)
                 SortOrder = "AppItemOrderID Asc";
-            else if (StaticProperties.AlbumSortType == ListSorting.TitleAsc)
+            else if (SortType == ListSorting.TitleAsc)
                 SortOrder = "ItemTitle Asc";
-            else if (StaticProperties.AlbumSortType == ListSorting.TitleDesc)
+            else if (SortType == ListSorting.TitleDesc)
                 SortOrder = "ItemTitle Desc";
             else SortOrder = "AppItemOrderID Desc";
 
@@ -695,6 +702,7 @@ namespace com.mibevo.skbh.Classes
                 {
                     cursor.MoveToFirst();
                     SelectClause = SelectClause + " where storyID> " + cursor.GetInt(0);
+                    cursor.Close();
                     // The integer comes from the database and is added to the SQL text directly.
                     // If UpdateInfo has no row, the error is swallowed and the UpdateInfo cursor
                     // is what gets read below.
@@ -770,6 +778,7 @@ namespace com.mibevo.skbh.Classes
                     story.ListenCount = cursor.GetInt(12);
                     story.Mode = cursor.GetInt(13);
                 }
+                cursor.Close();
 
                 // This runs even when no row was found, so the update and metadata use whatever
                 // ListenCount the caller's object already held.
@@ -784,7 +793,7 @@ namespace com.mibevo.skbh.Classes
         /// <summary>
         /// Records one view of an item. -1 means no metadata row exists yet; in that case a row is
         /// inserted with ViewCount 1, otherwise the existing count goes up by one. The last view
-        /// time is stored as UtcNow.ToString() text.
+        /// time is stored as UtcNow text in yyyy-MM-dd HH:mm:ss form, so it sorts as a string.
         /// </summary>
         public void UpdateMetaData(int ItemID, short IsAlbum)
         {
@@ -808,7 +817,7 @@ namespace com.mibevo.skbh.Classes
                 {
                     ContentValues cv = new ContentValues();
                     cv.Put("ViewCount", ++ViewCount);
-                    cv.Put("LastViewDate", DateTime.UtcNow.ToString());
+                    cv.Put("LastViewDate", DateTime.UtcNow.ToString("yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture));
 
                     db.Update("ItemMetaData", cv, "itemID =? and Album=?", new string[] { ItemID.ToString(), IsAlbum.ToString() });
                 }
@@ -818,7 +827,7 @@ namespace com.mibevo.skbh.Classes
                     cv.Put("ViewCount", 1);
                     cv.Put("ItemID", ItemID);
                     cv.Put("Album", IsAlbum);
-                    cv.Put("LastViewDate", DateTime.UtcNow.ToString());
+                    cv.Put("LastViewDate", DateTime.UtcNow.ToString("yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture));
                     this.Insert("ItemMetaData", cv);
                 }
             }
@@ -865,7 +874,7 @@ namespace com.mibevo.skbh.Classes
                     cv.Put("ViewCount", 0);
                     cv.Put("ItemID", ItemID);
                     cv.Put("Favourite", Convert.ToInt32(Favourite));
-                    cv.Put("LastViewDate", DateTime.UtcNow.ToString());
+                    cv.Put("LastViewDate", DateTime.UtcNow.ToString("yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture));
                     this.Insert("ItemMetaData", cv);
                 }
             }

@@ -28,13 +28,13 @@ namespace com.mibevo.skbh.Classes
 
             string OrderBy = string.Empty;
 
-            if (StaticProperties.AlbumSortType == ListSorting.ItemOrderIDDesc)
+            if (SortType == ListSorting.ItemOrderIDDesc)
                 OrderBy = "ItemID Desc";
-            else if (StaticProperties.AlbumSortType == ListSorting.ItemOrderIDAsc)
+            else if (SortType == ListSorting.ItemOrderIDAsc)
                 OrderBy = "ItemID Asc";
-            else if (StaticProperties.AlbumSortType == ListSorting.TitleAsc)
+            else if (SortType == ListSorting.TitleAsc)
                 OrderBy = "ItemName Asc";
-            else if (StaticProperties.AlbumSortType == ListSorting.TitleDesc)
+            else if (SortType == ListSorting.TitleDesc)
                 OrderBy = "ItemName Desc";
             else
                 OrderBy = "ItemID Desc";
@@ -100,12 +100,14 @@ namespace com.mibevo.skbh.Classes
             if (ListType == ItemListType.Favourite)
             {
                 // check D.Favourite=1
+                c.Close();
                 c = db.RawQuery(AlbumSelectStatement + " where D.Album=1 and Favourite=1 order by A.AlbumID desc", null);
             }
             else if (ListType == ItemListType.Recent)
             {
                 // Albums are matched to metadata through D.Itemid = A.AlbumID with D.Album=1,
                 // while item rows use D.Album=0, so one metadata table serves both kinds.
+                c.Close();
                 c = db.RawQuery(AlbumSelectStatement + " where D.Album=1 and LastViewDate!=? order by D.LastViewDate desc limit 20", new string[] { string.Empty });
             }
 
@@ -158,6 +160,7 @@ namespace com.mibevo.skbh.Classes
                 txtItem.ItemAlbumNameHindi = c.GetString(10);
                 
             }
+            c.Close();
             
            
             // Metadata is updated even when no row matched and an empty TextItem is returned.
@@ -216,6 +219,7 @@ namespace com.mibevo.skbh.Classes
                         AppCount++;
                     }
                 }
+                curMoreApp.Close();
 
 
                 // A non-zero Type lists every other app, including deleted and clicked ones, and
@@ -357,6 +361,7 @@ namespace com.mibevo.skbh.Classes
                     // The update list holds the stories whose ID is above PrevItemID, so it shows
                     // what arrived after the previous update.
                     selectStatement = selectStatement + " where storyID> " + c.GetInt(0);
+                    c.Close();
                     c = db.RawQuery(selectStatement, null);
                     
                 }
@@ -449,6 +454,7 @@ namespace com.mibevo.skbh.Classes
                     c.MoveToFirst();
 
                     selectStatement = selectStatement + " where storyID> " + c.GetInt(0);
+                    c.Close();
                     c = db.RawQuery(selectStatement, null);
 
                 }
@@ -562,15 +568,19 @@ namespace com.mibevo.skbh.Classes
             c = db.Query("UpdateInfo", new string[] { "PrevItemID" }, null, null, null, null, null);
             // This assumes UpdateInfo has a row; with none, GetInt throws.
             c.MoveToFirst();
+            int PrevItemID = c.GetInt(0);
+            c.Close();
             // The where clause on D.viewcount drops stories with no metadata row, so only stories
             // that have metadata with a ViewCount of 0 are counted.
-            c = db.RawQuery("select count(storyid) from story s left join ItemMetaData D on d.itemid = s.storyid where D.viewcount=0 and storyid >? and (Mode=? or Mode=?)  ", new string[] { c.GetInt(0).ToString(), StaticProperties.Mode.GetHashCode().ToString(), AppMode.AudioAndText.GetHashCode().ToString() });
+            c = db.RawQuery("select count(storyid) from story s left join ItemMetaData D on d.itemid = s.storyid where D.viewcount=0 and storyid >? and (Mode=? or Mode=?)  ", new string[] { PrevItemID.ToString(), StaticProperties.Mode.GetHashCode().ToString(), AppMode.AudioAndText.GetHashCode().ToString() });
             c.MoveToFirst();
+            int Count = c.GetInt(0);
+            c.Close();
             
 
             // This count is limited to stories newer than PrevItemID whose Mode is the current one
             // or AudioAndText.
-            return c.GetInt(0);
+            return Count;
         }
 
 
@@ -660,6 +670,7 @@ namespace com.mibevo.skbh.Classes
                 // the IN list.
                 sbIDs.Append(c.GetInt(0).ToString() + ",");
             }
+            c.Close();
 
             return AppCount;
         }

@@ -143,6 +143,17 @@ namespace Android.Graphics
             return Decode(File.ReadAllBytes(Path.Combine(AppContext.BaseDirectory, "Resources", "drawable", name + ".png")));
         }
 
+        /// <summary>Fills the options' size from the PNG header; with InJustDecodeBounds returns null.</summary>
+        public static Bitmap DecodeResource(Android.Content.Res.Resources res, int id, Options opts)
+        {
+            var bmp = DecodeResource(res, id);
+            var png = new MemoryStream();
+            bmp.Compress(Bitmap.CompressFormat.Png, 100, png);
+            opts.OutWidth = System.Buffers.Binary.BinaryPrimitives.ReadInt32BigEndian(png.ToArray().AsSpan(16));
+            opts.OutHeight = System.Buffers.Binary.BinaryPrimitives.ReadInt32BigEndian(png.ToArray().AsSpan(20));
+            return opts.InJustDecodeBounds ? null : bmp;
+        }
+
         /// <summary>Null when the bytes are not a PNG image.</summary>
         public static Bitmap DecodeByteArray(byte[] data, int offset, int length, Options opts) => Decode(data[offset..(offset + length)]);
 
