@@ -134,6 +134,42 @@ namespace Tests
         }
 
         [Fact]
+        public void ReboundRowsKeepOneHandlerTheDialogAndNoOldHighlight()
+        {
+            OpenAlbum();
+            ListView objList = (ListView)Emulator.Find("songlist");
+            AudioStoryAdapter objAdapter = (AudioStoryAdapter)objList.Adapter;
+            Emulator.Do(objAdapter.NotifyDataSetChanged);
+            Emulator.Tap("imgvPlay", 0);
+            Assert.Equal(1, Lookups("stories.example"));
+            Assert.Equal("res:Pause_Small", Image(0));
+
+            // The playing row handed to another story shows that story as not playing.
+            Android.Views.View objRow = null;
+            Emulator.Do(() => objRow = objAdapter.GetView(1, objList.GetChildAt(0), objList));
+            Assert.Equal("res:Play_Small", ((ImageView)objRow.FindViewById(Resource.Id.imgvPlay)).Image);
+            Assert.Equal(Android.Graphics.Color.ParseColor("#fff3e5"), objRow.Background);
+
+            // Rows bound while a lookup is pending: the loading dialog still goes once the story plays.
+            Emulator.Do(() => { Emulator.Find("imgvPlay", 1).PerformClick(); objAdapter.NotifyDataSetChanged(); });
+            Assert.Equal(3, Service.MediaPlayerState);
+            Assert.Null(Emulator.Dialog);
+        }
+
+        [Fact]
+        public void CancelledLookupPlaysNothingAndAdapterKeepsItsBinder()
+        {
+            OpenAlbum();
+            Emulator.Do(() => { Emulator.Find("imgvPlay", 0).PerformClick(); Emulator.Dialog.Cancel(); });
+            Assert.Equal(0, Lookups("fallback.example"));
+            Assert.Null(Emulator.Dialog);
+            Assert.NotEqual(3, Service.MediaPlayerState);
+
+            MediaPlayerServiceBinder objBinder = new MediaPlayerServiceBinder(null);
+            Assert.Same(objBinder, new AudioStoryAdapter(Emulator.Application, new Story[0], ItemListType.Album, objBinder).binder);
+        }
+
+        [Fact]
         public void NetworkRulesOnListAndPlayer()
         {
             OpenAlbum("1", "update Preferences set PreferenceValue='0' where PreferenceType='ConnectWithMobileData'");

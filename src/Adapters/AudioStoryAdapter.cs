@@ -94,6 +94,7 @@ namespace com.mibevo.skbh.Adapters
             this.lstStory = StoryList;
             this.objContext = context;
             this.objListType = listType;
+            this.binder = Binder;
         }
 
         public AudioStoryAdapter(Context context, IList<com.mibevo.skbh.Classes.Story> StoryList, ItemListType listType) 
@@ -123,9 +124,9 @@ namespace com.mibevo.skbh.Adapters
 
 
         /// <summary>
-        /// Each call also makes a new MediaPlayer, progress dialog and WebClient, and stores them
-        /// in the shared fields. The last row bound owns them. Click handlers are added with +=, so
-        /// a recycled convertView gains one more handler every time it is bound.
+        /// The first call also makes the MediaPlayer, progress dialog and WebClient that every row
+        /// shares. Click handlers are removed before they are added, so a recycled convertView keeps
+        /// one handler each.
         /// </summary>
         public override View GetView(int position, View convertView, ViewGroup parent)
         {
@@ -141,9 +142,9 @@ namespace com.mibevo.skbh.Adapters
                 StoryView = LayoutInflater.From(objContext).Inflate(Resource.Layout.item_music, null, false);
             }
             
-            player = new MediaPlayer();
+            player = player ?? new MediaPlayer();
 
-            objProgress = new ProgressDialog(objContext);
+            objProgress = objProgress ?? new ProgressDialog(objContext);
             objProgress.SetCancelable(true);
             objProgress.SetCanceledOnTouchOutside(false);
             objProgress.SetMessage("Loading story.....");
@@ -153,6 +154,7 @@ namespace com.mibevo.skbh.Adapters
             objProgress.SetOnCancelListener(new ProgressDialogCancel(objContext, this));
 
             ImageView imgvStop = (ImageView)StoryView.FindViewById(Resource.Id.imgvStop);
+            imgvStop.Click -= VarStop_Click;
             imgvStop.Click += VarStop_Click;
 
             RelativeLayout rlButtonsHolder = (RelativeLayout)StoryView.FindViewById(Resource.Id.rlButtonsHolder);
@@ -194,6 +196,7 @@ namespace com.mibevo.skbh.Adapters
             //3. Play / Story Text
             txtStoryName.SetTag(Resource.String.StoryID, lstStory[position].StoryID);
             txtStoryName.SetTag(Resource.String.Position, position);
+            txtStoryName.Click -= TxtName_Click;
             txtStoryName.Click += TxtName_Click;
 
             ImageView imgvStoryText;
@@ -212,10 +215,14 @@ namespace com.mibevo.skbh.Adapters
                 // PlayStatus 0 means the button shows Play and 1 means Pause. The click handlers
                 // branch on this tag.
                 imgvPlay.SetTag(Resource.String.PlayStatus, 0);
+                imgvPlay.SetImageResource((int)typeof(Resource.Drawable).GetField("Play_Small").GetValue(null));
+                StoryView.SetBackgroundColor(Color.ParseColor("#fff3e5"));
                 imgvPlay.SetTag(Resource.String.Position, position);
+                imgvPlay.Click -= Playpause_Click;
                 imgvPlay.Click += Playpause_Click;
 
                 imgvStoryText.SetTag(Resource.String.StoryID, lstStory[position].StoryID);
+                imgvStoryText.Click -= ImgvStoryText_Click;
                 imgvStoryText.Click += ImgvStoryText_Click;
 
                 txtStorySize.Text = "Size: " + lstStory[position].FileSize + " MB";
@@ -231,7 +238,8 @@ namespace com.mibevo.skbh.Adapters
                 
             }
 
-            mClient = new WebClient();
+            mClient = mClient ?? new WebClient();
+            mClient.DownloadDataCompleted -= MClient_DownloadDataCompleted;
             mClient.DownloadDataCompleted += MClient_DownloadDataCompleted;
 
             SeekBar seek = (SeekBar)StoryView.FindViewById(Resource.Id.seekBar_holder);
@@ -241,20 +249,31 @@ namespace com.mibevo.skbh.Adapters
         }
 
 
+        /// <summary>
+        /// The row view of the story at intPosition. GetChildAt counts visible children, not
+        /// adapter positions, so the index is taken from the first visible row; null while the
+        /// row is scrolled out of view.
+        /// </summary>
+        private View StoryRow()
+        {
+            return ((ViewGroup)lsvStory).GetChildAt(intPosition - lsvStory.FirstVisiblePosition);
+        }
+
         public void Buffering()
         {
-            // Rows are looked up with GetChildAt, which counts visible children, not adapter
-            // positions. The same index matches the story only while the list is scrolled to the
-            // top.
-            ProgressBar seek = (ProgressBar)((ViewGroup)lsvStory).GetChildAt(intPosition).FindViewById(Resource.Id.seekBar_holder);
+            if (StoryRow() == null)
+                return;
+            ProgressBar seek = (ProgressBar)StoryRow().FindViewById(Resource.Id.seekBar_holder);
             seek.SecondaryProgress = binder.GetMediaPlayerService().Buffered;
         }
 
         public void Playing()
         {      
-            SeekBar seek = (SeekBar)((ViewGroup)lsvStory).GetChildAt(intPosition).FindViewById(Resource.Id.seekBar_holder);
-            TextView currentposition = ((ViewGroup)lsvStory).GetChildAt(intPosition).FindViewById<TextView>(Resource.Id.position);
-            TextView duration = ((ViewGroup)lsvStory).GetChildAt(intPosition).FindViewById<TextView>(Resource.Id.duration);
+            if (StoryRow() == null)
+                return;
+            SeekBar seek = (SeekBar)StoryRow().FindViewById(Resource.Id.seekBar_holder);
+            TextView currentposition = StoryRow().FindViewById<TextView>(Resource.Id.position);
+            TextView duration = StoryRow().FindViewById<TextView>(Resource.Id.duration);
 
             currentposition.Text = GetFormattedTime(binder.GetMediaPlayerService().Position);
             duration.Text = GetFormattedTime(binder.GetMediaPlayerService().Duration);
@@ -298,9 +317,9 @@ namespace com.mibevo.skbh.Adapters
                     {
                         int resourcePlay = (int)typeof(Resource.Drawable).GetField("Play_Small").GetValue(null);
 
-                        ImageView imgPlay = (ImageView)((ViewGroup)lsvStory).GetChildAt(intPosition).FindViewById(Resource.Id.imgvPlay);
-                        imgPlay.SetTag(Resource.String.PlayStatus, 0);
-                        imgPlay.SetImageResource(resourcePlay);
+                        ImageView imgPlay = (ImageView)StoryRow()?.FindViewById(Resource.Id.imgvPlay);
+                        imgPlay?.SetTag(Resource.String.PlayStatus, 0);
+                        imgPlay?.SetImageResource(resourcePlay);
 
                         blnPause = true;
                     }
@@ -312,10 +331,10 @@ namespace com.mibevo.skbh.Adapters
                         if (blnPause == true)
                         {
                             blnPause = false;
-                            ImageView imgPlay = (ImageView)((ViewGroup)lsvStory).GetChildAt(intPosition).FindViewById(Resource.Id.imgvPlay);
-                            imgPlay.SetTag(Resource.String.PlayStatus, 1);
+                            ImageView imgPlay = (ImageView)StoryRow()?.FindViewById(Resource.Id.imgvPlay);
+                            imgPlay?.SetTag(Resource.String.PlayStatus, 1);
                             int resourcePause = (int)typeof(Resource.Drawable).GetField("Pause_Small").GetValue(null);
-                            imgPlay.SetImageResource(resourcePause);
+                            imgPlay?.SetImageResource(resourcePause);
                         }
                         else
                         {
@@ -329,8 +348,9 @@ namespace com.mibevo.skbh.Adapters
                     {
                         // Skip requests are ignored while a lookup is still running, so repeated
                         // skip states start only one download. The guard is cleared by the
-                        // download callback, by Playing, by Stopped, or by PreviousStory when
-                        // already at the first story. At the last story nothing changes.
+                        // download callback, by Playing, by Stopped, by PreviousStory when
+                        // already at the first story, or by a network notice that starts no
+                        // lookup. At the last story nothing changes.
                         if (URLDownloadInProgress == false && intPosition + 1 < lstStory.Count)
                         {
                             URLDownloadInProgress = true;
@@ -361,13 +381,13 @@ namespace com.mibevo.skbh.Adapters
         /// </summary>
         private async void VarStop_Click(object sender, EventArgs e)
         {
-            ImageView imgClose = ((ViewGroup)lsvStory).GetChildAt(intPosition).FindViewById<ImageView>(Resource.Id.imgvStop);
-            ImageView imgPlay = ((ViewGroup)lsvStory).GetChildAt(intPosition).FindViewById<ImageView>(Resource.Id.imgvPlay);
+            ImageView imgClose = StoryRow().FindViewById<ImageView>(Resource.Id.imgvStop);
+            ImageView imgPlay = StoryRow().FindViewById<ImageView>(Resource.Id.imgvPlay);
 
             imgClose.Visibility = ViewStates.Gone;
-            ((ViewGroup)lsvStory).GetChildAt(intPosition).SetBackgroundColor(Color.ParseColor("#fff3e5"));
+            StoryRow().SetBackgroundColor(Color.ParseColor("#fff3e5"));
 
-            RelativeLayout rlButtonsHolder = ((ViewGroup)lsvStory).GetChildAt(intPosition).FindViewById<RelativeLayout>(Resource.Id.rlButtonsHolder);
+            RelativeLayout rlButtonsHolder = StoryRow().FindViewById<RelativeLayout>(Resource.Id.rlButtonsHolder);
             rlButtonsHolder.Visibility = ViewStates.Gone;
 
             int resourcePlay = (int)typeof(Resource.Drawable).GetField("Play_Small").GetValue(null);
@@ -450,10 +470,10 @@ namespace com.mibevo.skbh.Adapters
             {
                 intPosition = intPosition + 1;
                 ResetPlayButton();
-                ((ViewGroup)lsvStory).GetChildAt(intPosition).SetBackgroundColor(Color.ParseColor("#f4d1a8"));
+                StoryRow().SetBackgroundColor(Color.ParseColor("#f4d1a8"));
 
                 int resourcePause = (int)typeof(Resource.Drawable).GetField("Pause_Small").GetValue(null);
-                ImageView imgPlay = (ImageView)((ViewGroup)lsvStory).GetChildAt(intPosition).FindViewById(Resource.Id.imgvPlay);
+                ImageView imgPlay = (ImageView)StoryRow().FindViewById(Resource.Id.imgvPlay);
                 imgPlay.SetImageResource(resourcePause);
 
                 CheckConnection(lstStory[intPosition].StoryID, intPosition, CallType.PlayStory);
@@ -510,21 +530,23 @@ namespace com.mibevo.skbh.Adapters
         
         /// <summary>
         /// Marks the row at intPosition as current. All rows are reset first, so only one row shows
-        /// Pause and the controls at a time.
+        /// Pause and the controls at a time. A row out of view is not marked.
         /// </summary>
         private void SetStory()
         {   
             ResetPlayButton();
-            ((ViewGroup)lsvStory).GetChildAt(intPosition).SetBackgroundColor(Color.ParseColor("#f4d1a8"));
+            if (StoryRow() == null)
+                return;
+            StoryRow().SetBackgroundColor(Color.ParseColor("#f4d1a8"));
 
             int resourcePause = (int)typeof(Resource.Drawable).GetField("Pause_Small").GetValue(null);
-            ImageView imgPlay = (ImageView)((ViewGroup)lsvStory).GetChildAt(intPosition).FindViewById(Resource.Id.imgvPlay);
+            ImageView imgPlay = (ImageView)StoryRow().FindViewById(Resource.Id.imgvPlay);
             imgPlay.SetImageResource(resourcePause);
             imgPlay.SetTag(Resource.String.PlayStatus, 1);
 
-            RelativeLayout rlButtonsHolder = ((ViewGroup)lsvStory).GetChildAt(intPosition).FindViewById<RelativeLayout>(Resource.Id.rlButtonsHolder);
+            RelativeLayout rlButtonsHolder = StoryRow().FindViewById<RelativeLayout>(Resource.Id.rlButtonsHolder);
             rlButtonsHolder.Visibility = ViewStates.Visible;
-            ImageView imgClose = ((ViewGroup)lsvStory).GetChildAt(intPosition).FindViewById(Resource.Id.imgvStop) as ImageView;
+            ImageView imgClose = StoryRow().FindViewById(Resource.Id.imgvStop) as ImageView;
             imgClose.Visibility = ViewStates.Visible;
         }
 
@@ -643,7 +665,7 @@ namespace com.mibevo.skbh.Adapters
                 int StoryID = ((int)imgPlay.GetTag(Resource.String.StoryID));
                 intPosition = ((int)imgPlay.GetTag(Resource.String.Position));
 
-                ((ViewGroup)lsvStory).GetChildAt(intPosition).SetBackgroundColor(Color.ParseColor("#f4d1a8"));
+                StoryRow().SetBackgroundColor(Color.ParseColor("#f4d1a8"));
                 CheckConnection(StoryID, intPosition, CallType.PlayStory);
             }
             else
@@ -653,7 +675,7 @@ namespace com.mibevo.skbh.Adapters
                     int resourcePlay = (int)typeof(Resource.Drawable).GetField("Play_Small").GetValue(null);
                     imgPlay.SetImageResource(resourcePlay);
                     imgPlay.SetTag(Resource.String.PlayStatus, 0);
-                    ((ViewGroup)lsvStory).GetChildAt(intPosition).SetBackgroundColor(Color.ParseColor("#fff3e5"));
+                    StoryRow().SetBackgroundColor(Color.ParseColor("#fff3e5"));
                     player.Stop();
                 }
             }
@@ -744,7 +766,7 @@ namespace com.mibevo.skbh.Adapters
         {
             try
             {
-                if (player.IsPlaying == true)
+                if (binder.GetMediaPlayerService().mediaPlayer.IsPlaying == true)
                 {
                     ResetPlayButton();
 
@@ -770,6 +792,7 @@ namespace com.mibevo.skbh.Adapters
         /// </summary>
         private void ShowMessage(int StoryID, int Position, CallType callType, Context context, string Title, string Message, string PositiveText, string NegativeText, bool Cancelable, Connectivity.ConnectionStatus objInfo)
         {
+            URLDownloadInProgress = false;
             AlertDialog.Builder Builder = new AlertDialog.Builder(context);
 
             Builder.SetTitle(Title);
@@ -898,10 +921,13 @@ namespace com.mibevo.skbh.Adapters
         /// switches to the fallback server once and retries the same story. A second failure only
         /// shows a toast. Because the flag is never set back here, later stories keep using the
         /// fallback server.
+        /// A cancelled lookup ends at the reset.
         /// </summary>
         private async void MClient_DownloadDataCompleted(object sender, DownloadDataCompletedEventArgs e)
         {
             URLDownloadInProgress = false;
+            if (e.Cancelled)
+                return;
             try
             {
                 MediaPlayerService player = binder.GetMediaPlayerService();
@@ -992,7 +1018,7 @@ namespace com.mibevo.skbh.Adapters
         {
             if (fromUser)
             {
-                SeekBar seek = (SeekBar)((ViewGroup)lsvStory).GetChildAt(intPosition).FindViewById(Resource.Id.seekBar_holder);
+                SeekBar seek = (SeekBar)StoryRow().FindViewById(Resource.Id.seekBar_holder);
                 await binder.GetMediaPlayerService().Seek(seek.Progress);
             }
         }

@@ -34,9 +34,8 @@ namespace com.mibevo.skbh.Adapters
 
         #region Methodes
         /// <summary>
-        /// The checks run in order. Mobile is matched whether or not it is connected, so
-        /// disconnected mobile data returns Mobile, not NoConnection. Mobile data while roaming is
-        /// Roaming when connected.
+        /// The checks run in order. Disconnected mobile data is NoConnection. Mobile data while
+        /// roaming is Roaming when connected.
         /// </summary>
         static public ConnectionStatus VerifyConnection(Context context)
         {
@@ -51,7 +50,7 @@ namespace com.mibevo.skbh.Adapters
             {
                 objConStat = ConnectionStatus.WiFi; //while wifi connection
             }
-            else if ((info.Type == ConnectivityType.Mobile) && !info.IsRoaming)
+            else if ((info.IsConnected == true) && (info.Type == ConnectivityType.Mobile) && !info.IsRoaming)
             {
                 objConStat = ConnectionStatus.Mobile;//while using mobile data
             }

@@ -123,6 +123,8 @@ namespace Android.Widget
     {
         IAdapter adapter;
         public event EventHandler<ItemClickEventArgs> ItemClick;
+        /// <summary>Every row is shown, none scrolled out of view.</summary>
+        public virtual int FirstVisiblePosition => 0;
 
         internal IAdapter RawAdapter
         {
