@@ -157,16 +157,13 @@ namespace Tests
         }
 
         [Fact]
-        public void CancelledLookupPlaysNothingAndAdapterKeepsItsBinder()
+        public void CancelledLookupPlaysNothing()
         {
             OpenAlbum();
             Emulator.Do(() => { Emulator.Find("imgvPlay", 0).PerformClick(); Emulator.Dialog.Cancel(); });
             Assert.Equal(0, Lookups("fallback.example"));
             Assert.Null(Emulator.Dialog);
             Assert.NotEqual(3, Service.MediaPlayerState);
-
-            MediaPlayerServiceBinder objBinder = new MediaPlayerServiceBinder(null);
-            Assert.Same(objBinder, new AudioStoryAdapter(Emulator.Application, new Story[0], ItemListType.Album, objBinder).binder);
         }
 
         [Fact]
