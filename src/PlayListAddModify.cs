@@ -44,6 +44,7 @@ namespace com.mibevo.skbh
         {
             Intent newWindow = new Intent(this, typeof(PlayListCollectionActivity));
             StartActivity(newWindow);
+            Finish();
         }
 
         private void BtnSave_Click(object sender, EventArgs e)

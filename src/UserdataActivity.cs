@@ -114,13 +114,17 @@ namespace com.mibevo.skbh
                         // album's list opens directly.
                         if (objHelper.GetRowCount("Album", "AlbumID>0") <= 1)
                         {
-                            // Only these app types set an intent in this branch; for any other
-                            // type intent stays null and the PutExtra below throws.
+                            // Only these app types have an item list; any other type opens the
+                            // album list.
                             if (AppInfo.AppType == AppType.DynamicContentText || AppInfo.AppType == AppType.NeemLecture || AppInfo.AppType == AppType.AudioStories)
                             {
                                 intent = new Intent(this, typeof(TextItemListActivity));
                                 intent.PutExtra("AlbumID", objHelper.GetFirstAlbumID(StaticProperties.AlbumType, false));
                                 intent.PutExtra("ItemListType", Convert.ToInt32(ItemListType.Album));
+                            }
+                            else
+                            {
+                                intent = new Intent(this, typeof(AlbumListActivity));
                             }
 
                         }

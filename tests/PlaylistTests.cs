@@ -41,6 +41,7 @@ namespace Tests
             Assert.Equal("toast: Playlist name can not be a blank.", Emulator.Events.Last());
             Emulator.Tap("btnCancelPlayListEdit");
             Assert.Equal(2, ((ListView)Emulator.Find("lsvPlaylistCollection")).ChildCount);
+            Assert.DoesNotContain(Emulator.Stack, a => a is PlayListAddModify);
 
             Emulator.Tap("plRow_imgvEdit", 0);
             Assert.Equal("Songs", ((TextView)Emulator.Find("txvPlayList")).Text);

@@ -66,6 +66,16 @@ namespace Tests
         }
 
         [Fact]
+        public void FirstRunOfAnAppWithoutItemListOpensTheAlbums()
+        {
+            string dataDir = TestApp.Start();
+            TestApp.Db.WritableDatabase.ExecSQL("update AppInfo set AppType=2");
+            TestApp.Db.WritableDatabase.ExecSQL("delete from Album where AlbumID<>2");
+            TestApp.FirstRun(dataDir);
+            Assert.IsType<AlbumListActivity>(Emulator.Current);
+        }
+
+        [Fact]
         public void SecondStartShowsTheAlbumsAndATapOpensOne()
         {
             var dataDir = TestApp.FirstRun();
