@@ -120,7 +120,7 @@ namespace com.mibevo.skbh
                     // latest-stories screen.
                     mediaPlayerServiceBinder.GetMediaPlayerService().SourceActivity = SourceActivityType.LatestStories;
                     // Each connection adds another set of delegates to the service. They keep a
-                    // reference to this activity and are never removed here.
+                    // reference to this activity until OnDestroy takes them off.
                     mediaPlayerServiceBinder.GetMediaPlayerService().CoverReloaded += delegate (object sender, EventArgs e)
                     {
                         if (instance.CoverReloaded != null)
@@ -181,6 +181,9 @@ namespace com.mibevo.skbh
             // The adapter's OnBackPressed is called here as well, so it also runs when the
             // activity is destroyed without a back press. When back was pressed, it runs twice.
             objStoryAdapter.OnBackPressed();
+            if (binder != null)
+                binder.GetMediaPlayerService().RemoveHandlers(mediaPlayerServiceConnection);
+            UnbindService(mediaPlayerServiceConnection);
             base.OnDestroy();
         }
         public override bool OnCreateOptionsMenu(IMenu menu)

@@ -128,7 +128,7 @@ namespace com.mibevo.skbh
                     // added screen.
                     mediaPlayerServiceBinder.GetMediaPlayerService().SourceActivity = SourceActivityType.NewAddition;
                     // Each connection adds a new set of delegates to the service. These capture
-                    // this activity and are not removed here.
+                    // this activity until OnDestroy takes them off.
                     mediaPlayerServiceBinder.GetMediaPlayerService().CoverReloaded += delegate (object sender, EventArgs e)
                     {
                         if (instance.CoverReloaded != null)
@@ -187,6 +187,9 @@ namespace com.mibevo.skbh
             // This also runs on destroy, so after a back press the adapter receives the call
             // twice.
             objStoryAdapter.OnBackPressed();
+            if (binder != null)
+                binder.GetMediaPlayerService().RemoveHandlers(mediaPlayerServiceConnection);
+            UnbindService(mediaPlayerServiceConnection);
             base.OnDestroy();
         }
         public override bool OnCreateOptionsMenu(IMenu menu)

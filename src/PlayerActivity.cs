@@ -241,16 +241,20 @@ namespace com.mibevo.skbh
 
         protected override async void OnDestroy()
         {
-            if (binder.GetMediaPlayerService().mediaPlayer != null && binder.GetMediaPlayerService().MediaPlayerState == PlaybackStateCompat.StatePlaying)
+            if (binder != null && binder.GetMediaPlayerService().mediaPlayer != null && binder.GetMediaPlayerService().MediaPlayerState == PlaybackStateCompat.StatePlaying)
             {
                 await binder.GetMediaPlayerService().Stop();
             }
+            if (binder != null)
+                binder.GetMediaPlayerService().RemoveHandlers(mediaPlayerServiceConnection);
+            if (mediaPlayerServiceConnection != null)
+                UnbindService(mediaPlayerServiceConnection);
             base.OnDestroy();
         }
 
         /// <summary>
         /// The response body is the story's location; a failure, including an error stored in
-        /// e.Result, is swallowed and the progress dialog stays shown.
+        /// e.Result, hides the progress dialog and, unless the lookup was cancelled, is told.
         /// </summary>
         private async void MClient_DownloadDataCompleted(object sender, DownloadDataCompletedEventArgs e)
         {
@@ -273,7 +277,9 @@ namespace com.mibevo.skbh
             }
             catch (Exception)
             {
-
+                objProgress.Hide();
+                if (!e.Cancelled)
+                    Toast.MakeText(this, "There is some problem with communication channel. Please try again.", ToastLength.Long).Show();
             }
         }
 
@@ -355,8 +361,8 @@ namespace com.mibevo.skbh
         }
 
         /// <summary>
-        /// The dialog is shown after the request starts; it is hidden only on a successful play,
-        /// and cancelling it leaves the screen via OnBackPressed.
+        /// The dialog is shown after the request starts; it is hidden when the lookup ends, and
+        /// cancelling it leaves the screen via OnBackPressed.
         /// </summary>
         private void PlayStory(int StoryID)
         {
@@ -400,7 +406,7 @@ namespace com.mibevo.skbh
         public override async void OnBackPressed()
         {
             mClient.CancelAsync();
-            if (binder.GetMediaPlayerService().mediaPlayer != null
+            if (binder != null && binder.GetMediaPlayerService().mediaPlayer != null
                 && binder.GetMediaPlayerService().MediaPlayerState == PlaybackStateCompat.StatePlaying)
             {
                 await binder.GetMediaPlayerService().Stop();
@@ -575,8 +581,8 @@ namespace com.mibevo.skbh
                 this.instance = mediaPlayer;
             }
             /// <summary>
-            /// Each connection subscribes fresh forwarders to the service events; they are never
-            /// removed, so rebinding adds more subscriptions.
+            /// Each connection subscribes fresh forwarders to the service events; OnDestroy takes
+            /// them off again.
             /// </summary>
             public void OnServiceConnected(ComponentName name, Android.OS.IBinder service)
             {

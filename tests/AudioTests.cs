@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using Android.Content;
 using Android.Host;
 using Android.Widget;
@@ -20,6 +21,8 @@ namespace Tests
         static string Image(int row) => ((ImageView)Emulator.Find("imgvPlay", row)).Image;
         static MediaPlayerService Service => ((AudioStoryAdapter)((ListView)Emulator.Find("songlist")).Adapter).binder.GetMediaPlayerService();
         static int intRequests;
+        static int Handlers(MediaPlayerService objService) =>
+            ((Delegate)typeof(MediaPlayerService).GetField("StatusChanged", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(objService)).GetInvocationList().Length;
         static int Lookups(string strHost) => TestApp.Server.RequestUrls.Skip(intRequests).Count(u => u.Contains(strHost + "/RestServiceImpl.svc/get", StringComparison.OrdinalIgnoreCase));
 
         /// <summary>A new install turned into the story app (PlayerType 0 offline, 1 online) with album 6 of
@@ -57,6 +60,7 @@ namespace Tests
 
         public void Dispose()
         {
+            TestApp.Server.SetHostDown("www.audiohost.example", false);
             TestApp.Server.SetHostDown("stories.example", false);
             TestApp.Server.SetHostDown("fallback.example", false);
         }
@@ -187,6 +191,43 @@ namespace Tests
             Emulator.Back();
             Assert.IsType<StoryListActivity>(Emulator.Current);
             Assert.Equal(3, ((ListView)Emulator.Find("songlist")).ChildCount);
+        }
+
+        [Fact]
+        public void PlayerFailuresAreToldAndLeaveTheScreen()
+        {
+            OpenAlbum();
+            TestApp.Server.SetHostDown("www.audiohost.example");
+            Emulator.Item("songlist", 0);
+            Assert.Null(Emulator.Dialog);
+            Assert.Equal("toast: There is some problem with communication channel. Please try again.", Emulator.Events.Last());
+            Emulator.Back();
+
+            // A position past the list's end.
+            Emulator.StartActivity(new Intent(Emulator.Application, typeof(PlayerActivity)).PutExtra("IDs", new[] { 3 }).PutExtra("Position", 1));
+            Assert.Contains("toast: An error occurred. Please try again.", Emulator.Events);
+            Assert.IsType<StoryListActivity>(Emulator.Current);
+        }
+
+        [Fact]
+        public void ClosedScreensTakeTheirHandlersOffTheService()
+        {
+            OpenAlbum();
+            TestApp.Db.WritableDatabase.ExecSQL("insert into PlayList(PlayListID, PlayListName) values (101, 'Tales')");
+            TestApp.Db.AddPlayListItem(3, 101);
+            Emulator.Option("Latest Stories");
+            MediaPlayerService objService = Service;
+            int intHandlers = Handlers(objService);
+            Emulator.Option("Recently Added Stories");
+            Emulator.Back();
+            Assert.Equal(intHandlers, Handlers(objService));
+
+            Emulator.Option("Playlists");
+            Emulator.Item("lsvPlaylistCollection", 0);
+            Emulator.Tap("pliPlay", 0);
+            Assert.IsType<PlayerActivity>(Emulator.Current);
+            Emulator.Back();
+            Assert.Equal(intHandlers, Handlers(objService));
         }
 
         [Fact]

@@ -96,6 +96,30 @@ namespace com.mibevo.skbh.Services
             return binder;
         }
 
+        /// <summary>
+        /// Takes every handler whose target is the given object off the events. A lambda that uses
+        /// only its class's members targets the object it was made in, as the forwarders of a
+        /// screen's service connection do; the screen removes them when it is destroyed.
+        /// </summary>
+        public void RemoveHandlers(object objOwner)
+        {
+            StatusChanged = (StatusChangedEventHandler)Without(StatusChanged, objOwner);
+            CoverReloaded = (CoverReloadedEventHandler)Without(CoverReloaded, objOwner);
+            Playing = (PlayingEventHandler)Without(Playing, objOwner);
+            Buffering = (BufferingEventHandler)Without(Buffering, objOwner);
+            OnStoryCompletion = (StoryCompleted)Without(OnStoryCompletion, objOwner);
+        }
+
+        private static Delegate Without(Delegate objHandlers, object objOwner)
+        {
+            foreach (Delegate objHandler in objHandlers?.GetInvocationList() ?? new Delegate[0])
+            {
+                if (objHandler.Target == objOwner)
+                    objHandlers = Delegate.Remove(objHandlers, objHandler);
+            }
+            return objHandlers;
+        }
+
         public override void OnDestroy()
         {
             PlayingHandler.RemoveCallbacks(PlayingHandlerRunnable);
