@@ -106,7 +106,7 @@ namespace Android.Graphics
     /// <summary>A decoded image, kept as the PNG bytes it was decoded from (pixels are not modelled).</summary>
     public sealed class Bitmap : Java.Lang.Object
     {
-        readonly byte[] encoded;
+        internal readonly byte[] encoded;
 
         internal Bitmap(byte[] encoded) { this.encoded = encoded; }
 
@@ -145,19 +145,19 @@ namespace Android.Graphics
             return Decode(File.ReadAllBytes(Path.Combine(AppContext.BaseDirectory, "Resources", "drawable", name + ".png")));
         }
 
-        /// <summary>Fills the options' size from the PNG header; with InJustDecodeBounds returns null.</summary>
-        public static Bitmap DecodeResource(Android.Content.Res.Resources res, int id, Options opts)
-        {
-            var bmp = DecodeResource(res, id);
-            var png = new MemoryStream();
-            bmp.Compress(Bitmap.CompressFormat.Png, 100, png);
-            opts.OutWidth = System.Buffers.Binary.BinaryPrimitives.ReadInt32BigEndian(png.ToArray().AsSpan(16));
-            opts.OutHeight = System.Buffers.Binary.BinaryPrimitives.ReadInt32BigEndian(png.ToArray().AsSpan(20));
-            return opts.InJustDecodeBounds ? null : bmp;
-        }
+        public static Bitmap DecodeResource(Android.Content.Res.Resources res, int id, Options opts) => Decode(DecodeResource(res, id), opts);
 
         /// <summary>Null when the bytes are not a PNG image.</summary>
-        public static Bitmap DecodeByteArray(byte[] data, int offset, int length, Options opts) => Decode(data[offset..(offset + length)]);
+        public static Bitmap DecodeByteArray(byte[] data, int offset, int length, Options opts) => Decode(Decode(data[offset..(offset + length)]), opts);
+
+        /// <summary>Fills the options' size from the PNG header; with InJustDecodeBounds no image is returned.</summary>
+        static Bitmap Decode(Bitmap bmp, Options opts)
+        {
+            if (bmp == null) return null;
+            opts.OutWidth = System.Buffers.Binary.BinaryPrimitives.ReadInt32BigEndian(bmp.encoded.AsSpan(16));
+            opts.OutHeight = System.Buffers.Binary.BinaryPrimitives.ReadInt32BigEndian(bmp.encoded.AsSpan(20));
+            return opts.InJustDecodeBounds ? null : bmp;
+        }
 
         /// <summary>Null when the file is missing or not an image.</summary>
         public static Bitmap DecodeFile(string pathName) => File.Exists(pathName) ? Decode(File.ReadAllBytes(pathName)) : null;
