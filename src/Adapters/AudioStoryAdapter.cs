@@ -30,17 +30,17 @@ namespace com.mibevo.skbh.Adapters
         public class ProgressDialogCancel : Java.Lang.Object, IDialogInterfaceOnCancelListener
         {
             private Context _context;
-            private readonly AudioStoryAdapter _activity;
+            private readonly AudioStoryAdapter _adapter;
 
-            public ProgressDialogCancel(Context context, AudioStoryAdapter activity)
+            public ProgressDialogCancel(Context context, AudioStoryAdapter adapter)
             {
                 _context = context;
-                _activity = activity;
+                _adapter = adapter;
             }
 
             public void OnCancel(IDialogInterface dialog)
             {
-                _activity.OnBackPressed();
+                _adapter.OnBackPressed();
             }
         }
 
@@ -154,8 +154,8 @@ namespace com.mibevo.skbh.Adapters
             objProgress.SetOnCancelListener(new ProgressDialogCancel(objContext, this));
 
             ImageView imgvStop = (ImageView)StoryView.FindViewById(Resource.Id.imgvStop);
-            imgvStop.Click -= VarStop_Click;
-            imgvStop.Click += VarStop_Click;
+            imgvStop.Click -= ImgvStop_Click;
+            imgvStop.Click += ImgvStop_Click;
 
             RelativeLayout rlButtonsHolder = (RelativeLayout)StoryView.FindViewById(Resource.Id.rlButtonsHolder);
             rlButtonsHolder.Visibility = ViewStates.Gone;
@@ -379,7 +379,7 @@ namespace com.mibevo.skbh.Adapters
         /// Resets only the current row's controls. The service is stopped only when it reports
         /// state 3.
         /// </summary>
-        private async void VarStop_Click(object sender, EventArgs e)
+        private async void ImgvStop_Click(object sender, EventArgs e)
         {
             ImageView imgClose = StoryRow().FindViewById<ImageView>(Resource.Id.imgvStop);
             ImageView imgPlay = StoryRow().FindViewById<ImageView>(Resource.Id.imgvPlay);
@@ -555,7 +555,7 @@ namespace com.mibevo.skbh.Adapters
         /// </summary>
         private void TxtName_Click(object sender, EventArgs e) 
         {
-            int playerID = ((int)((TextView)sender).GetTag(Resource.String.StoryID));
+            int storyID = ((int)((TextView)sender).GetTag(Resource.String.StoryID));
             int Position = ((int)((TextView)sender).GetTag(Resource.String.Position));
                       
             AppMode Mode = StaticProperties.Mode;
@@ -566,7 +566,7 @@ namespace com.mibevo.skbh.Adapters
             }           
             else
             {
-                CheckConnection(playerID, Position, CallType.OpenTextStory);
+                CheckConnection(storyID, Position, CallType.OpenTextStory);
             }
         }
 
@@ -581,18 +581,18 @@ namespace com.mibevo.skbh.Adapters
 
         private void ImgvAddToPlayList_Click(object sender, EventArgs e)
         {
-            int PlayerID = ((int)((ImageView)sender).GetTag(Resource.String.StoryID));
-            string PlayerName = ((Java.Lang.String)((ImageView)sender).GetTag(Resource.String.StoryName)).ToString();
+            int storyID = ((int)((ImageView)sender).GetTag(Resource.String.StoryID));
+            string storyName = ((Java.Lang.String)((ImageView)sender).GetTag(Resource.String.StoryName)).ToString();
            
             DBHelper dbHelper = new DBHelper(objContext);
             
-            if (dbHelper.AddPlayListItem(PlayerID, (int)ItemType.Story))
+            if (dbHelper.AddPlayListItem(storyID, (int)ItemType.Story))
             {
-                Toast.MakeText(objContext, PlayerName + " added to PlayList.", ToastLength.Long).Show();
+                Toast.MakeText(objContext, storyName + " added to PlayList.", ToastLength.Long).Show();
             }
             else
             {
-                Toast.MakeText(objContext, PlayerName + " could not be added to PlayList. Please try again", ToastLength.Long).Show();
+                Toast.MakeText(objContext, storyName + " could not be added to PlayList. Please try again", ToastLength.Long).Show();
             }
         }
 
@@ -633,16 +633,16 @@ namespace com.mibevo.skbh.Adapters
 
         private void ImgvAddToFav_Click(object sender, EventArgs e)
         {
-            int playerID = ((int)((ImageView)sender).GetTag(Resource.String.StoryID));
-            string playerName = ((Java.Lang.String)((ImageView)sender).GetTag(Resource.String.StoryName)).ToString();
+            int storyID = ((int)((ImageView)sender).GetTag(Resource.String.StoryID));
+            string storyName = ((Java.Lang.String)((ImageView)sender).GetTag(Resource.String.StoryName)).ToString();
             PlayList objList = new PlayList();
-            if (objList.AddToFav(playerID))
+            if (objList.AddToFav(storyID))
             {
-                Toast.MakeText(objContext, playerName + " added to Fav.", ToastLength.Long).Show();
+                Toast.MakeText(objContext, storyName + " added to Fav.", ToastLength.Long).Show();
             }
             else
             {
-                Toast.MakeText(objContext, playerName + " could not be added to Fav. Please try again.", ToastLength.Long).Show();
+                Toast.MakeText(objContext, storyName + " could not be added to Fav. Please try again.", ToastLength.Long).Show();
             }
         }
 
