@@ -256,7 +256,7 @@ namespace com.mibevo.skbh.Adapters
         /// </summary>
         private View StoryRow()
         {
-            return ((ViewGroup)lsvStory).GetChildAt(intPosition - lsvStory.FirstVisiblePosition);
+            return lsvStory.GetChildAt(intPosition - lsvStory.FirstVisiblePosition);
         }
 
         public void Buffering()
@@ -582,7 +582,7 @@ namespace com.mibevo.skbh.Adapters
         private void ImgvAddToPlayList_Click(object sender, EventArgs e)
         {
             int storyID = ((int)((ImageView)sender).GetTag(Resource.String.StoryID));
-            string storyName = ((Java.Lang.String)((ImageView)sender).GetTag(Resource.String.StoryName)).ToString();
+            string storyName = ((ImageView)sender).GetTag(Resource.String.StoryName).ToString();
            
             DBHelper dbHelper = new DBHelper(objContext);
             
@@ -634,7 +634,7 @@ namespace com.mibevo.skbh.Adapters
         private void ImgvAddToFav_Click(object sender, EventArgs e)
         {
             int storyID = ((int)((ImageView)sender).GetTag(Resource.String.StoryID));
-            string storyName = ((Java.Lang.String)((ImageView)sender).GetTag(Resource.String.StoryName)).ToString();
+            string storyName = ((ImageView)sender).GetTag(Resource.String.StoryName).ToString();
             PlayList objList = new PlayList();
             if (objList.AddToFav(storyID))
             {
@@ -966,9 +966,9 @@ namespace com.mibevo.skbh.Adapters
         /// </summary>
         private void ResetPlayButton()
         {
-            for (int i = 0; i < ((ViewGroup)lsvStory).ChildCount; i++)
+            for (int i = 0; i < lsvStory.ChildCount; i++)
             {
-                ViewGroup ViewInner = (ViewGroup)((ViewGroup)lsvStory).GetChildAt(i);
+                ViewGroup ViewInner = (ViewGroup)lsvStory.GetChildAt(i);
                 ImageView imgPlay = ViewInner.FindViewById<ImageView>(Resource.Id.imgvPlay);
                 // Reading the tag casts it to int, so any row whose PlayStatus tag is missing
                 // would throw here.
