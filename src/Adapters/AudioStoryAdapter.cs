@@ -396,7 +396,7 @@ namespace com.mibevo.skbh.Adapters
 
             if (binder.GetMediaPlayerService().mediaPlayer != null)
             {
-                if (binder.GetMediaPlayerService().MediaPlayerState == 3)
+                if (binder.GetMediaPlayerService().MediaPlayerState == Android.Support.V4.Media.Session.PlaybackStateCompat.StatePlaying)
                 {
                     await binder.GetMediaPlayerService().Stop();
                 }
@@ -426,7 +426,7 @@ namespace com.mibevo.skbh.Adapters
             ImageView imgPlay = sender as ImageView;
             if (((int)imgPlay.GetTag(Resource.String.PlayStatus)) == 0)
             {
-                if (binder.GetMediaPlayerService().mediaPlayer != null && binder.GetMediaPlayerService().MediaPlayerState == 2 && ((int)imgPlay.GetTag(Resource.String.Position)) == intPosition)
+                if (binder.GetMediaPlayerService().mediaPlayer != null && binder.GetMediaPlayerService().MediaPlayerState == Android.Support.V4.Media.Session.PlaybackStateCompat.StatePaused && ((int)imgPlay.GetTag(Resource.String.Position)) == intPosition)
                 {
                     await binder.GetMediaPlayerService().Play();
                 }
@@ -439,13 +439,13 @@ namespace com.mibevo.skbh.Adapters
             else
             {
 
-                if (binder.GetMediaPlayerService().MediaPlayerState == 3)
+                if (binder.GetMediaPlayerService().MediaPlayerState == Android.Support.V4.Media.Session.PlaybackStateCompat.StatePlaying)
                 {
                     imgPlay.SetTag(Resource.String.PlayStatus, 0);
 
                     if (binder.GetMediaPlayerService().mediaPlayer != null)
                     {
-                        if (binder.GetMediaPlayerService().MediaPlayerState == 3)
+                        if (binder.GetMediaPlayerService().MediaPlayerState == Android.Support.V4.Media.Session.PlaybackStateCompat.StatePlaying)
                         {
                             await binder.GetMediaPlayerService().Pause();
                         }
@@ -617,7 +617,7 @@ namespace com.mibevo.skbh.Adapters
                 {
                     if (binder.GetMediaPlayerService().mediaPlayer != null)
                     {
-                        if (binder.GetMediaPlayerService().MediaPlayerState == 3)
+                        if (binder.GetMediaPlayerService().MediaPlayerState == Android.Support.V4.Media.Session.PlaybackStateCompat.StatePlaying)
                         {
                             await binder.GetMediaPlayerService().Stop();
                         }
@@ -772,7 +772,7 @@ namespace com.mibevo.skbh.Adapters
 
                     if (binder.GetMediaPlayerService().mediaPlayer != null)
                     {
-                        if (binder.GetMediaPlayerService().MediaPlayerState == 3)
+                        if (binder.GetMediaPlayerService().MediaPlayerState == Android.Support.V4.Media.Session.PlaybackStateCompat.StatePlaying)
                         {
                             await binder.GetMediaPlayerService().Stop();
                         }
@@ -999,7 +999,7 @@ namespace com.mibevo.skbh.Adapters
                 mClient.CancelAsync();
                 if (binder.GetMediaPlayerService().mediaPlayer != null)
                 {
-                    if (binder.GetMediaPlayerService().MediaPlayerState == 3)
+                    if (binder.GetMediaPlayerService().MediaPlayerState == Android.Support.V4.Media.Session.PlaybackStateCompat.StatePlaying)
                     {
                         await binder.GetMediaPlayerService().Stop();
                     }
