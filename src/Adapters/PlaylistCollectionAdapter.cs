@@ -105,9 +105,9 @@ namespace com.mibevo.skbh.Adapters
         void TxtName_Click(object sender, EventArgs e)
         {
             // The value read is the playlist id, passed on as PlayListID.
-            int intAlbumID = (int)(sender as TextView).GetTag(Resource.String.PlayListIDTagKey);
+            int PlayListId = (int)(sender as TextView).GetTag(Resource.String.PlayListIDTagKey);
             Intent intent = new Intent(objContext, typeof(PlayListListActivity));
-            intent.PutExtra("PlayListID", intAlbumID);
+            intent.PutExtra("PlayListID", PlayListId);
             objContext.StartActivity(intent);
         }
     }

@@ -176,18 +176,18 @@ namespace com.mibevo.skbh.Adapters
         /// </summary>
         private void Play(string id, int Position)
         {
-            bool boolLandscape = true;
+            bool autoplay = true;
             VideoItemListActivity activity = (VideoItemListActivity)objContext;
             Intent intent = null;
             if (AppInfo.YouTubeLoadList)
             {
                 // Playlist mode passes all video ids and starts at Position with a time offset of
                 // 0; the last argument turns on the lightbox when not in full screen.
-                intent = Google.YouTube.Player.YouTubeStandalonePlayer.CreateVideosIntent((Android.App.Activity)activity, Drivers.YoutubeAPI, lstVideoIDs, Position, 0, boolLandscape, !StaticProperties.FullScreen);
+                intent = Google.YouTube.Player.YouTubeStandalonePlayer.CreateVideosIntent((Android.App.Activity)activity, Drivers.YoutubeAPI, lstVideoIDs, Position, 0, autoplay, !StaticProperties.FullScreen);
             }
             else
             {
-                intent = Google.YouTube.Player.YouTubeStandalonePlayer.CreateVideoIntent((Android.App.Activity)activity, Drivers.YoutubeAPI, id, 0, boolLandscape, !StaticProperties.FullScreen);
+                intent = Google.YouTube.Player.YouTubeStandalonePlayer.CreateVideoIntent((Android.App.Activity)activity, Drivers.YoutubeAPI, id, 0, autoplay, !StaticProperties.FullScreen);
             }
             Toast.MakeText(objContext, "Loading...........", ToastLength.Long).Show();
             // Request code 1 lets the activity tell the player's result apart from other results.

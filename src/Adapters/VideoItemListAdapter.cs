@@ -142,7 +142,7 @@ namespace com.mibevo.skbh.Adapters
 
         void TxtChannel_Click(object sender, EventArgs e)
         {
-            string videoID = (sender as TextView).GetTag(Resource.String.YouTubeChannelIDTagKey).ToString();
+            string channelID = (sender as TextView).GetTag(Resource.String.YouTubeChannelIDTagKey).ToString();
             Intent intent = null;
             // An empty channel URL is filled with the default once; the prefix is stored for later
             // taps.
@@ -150,7 +150,7 @@ namespace com.mibevo.skbh.Adapters
             {
                 StaticProperties.ChannelURL = "https://www.youtube.com/channel/";
             }
-            Android.Net.Uri uri = Android.Net.Uri.Parse(StaticProperties.ChannelURL + videoID);
+            Android.Net.Uri uri = Android.Net.Uri.Parse(StaticProperties.ChannelURL + channelID);
             intent = new Intent(Intent.ActionView, uri);
             // NewTask is required because the application context, not an activity, starts this
             // intent.
