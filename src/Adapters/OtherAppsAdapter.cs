@@ -80,8 +80,7 @@ namespace com.mibevo.skbh.Adapters
             txtName.SetTag(Resource.String.AppItemPosition, position);
             imgvApp.SetTag(Resource.String.AppItemPosition, position);
 
-            string strAppImage = item.AppThumbnailURL;
-            UrlImageViewHelper.SetUrlDrawable(imgvApp, strAppImage);
+            UrlImageViewHelper.SetUrlDrawable(imgvApp, item.AppThumbnailURL);
 
             return convertView;
 

@@ -183,11 +183,11 @@ namespace com.mibevo.skbh.Adapters
             {
                 // Playlist mode passes all video ids and starts at Position with a time offset of
                 // 0; the last argument turns on the lightbox when not in full screen.
-                intent = Google.YouTube.Player.YouTubeStandalonePlayer.CreateVideosIntent((Android.App.Activity)activity, Drivers.YoutubeAPI, lstVideoIDs, Position, 0, autoplay, !StaticProperties.FullScreen);
+                intent = Google.YouTube.Player.YouTubeStandalonePlayer.CreateVideosIntent(activity, Drivers.YoutubeAPI, lstVideoIDs, Position, 0, autoplay, !StaticProperties.FullScreen);
             }
             else
             {
-                intent = Google.YouTube.Player.YouTubeStandalonePlayer.CreateVideoIntent((Android.App.Activity)activity, Drivers.YoutubeAPI, id, 0, autoplay, !StaticProperties.FullScreen);
+                intent = Google.YouTube.Player.YouTubeStandalonePlayer.CreateVideoIntent(activity, Drivers.YoutubeAPI, id, 0, autoplay, !StaticProperties.FullScreen);
             }
             Toast.MakeText(objContext, "Loading...........", ToastLength.Long).Show();
             // Request code 1 lets the activity tell the player's result apart from other results.
