@@ -76,7 +76,7 @@ namespace com.mibevo.skbh.Adapters
             }
             StaticProperties.SetFont(txtName);
             // 0 matches TextLanguage.Regional; any other value shows the plain album name.
-            if (AppInfo.TextLanguage == 0)//Regional Language
+            if (AppInfo.TextLanguage == TextLanguage.Regional)//Regional Language
             {
                 txtName.Text = lstAlbum[position].AlbumNameHindi;
             }
