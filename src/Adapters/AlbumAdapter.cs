@@ -75,7 +75,7 @@ namespace com.mibevo.skbh.Adapters
                 }
             }
             StaticProperties.SetFont(txtName);
-            // 0 matches TextLanguage.Regional; any other value shows the plain album name.
+            // TextLanguage.Regional shows the Hindi album name; any other value shows the plain album name.
             if (AppInfo.TextLanguage == TextLanguage.Regional)//Regional Language
             {
                 txtName.Text = lstAlbum[position].AlbumNameHindi;

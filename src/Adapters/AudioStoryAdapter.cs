@@ -377,7 +377,7 @@ namespace com.mibevo.skbh.Adapters
         
         /// <summary>
         /// Resets only the current row's controls. The service is stopped only when it reports
-        /// state 3.
+        /// playing.
         /// </summary>
         private async void ImgvStop_Click(object sender, EventArgs e)
         {
