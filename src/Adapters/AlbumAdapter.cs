@@ -75,8 +75,8 @@ namespace com.mibevo.skbh.Adapters
                 }
             }
             StaticProperties.SetFont(txtName);
-            // 0 matches TextLanguage.Regional; any other value shows the plain album name.
-            if (AppInfo.TextLanguage == 0)//Regional Language
+            // TextLanguage.Regional shows the Hindi album name; any other value shows the plain album name.
+            if (AppInfo.TextLanguage == TextLanguage.Regional)//Regional Language
             {
                 txtName.Text = lstAlbum[position].AlbumNameHindi;
             }
