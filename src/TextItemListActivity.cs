@@ -319,27 +319,27 @@ namespace com.mibevo.skbh
                 switch (e.MenuItem.ItemId)
                 {
                     // Ids 300–303 and 1000 are fixed drawer entries (MenuOptions).
-                    case 300:
+                    case MenuOptions.SeletedAlbum:
                         ItemList(ItemListType.Album);
                         break;
-                    case 301:
+                    case MenuOptions.Latest:
                         ItemList(ItemListType.LatestStories);
                         break;
-                    case 302:
+                    case MenuOptions.Recent:
                         ItemList(ItemListType.Recent);
                         break;
-                    case 303:
+                    case MenuOptions.Popular:
                         ItemList(ItemListType.MostViewed);
                         break;
-                    case 1000:
+                    case MenuOptions.AllItems:
                         ItemList(ItemListType.All);
                         break;
                     default:
                         // Ids 201–299 map to album ids 1–99 by subtracting 200, for example item
                         // 205 opens album 5.
-                        if (e.MenuItem.ItemId >= 201 && e.MenuItem.ItemId <= 299)
+                        if (e.MenuItem.ItemId >= MenuOptions.AlbumMin && e.MenuItem.ItemId <= MenuOptions.AlbumMax)
                         {
-                            StaticProperties.SelectedAlbum = Convert.ToInt32(e.MenuItem.ItemId - 200);
+                            StaticProperties.SelectedAlbum = e.MenuItem.ItemId - MenuOptions.AlbumBase;
                             ItemList(ItemListType.Album);
                         }
                         else
