@@ -586,10 +586,9 @@ namespace com.mibevo.skbh
             /// </summary>
             public void OnServiceConnected(ComponentName name, Android.OS.IBinder service)
             {
-                var mediaPlayerServiceBinder = service as MediaPlayerServiceBinder;
-                if (mediaPlayerServiceBinder != null)
+                var binder = service as MediaPlayerServiceBinder;
+                if (binder != null)
                 {
-                    var binder = (MediaPlayerServiceBinder)service;
                     instance.binder = binder;
                     instance.isBound = true;
                     binder.GetMediaPlayerService().SourceActivity = SourceActivityType.Player;
