@@ -414,9 +414,9 @@ namespace com.mibevo.skbh
 
             if (intOrigin == 1)
             {
-                Intent newWindow2 = new Intent(this, typeof(StoryListActivity));
-                newWindow2.PutExtra("AlbumID", intAlbumID);
-                StartActivity(newWindow2);
+                Intent newWindow = new Intent(this, typeof(StoryListActivity));
+                newWindow.PutExtra("AlbumID", intAlbumID);
+                StartActivity(newWindow);
             }
 
             base.OnBackPressed();
