@@ -31,13 +31,13 @@ namespace com.mibevo.skbh
             btnSave.Click += BtnSave_Click;
             btnCancelPlayListEdit.Click += BtnCancelPlayListEdit_Click;
 
-            var extras = Intent;
+            var intent = Intent;
             // Extras must be present; the list screen passes only the ID, so the name is null and
             // the field starts empty.
-            intID = extras.Extras.GetInt("PlayListID");
+            intID = intent.Extras.GetInt("PlayListID");
 
             txvName = FindViewById<TextView>(Resource.Id.txvPlayList);
-            txvName.Text = extras.Extras.GetString("PlayListName");
+            txvName.Text = intent.Extras.GetString("PlayListName");
         }
 
         private void BtnCancelPlayListEdit_Click(object sender, EventArgs e)

@@ -22,9 +22,8 @@ namespace com.mibevo.skbh
             base.OnCreate(savedInstanceState);
             SetContentView(Resource.Layout.PlayListList);
 
-            var extras = Intent;
             // A missing PlayListID reads as 0.
-            int intPlayListID = extras.Extras.GetInt("PlayListID");
+            int intPlayListID = Intent.Extras.GetInt("PlayListID");
             lsvPlayList = FindViewById<ListView>(Resource.Id.lsvPlayList);
             lstPlayList = new List<PlayListItem>();
             objPlayList = new PlayList();

@@ -69,15 +69,15 @@ namespace com.mibevo.skbh
 
             // Without extras, intIDs stays null and SetPos(0) below throws, which the catch turns
             // into a toast and a back press.
-            var extras = Intent;
-            if (extras.Extras != null)
+            var intent = Intent;
+            if (intent.Extras != null)
             {
-                intIDs = extras.Extras.GetIntArray("IDs");
-                intPosition = extras.Extras.GetInt("Position");
-                intStoryID = extras.Extras.GetInt("StoryID");
+                intIDs = intent.Extras.GetIntArray("IDs");
+                intPosition = intent.Extras.GetInt("Position");
+                intStoryID = intent.Extras.GetInt("StoryID");
 
-                intOrigin = extras.Extras.GetInt("Origin");
-                intAlbumID = extras.Extras.GetInt("AlbumID");
+                intOrigin = intent.Extras.GetInt("Origin");
+                intAlbumID = intent.Extras.GetInt("AlbumID");
             }
 
             objProgress = new ProgressDialog(this);
