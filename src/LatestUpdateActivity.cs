@@ -79,7 +79,7 @@ namespace com.mibevo.skbh
             Playing += StoryAdapter_Playing;
             Buffering += StoryAdapter_Buffering;
             OnStoryCompletion += StoryAdapter_OnStoryCompletion;
-            StatusChanged += PlayerActivity_StatusChanged;
+            StatusChanged += StoryAdapter_StatusChanged;
         }
 
         private void StoryAdapter_Buffering(object sender, EventArgs e)
@@ -94,7 +94,7 @@ namespace com.mibevo.skbh
         {
             objStoryAdapter.OnStoryCompletion();
         }
-        private void PlayerActivity_StatusChanged(object sender, EventArgs e)
+        private void StoryAdapter_StatusChanged(object sender, EventArgs e)
         {
 
             objStoryAdapter.StatusChanged();

@@ -164,7 +164,7 @@ namespace com.mibevo.skbh
             TextView txvCategory = FindViewById<TextView>(Resource.Id.categoryDetail);
 
             StatusChanged += PlayerActivity_StatusChanged;
-            OnStoryCompletion += StoryAdapter_OnStoryCompletion;
+            OnStoryCompletion += PlayerActivity_OnStoryCompletion;
 
             var imageBackground = FindViewById<ImageView>(Resource.Id.backGroundImage);
             // Cycles the background through the three colours over 10 seconds and back again;
@@ -209,7 +209,7 @@ namespace com.mibevo.skbh
             });
         }
 
-        private void StoryAdapter_OnStoryCompletion()
+        private void PlayerActivity_OnStoryCompletion()
         {
             StoryCompleted();
         }
