@@ -98,9 +98,9 @@ namespace com.mibevo.skbh
         private class MediaPlayerServiceConnection : Java.Lang.Object, IServiceConnection
         {
             LatestStoriesActivity instance;
-            public MediaPlayerServiceConnection(LatestStoriesActivity mediaPlayer)
+            public MediaPlayerServiceConnection(LatestStoriesActivity activity)
             {
-                instance = mediaPlayer;
+                instance = activity;
             }
 
             public void OnServiceConnected(ComponentName name, IBinder service)

@@ -107,9 +107,9 @@ namespace com.mibevo.skbh
         private class MediaPlayerServiceConnection : Java.Lang.Object, IServiceConnection
         {
             LatestUpdateActivity instance;
-            public MediaPlayerServiceConnection(LatestUpdateActivity mediaPlayer)
+            public MediaPlayerServiceConnection(LatestUpdateActivity activity)
             {
-                instance = mediaPlayer;
+                instance = activity;
             }
 
             public void OnServiceConnected(ComponentName name, IBinder service)

@@ -576,9 +576,9 @@ namespace com.mibevo.skbh
         private class MediaPlayerServiceConnection : Java.Lang.Object, IServiceConnection
         {
             PlayerActivity instance;
-            public MediaPlayerServiceConnection(PlayerActivity mediaPlayer)
+            public MediaPlayerServiceConnection(PlayerActivity activity)
             {
-                this.instance = mediaPlayer;
+                this.instance = activity;
             }
             /// <summary>
             /// Each connection subscribes fresh forwarders to the service events; OnDestroy takes
