@@ -45,7 +45,6 @@ namespace com.mibevo.skbh
 
             this.SetContentView(Resource.Layout.Music);
 
-            var intent = Intent;
             var toolbar = FindViewById<Android.Support.V7.Widget.Toolbar>(Resource.Id.toolbar_actionbar);
             SetSupportActionBar(toolbar);
             // Binds once per instance. The null check stops a second connection from being
