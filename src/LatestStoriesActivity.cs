@@ -45,7 +45,6 @@ namespace com.mibevo.skbh
 
             this.SetContentView(Resource.Layout.Music);
 
-            var intent = Intent;
             var toolbar = FindViewById<Android.Support.V7.Widget.Toolbar>(Resource.Id.toolbar_actionbar);
             SetSupportActionBar(toolbar);
             // Binds once per instance. The null check stops a second connection from being
@@ -71,7 +70,7 @@ namespace com.mibevo.skbh
             Playing += StoryAdapter_Playing;
             Buffering += StoryAdapter_Buffering;
             OnStoryCompletion += StoryAdapter_OnStoryCompletion;
-            StatusChanged += PlayerActivity_StatusChanged;
+            StatusChanged += StoryAdapter_StatusChanged;
         }
 
         private void StoryAdapter_Buffering(object sender, EventArgs e)
@@ -86,7 +85,7 @@ namespace com.mibevo.skbh
         {
             objStoryAdapter.OnStoryCompletion();
         }
-        private void PlayerActivity_StatusChanged(object sender, EventArgs e)
+        private void StoryAdapter_StatusChanged(object sender, EventArgs e)
         {
             objStoryAdapter.StatusChanged();
         }
@@ -98,9 +97,9 @@ namespace com.mibevo.skbh
         private class MediaPlayerServiceConnection : Java.Lang.Object, IServiceConnection
         {
             LatestStoriesActivity instance;
-            public MediaPlayerServiceConnection(LatestStoriesActivity mediaPlayer)
+            public MediaPlayerServiceConnection(LatestStoriesActivity activity)
             {
-                instance = mediaPlayer;
+                instance = activity;
             }
 
             public void OnServiceConnected(ComponentName name, IBinder service)

@@ -50,7 +50,6 @@ namespace com.mibevo.skbh
 
             this.SetContentView(Resource.Layout.Music);
 
-            var intent = Intent;
             var toolbar = FindViewById<Android.Support.V7.Widget.Toolbar>(Resource.Id.toolbar_actionbar);
             SetSupportActionBar(toolbar);
             // Binds once per instance. The null check stops a second connection from being
@@ -79,7 +78,7 @@ namespace com.mibevo.skbh
             Playing += StoryAdapter_Playing;
             Buffering += StoryAdapter_Buffering;
             OnStoryCompletion += StoryAdapter_OnStoryCompletion;
-            StatusChanged += PlayerActivity_StatusChanged;
+            StatusChanged += StoryAdapter_StatusChanged;
         }
 
         private void StoryAdapter_Buffering(object sender, EventArgs e)
@@ -94,7 +93,7 @@ namespace com.mibevo.skbh
         {
             objStoryAdapter.OnStoryCompletion();
         }
-        private void PlayerActivity_StatusChanged(object sender, EventArgs e)
+        private void StoryAdapter_StatusChanged(object sender, EventArgs e)
         {
 
             objStoryAdapter.StatusChanged();
@@ -107,9 +106,9 @@ namespace com.mibevo.skbh
         private class MediaPlayerServiceConnection : Java.Lang.Object, IServiceConnection
         {
             LatestUpdateActivity instance;
-            public MediaPlayerServiceConnection(LatestUpdateActivity mediaPlayer)
+            public MediaPlayerServiceConnection(LatestUpdateActivity activity)
             {
-                instance = mediaPlayer;
+                instance = activity;
             }
 
             public void OnServiceConnected(ComponentName name, IBinder service)

@@ -69,15 +69,15 @@ namespace com.mibevo.skbh
 
             // Without extras, intIDs stays null and SetPos(0) below throws, which the catch turns
             // into a toast and a back press.
-            var extras = Intent;
-            if (extras.Extras != null)
+            var intent = Intent;
+            if (intent.Extras != null)
             {
-                intIDs = extras.Extras.GetIntArray("IDs");
-                intPosition = extras.Extras.GetInt("Position");
-                intStoryID = extras.Extras.GetInt("StoryID");
+                intIDs = intent.Extras.GetIntArray("IDs");
+                intPosition = intent.Extras.GetInt("Position");
+                intStoryID = intent.Extras.GetInt("StoryID");
 
-                intOrigin = extras.Extras.GetInt("Origin");
-                intAlbumID = extras.Extras.GetInt("AlbumID");
+                intOrigin = intent.Extras.GetInt("Origin");
+                intAlbumID = intent.Extras.GetInt("AlbumID");
             }
 
             objProgress = new ProgressDialog(this);
@@ -164,7 +164,7 @@ namespace com.mibevo.skbh
             TextView txvCategory = FindViewById<TextView>(Resource.Id.categoryDetail);
 
             StatusChanged += PlayerActivity_StatusChanged;
-            OnStoryCompletion += StoryAdapter_OnStoryCompletion;
+            OnStoryCompletion += PlayerActivity_OnStoryCompletion;
 
             var imageBackground = FindViewById<ImageView>(Resource.Id.backGroundImage);
             // Cycles the background through the three colours over 10 seconds and back again;
@@ -209,7 +209,7 @@ namespace com.mibevo.skbh
             });
         }
 
-        private void StoryAdapter_OnStoryCompletion()
+        private void PlayerActivity_OnStoryCompletion()
         {
             StoryCompleted();
         }
@@ -414,9 +414,9 @@ namespace com.mibevo.skbh
 
             if (intOrigin == 1)
             {
-                Intent newWindow2 = new Intent(this, typeof(StoryListActivity));
-                newWindow2.PutExtra("AlbumID", intAlbumID);
-                StartActivity(newWindow2);
+                Intent newWindow = new Intent(this, typeof(StoryListActivity));
+                newWindow.PutExtra("AlbumID", intAlbumID);
+                StartActivity(newWindow);
             }
 
             base.OnBackPressed();
@@ -576,9 +576,9 @@ namespace com.mibevo.skbh
         private class MediaPlayerServiceConnection : Java.Lang.Object, IServiceConnection
         {
             PlayerActivity instance;
-            public MediaPlayerServiceConnection(PlayerActivity mediaPlayer)
+            public MediaPlayerServiceConnection(PlayerActivity activity)
             {
-                this.instance = mediaPlayer;
+                this.instance = activity;
             }
             /// <summary>
             /// Each connection subscribes fresh forwarders to the service events; OnDestroy takes
@@ -586,10 +586,9 @@ namespace com.mibevo.skbh
             /// </summary>
             public void OnServiceConnected(ComponentName name, Android.OS.IBinder service)
             {
-                var mediaPlayerServiceBinder = service as MediaPlayerServiceBinder;
-                if (mediaPlayerServiceBinder != null)
+                var binder = service as MediaPlayerServiceBinder;
+                if (binder != null)
                 {
-                    var binder = (MediaPlayerServiceBinder)service;
                     instance.binder = binder;
                     instance.isBound = true;
                     binder.GetMediaPlayerService().SourceActivity = SourceActivityType.Player;
