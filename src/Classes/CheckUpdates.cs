@@ -696,10 +696,10 @@ namespace com.mibevo.skbh.Classes
                     height_tmp /= 2;
                     scale++;
                 }
-                Android.Graphics.BitmapFactory.Options o2 = new Android.Graphics.BitmapFactory.Options();
-                o2.InSampleSize = scale;
+                Android.Graphics.BitmapFactory.Options sampleOptions = new Android.Graphics.BitmapFactory.Options();
+                sampleOptions.InSampleSize = scale;
 
-                return Android.Graphics.BitmapFactory.DecodeByteArray(bytes, 0, bytes.Length, o2);
+                return Android.Graphics.BitmapFactory.DecodeByteArray(bytes, 0, bytes.Length, sampleOptions);
             }
             catch
             {

@@ -103,17 +103,17 @@ namespace com.mibevo.skbh.Classes
                     height /= 2;
                     inSampleSize++;
                 }
-                BitmapFactory.Options options1 = new BitmapFactory.Options();
-                options1.InSampleSize = inSampleSize;
+                BitmapFactory.Options sampleOptions = new BitmapFactory.Options();
+                sampleOptions.InSampleSize = inSampleSize;
 
                 // The resource is decoded in full, encoded to PNG in memory, and then decoded
-                // again so that options1, which carries the sample size, applies to the second
+                // again so that sampleOptions, which carries the sample size, applies to the second
                 // decode.
                 Bitmap bmp = BitmapFactory.DecodeResource(context.Resources, Thumbnail);
                 MemoryStream ms = new MemoryStream();
                 bmp.Compress(Bitmap.CompressFormat.Png, 100, ms);
-                byte[] byteArray1 = ms.ToArray();
-                return BitmapFactory.DecodeByteArray(byteArray1, 0, byteArray1.Length, options1);
+                byte[] pngBytes = ms.ToArray();
+                return BitmapFactory.DecodeByteArray(pngBytes, 0, pngBytes.Length, sampleOptions);
             }
             catch
             {
@@ -565,10 +565,10 @@ namespace com.mibevo.skbh.Classes
                 db = ReadableDatabase;
 
                 // The left join keeps videos that have no metadata row yet. The inner join in
-                // SelectClause1 is used where a metadata row is required, as for Favourite and
+                // FavSelectClause is used where a metadata row is required, as for Favourite and
                 // Recent.
                 string SelectClause = "select A.ItemID, ItemTitle, ChannelTitle, VideoID, DefaultThumbnail, MediumThumbnail, Duration, AppItemOrderID, A.ViewCount, M.Favourite, SubTitle, ChannelID  from AppYoutubeItems A left join ItemMetaData M on A.ItemID=M.ItemID ";
-                string SelectClause1 = "select A.ItemID, ItemTitle, ChannelTitle, VideoID, DefaultThumbnail, MediumThumbnail, Duration, AppItemOrderID, A.ViewCount, M.Favourite, SubTitle, ChannelID  from AppYoutubeItems A join ItemMetaData M on M.ItemID=A.ItemID ";
+                string FavSelectClause = "select A.ItemID, ItemTitle, ChannelTitle, VideoID, DefaultThumbnail, MediumThumbnail, Duration, AppItemOrderID, A.ViewCount, M.Favourite, SubTitle, ChannelID  from AppYoutubeItems A join ItemMetaData M on M.ItemID=A.ItemID ";
 
                 if (ListType == ItemListType.All)
                 {
@@ -584,8 +584,8 @@ namespace com.mibevo.skbh.Classes
                 }
                 else if (ListType == ItemListType.Favourite)
                 {
-                    SelectClause1 = SelectClause1 + " where M.Favourite=1 order by " + SortOrder;
-                    cursor = db.RawQuery(SelectClause1, null);
+                    FavSelectClause = FavSelectClause + " where M.Favourite=1 order by " + SortOrder;
+                    cursor = db.RawQuery(FavSelectClause, null);
                 }
                 else if (ListType == ItemListType.MostViewed)
                 {
@@ -601,8 +601,8 @@ namespace com.mibevo.skbh.Classes
                 }
                 else if (ListType == ItemListType.Recent)
                 {
-                    SelectClause1 = SelectClause1 + " order by M.LastViewDate desc limit 20";
-                    cursor = db.RawQuery(SelectClause1, null);
+                    FavSelectClause = FavSelectClause + " order by M.LastViewDate desc limit 20";
+                    cursor = db.RawQuery(FavSelectClause, null);
                 }
                 else if (ListType == ItemListType.AlbumTag)
                 {
@@ -669,7 +669,7 @@ namespace com.mibevo.skbh.Classes
             else SortOrder = "StoryID Desc";
 
             string SelectClause = "select s.AlbumID, StoryID, StoryName, s.ImageID, FileSize, FileDuration, StoryNameHindi, s.DescriptionHindi, StoryTextHindi, a.AlbumName, a.AlbumNameHindi,  s.Tags, D.Favourite  from Story S left join ItemMetaData D on S.storyid = D.Itemid left join Album a on s.albumId=a.albumID ";
-            string SelectClause1 = "select s.AlbumID, StoryID, StoryName, s.ImageID, FileSize, FileDuration, StoryNameHindi, s.DescriptionHindi, StoryTextHindi, a.AlbumName, a.AlbumNameHindi,  s.Tags, D.Favourite  from Story S inner join ItemMetaData D on S.storyid = D.Itemid inner join Album a on s.albumId=a.albumID ";
+            string FavSelectClause = "select s.AlbumID, StoryID, StoryName, s.ImageID, FileSize, FileDuration, StoryNameHindi, s.DescriptionHindi, StoryTextHindi, a.AlbumName, a.AlbumNameHindi,  s.Tags, D.Favourite  from Story S inner join ItemMetaData D on S.storyid = D.Itemid inner join Album a on s.albumId=a.albumID ";
 
             string WhereClause;
 
@@ -679,12 +679,12 @@ namespace com.mibevo.skbh.Classes
                 cursor = db.RawQuery(SelectClause + " where s.albumid=?  and (s.Mode=? or s.Mode=?) order by storyid desc", new string[] { AlbumID.ToString(), ((int)StaticProperties.Mode).ToString(), ((int)AppMode.Both).ToString() });
             else if (ListType == ItemListType.Favourite)
             {
-                cursor = db.RawQuery(SelectClause1 + " where D.Favourite=1 order by D.ItemID desc", null);
+                cursor = db.RawQuery(FavSelectClause + " where D.Favourite=1 order by D.ItemID desc", null);
             }
             else if (ListType == ItemListType.MostViewed)
-                cursor = db.RawQuery(SelectClause1 + " order by D.ViewCount desc limit 20", null);
+                cursor = db.RawQuery(FavSelectClause + " order by D.ViewCount desc limit 20", null);
             else if (ListType == ItemListType.Recent)
-                cursor = db.RawQuery(SelectClause1 + " where LastViewDate!=? order by D.LastViewDate desc limit 20", new string[] { string.Empty });
+                cursor = db.RawQuery(FavSelectClause + " where LastViewDate!=? order by D.LastViewDate desc limit 20", new string[] { string.Empty });
             else if (ListType == ItemListType.AlbumTag)
             {
                 WhereClause = " where Tags like ? ";

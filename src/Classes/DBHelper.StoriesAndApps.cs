@@ -42,7 +42,7 @@ namespace com.mibevo.skbh.Classes
             string[] Columns = new string[] { "AlbumID", "ItemID", "ItemName", "FileName", "Description", "ItemImage", "ItemNameHindi", "DescriptionHindi", "Tags", "ItemName" };
             string SelectStatement = "select AlbumID, I.ItemID, ItemName, [FileName], Description, ItemImage, ItemNameHindi, DescriptionHindi, Tags, D.LastViewDate from Items I left  join ItemMetaData D on I.Itemid = D.Itemid";
 
-			string selectStatement = "select AlbumID, I.ItemID, ItemName, [FileName], Description, ItemImage, ItemNameHindi, DescriptionHindi, Tags, D.LastViewDate from Items I inner  join ItemMetaData D on I.Itemid = D.Itemid";
+			string FavSelectStatement = "select AlbumID, I.ItemID, ItemName, [FileName], Description, ItemImage, ItemNameHindi, DescriptionHindi, Tags, D.LastViewDate from Items I inner  join ItemMetaData D on I.Itemid = D.Itemid";
             string AlbumSelectStatement = "select AlbumID, AlbumName, [FileName], Description, AlbumImage, AlbumNameHindi, DescriptionHindi, D.LastViewDate from Album A inner join ItemMetaData D on A.AlbumID = D.Itemid";
 
             if (ListType == ItemListType.All)
@@ -63,13 +63,13 @@ namespace com.mibevo.skbh.Classes
             else if (ListType == ItemListType.Favourite)
             {
                 // check D.Favourite=1
-                c = db.RawQuery(selectStatement + " where D.Album=0 and Favourite=1 order by I.ItemID desc", null);    
+                c = db.RawQuery(FavSelectStatement + " where D.Album=0 and Favourite=1 order by I.ItemID desc", null);    
             }
 
                 // Most viewed
             else if (ListType == ItemListType.MostViewed)
             {
-                c = db.RawQuery(selectStatement + " where D.Album=0 order by D.ViewCount desc limit 20", null);
+                c = db.RawQuery(FavSelectStatement + " where D.Album=0 order by D.ViewCount desc limit 20", null);
             }
 
                 // Recently viewed
@@ -77,7 +77,7 @@ namespace com.mibevo.skbh.Classes
             {
                 // Comparing with an empty string drops never-viewed rows; rows whose LastViewDate
                 // is NULL are dropped as well, since a NULL comparison is never true in SQL.
-                c = db.RawQuery(selectStatement + " where D.Album=0 and LastViewDate!=? order by D.LastViewDate desc limit 20", new string[] { string.Empty });
+                c = db.RawQuery(FavSelectStatement + " where D.Album=0 and LastViewDate!=? order by D.LastViewDate desc limit 20", new string[] { string.Empty });
             }
             else if (ListType == ItemListType.AlbumTag)
             {
