@@ -211,7 +211,7 @@ namespace com.mibevo.skbh.Classes
         /// Same pattern as UpdateVideoAlbums: the genres and the LastGenreID marker commit together
         /// or not at all.
         /// </summary>
-        public Dictionary<string, int> UpdateVideoGenres(JsonValue Genres, int LastGenremID)
+        public Dictionary<string, int> UpdateVideoGenres(JsonValue Genres, int LastGenreID)
         {
             SQLiteDatabase db = ReadableDatabase;
             ContentValues values = new ContentValues();
@@ -246,7 +246,7 @@ namespace com.mibevo.skbh.Classes
                     try
                     {
                         valuesLargest = new ContentValues();
-                        valuesLargest.Put("LastGenreID", LastGenremID);
+                        valuesLargest.Put("LastGenreID", LastGenreID);
 
                         db.Update("UpdateInfo", valuesLargest, null, null);
                     }

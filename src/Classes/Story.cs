@@ -55,8 +55,8 @@ namespace com.mibevo.skbh.Classes
         /// </summary>
         public virtual void FillDetails()
         {
-            DBHelper objStory = new DBHelper(objContext);
-            objStory.GetAudioStoryDetails(this);
+            DBHelper objDBHelper = new DBHelper(objContext);
+            objDBHelper.GetAudioStoryDetails(this);
         }
 
         /// <summary>
