@@ -270,8 +270,7 @@ namespace com.mibevo.skbh.Classes
                         // Only the apps just listed get their count raised, so ordering by
                         // displaycount asc rotates the least-shown apps to the front on the next
                         // call.
-                        string q = "update Apps set displaycount = displaycount+1 where AppID in (" + sbIDs.ToString() + ")";
-                        db.ExecSQL(q);
+                        db.ExecSQL("update Apps set displaycount = displaycount+1 where AppID in (" + sbIDs.ToString() + ")");
                     }
                 }
 
