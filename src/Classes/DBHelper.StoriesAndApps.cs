@@ -233,7 +233,7 @@ namespace com.mibevo.skbh.Classes
                 {
                     // This picks between an unfiltered query limited to 10 and the category and
                     // language fill below.
-                    if (AppInfo.MoreAppsCount <= (APP_DATABASE_VERSION - AppCount))
+                    if (AppInfo.MoreAppsCount <= (10 - AppCount))
                     {
                         curMoreApp = db.RawQuery("select AppID, AppName, AppPlayStoreID, AppThumbnailURL, DisplayCount  from Apps where AppID!=? and deleted = 0 and clicked = 0 order by displaycount asc limit ?", new string[] { AppInfo.AppID.ToString(), "10" });
                         AppCount = AddMoreAppsToList(curMoreApp, Apps, sbIDs, AppCount);
