@@ -440,7 +440,7 @@ namespace com.mibevo.skbh.Classes
                 {
                     MenuList.Add(new Menus
                     {
-                        MenuID = Convert.ToInt16(11000 + cursor.GetShort(0)),
+                        MenuID = Convert.ToInt16(MenuOptions.MoreAppsBase + cursor.GetShort(0)),
                         GroupID = 11001,
                         Order = 10001,
                         MenuTitle = cursor.GetString(1),
@@ -459,7 +459,7 @@ namespace com.mibevo.skbh.Classes
                 {
                     MenuList.Add(new Menus
                     {
-                        MenuID = Convert.ToInt16(11000 + cursor.GetShort(0)),
+                        MenuID = Convert.ToInt16(MenuOptions.MoreAppsBase + cursor.GetShort(0)),
                         GroupID = 11001,
                         Order = 10001,
                         MenuTitle = cursor.GetString(1),
@@ -472,7 +472,7 @@ namespace com.mibevo.skbh.Classes
                 // ID 11000 is the offset with no AppID added, used for the "More Apps" entry.
                 MenuList.Add(new Menus
                 {
-                    MenuID = Convert.ToInt16(11000),
+                    MenuID = MenuOptions.MoreApps,
                     GroupID = 11001,
                     Order = 10001,
                     MenuTitle = "More Apps",
