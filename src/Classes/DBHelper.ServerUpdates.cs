@@ -54,9 +54,9 @@ namespace com.mibevo.skbh.Classes
                 StaticProperties.APIURL = info.APIURL;
                 StaticProperties.ChannelURL = info.ChannelURL;
 
-                Drivers.OnlyAdMob = Convert.ToBoolean(info.OnlyAdmobInterstatial);
-                Drivers.IntermediateAds = Convert.ToInt16(info.InterMediateAds);
-                Drivers.ClosingAds = Convert.ToInt16(info.ClosingAds);
+                Drivers.OnlyAdMob = info.OnlyAdmobInterstatial;
+                Drivers.IntermediateAds = info.InterMediateAds;
+                Drivers.ClosingAds = info.ClosingAds;
                 Drivers.UpdateURL = info.UpdateURL;
                 Drivers.YoutubeAPI = info.YoutubeAPIKey;
 
@@ -167,7 +167,7 @@ namespace com.mibevo.skbh.Classes
                         }
                         else if (StaticProperties.AlbumType == AlbumType.SearchTag)
                         {
-                            dict[(string)Albums["GetAppAlbumsResult"][i]["AppAlbumName"]] = ((object)Albums["GetAppAlbumsResult"][i]["SearchTag"]).ToString();
+                            dict[(string)Albums["GetAppAlbumsResult"][i]["AppAlbumName"]] = Albums["GetAppAlbumsResult"][i]["SearchTag"].ToString();
                         }
                     }
 
@@ -493,7 +493,7 @@ namespace com.mibevo.skbh.Classes
 
                         if (!exists)
                         {
-                            values.Put("AppID", Convert.ToInt32(AppID));
+                            values.Put("AppID", AppID);
                             values.Put("AppName", (string)MoreApps["GetAppMoreAppsResult"][i]["AppName"]);
                             values.Put("AppPlayStoreID", (string)MoreApps["GetAppMoreAppsResult"][i]["AppPlayStoreID"]);
                             values.Put("AppThumbnailURL", (string)MoreApps["GetAppMoreAppsResult"][i]["AppThumbnailURL"]);

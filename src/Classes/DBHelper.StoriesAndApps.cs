@@ -811,9 +811,9 @@ namespace com.mibevo.skbh.Classes
                   
                     // Ad and update settings are pushed into Drivers as a side effect of reading
                     // update info.
-                    Drivers.OnlyAdMob = Convert.ToBoolean(Info.OnlyAdmobInterstatial);
-                    Drivers.IntermediateAds = Convert.ToInt16(Info.InterMediateAds);
-                    Drivers.ClosingAds = Convert.ToInt16(Info.ClosingAds);
+                    Drivers.OnlyAdMob = Info.OnlyAdmobInterstatial;
+                    Drivers.IntermediateAds = Info.InterMediateAds;
+                    Drivers.ClosingAds = Info.ClosingAds;
                     Drivers.UpdateURL = Info.UpdateURL;
                     Drivers.YoutubeAPI = Info.YoutubeAPIKey;
                 }
