@@ -2,7 +2,6 @@ using Android.Content;
 using Android.Database.Sqlite;
 using Android.Widget;
 using com.mibevo.skbh;
-using com.mibevo.skbh;
 namespace com.mibevo.skbh.Classes
 {
     public partial class DBHelper : SQLiteOpenHelper
