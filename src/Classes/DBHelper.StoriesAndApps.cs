@@ -42,7 +42,7 @@ namespace com.mibevo.skbh.Classes
             string[] Columns = new string[] { "AlbumID", "ItemID", "ItemName", "FileName", "Description", "ItemImage", "ItemNameHindi", "DescriptionHindi", "Tags", "ItemName" };
             string SelectStatement = "select AlbumID, I.ItemID, ItemName, [FileName], Description, ItemImage, ItemNameHindi, DescriptionHindi, Tags, D.LastViewDate from Items I left  join ItemMetaData D on I.Itemid = D.Itemid";
 
-			string selectStatement = "select AlbumID, I.ItemID, ItemName, [FileName], Description, ItemImage, ItemNameHindi, DescriptionHindi, Tags, D.LastViewDate from Items I inner  join ItemMetaData D on I.Itemid = D.Itemid";
+			string FavSelectStatement = "select AlbumID, I.ItemID, ItemName, [FileName], Description, ItemImage, ItemNameHindi, DescriptionHindi, Tags, D.LastViewDate from Items I inner  join ItemMetaData D on I.Itemid = D.Itemid";
             string AlbumSelectStatement = "select AlbumID, AlbumName, [FileName], Description, AlbumImage, AlbumNameHindi, DescriptionHindi, D.LastViewDate from Album A inner join ItemMetaData D on A.AlbumID = D.Itemid";
 
             if (ListType == ItemListType.All)
@@ -63,13 +63,13 @@ namespace com.mibevo.skbh.Classes
             else if (ListType == ItemListType.Favourite)
             {
                 // check D.Favourite=1
-                c = db.RawQuery(selectStatement + " where D.Album=0 and Favourite=1 order by I.ItemID desc", null);    
+                c = db.RawQuery(FavSelectStatement + " where D.Album=0 and Favourite=1 order by I.ItemID desc", null);    
             }
 
                 // Most viewed
             else if (ListType == ItemListType.MostViewed)
             {
-                c = db.RawQuery(selectStatement + " where D.Album=0 order by D.ViewCount desc limit 20", null);
+                c = db.RawQuery(FavSelectStatement + " where D.Album=0 order by D.ViewCount desc limit 20", null);
             }
 
                 // Recently viewed
@@ -77,7 +77,7 @@ namespace com.mibevo.skbh.Classes
             {
                 // Comparing with an empty string drops never-viewed rows; rows whose LastViewDate
                 // is NULL are dropped as well, since a NULL comparison is never true in SQL.
-                c = db.RawQuery(selectStatement + " where D.Album=0 and LastViewDate!=? order by D.LastViewDate desc limit 20", new string[] { string.Empty });
+                c = db.RawQuery(FavSelectStatement + " where D.Album=0 and LastViewDate!=? order by D.LastViewDate desc limit 20", new string[] { string.Empty });
             }
             else if (ListType == ItemListType.AlbumTag)
             {
@@ -233,7 +233,7 @@ namespace com.mibevo.skbh.Classes
                 {
                     // This picks between an unfiltered query limited to 10 and the category and
                     // language fill below.
-                    if (AppInfo.MoreAppsCount <= (APP_DATABASE_VERSION - AppCount))
+                    if (AppInfo.MoreAppsCount <= (10 - AppCount))
                     {
                         curMoreApp = db.RawQuery("select AppID, AppName, AppPlayStoreID, AppThumbnailURL, DisplayCount  from Apps where AppID!=? and deleted = 0 and clicked = 0 order by displaycount asc limit ?", new string[] { AppInfo.AppID.ToString(), "10" });
                         AppCount = AddMoreAppsToList(curMoreApp, Apps, sbIDs, AppCount);
@@ -270,8 +270,7 @@ namespace com.mibevo.skbh.Classes
                         // Only the apps just listed get their count raised, so ordering by
                         // displaycount asc rotates the least-shown apps to the front on the next
                         // call.
-                        string q = "update Apps set displaycount = displaycount+1 where AppID in (" + sbIDs.ToString() + ")";
-                        db.ExecSQL(q);
+                        db.ExecSQL("update Apps set displaycount = displaycount+1 where AppID in (" + sbIDs.ToString() + ")");
                     }
                 }
 
@@ -812,9 +811,9 @@ namespace com.mibevo.skbh.Classes
                   
                     // Ad and update settings are pushed into Drivers as a side effect of reading
                     // update info.
-                    Drivers.OnlyAdMob = Convert.ToBoolean(Info.OnlyAdmobInterstatial);
-                    Drivers.IntermediateAds = Convert.ToInt16(Info.InterMediateAds);
-                    Drivers.ClosingAds = Convert.ToInt16(Info.ClosingAds);
+                    Drivers.OnlyAdMob = Info.OnlyAdmobInterstatial;
+                    Drivers.IntermediateAds = Info.InterMediateAds;
+                    Drivers.ClosingAds = Info.ClosingAds;
                     Drivers.UpdateURL = Info.UpdateURL;
                     Drivers.YoutubeAPI = Info.YoutubeAPIKey;
                 }
